@@ -1,0 +1,12 @@
+// Stand-in for NGUI's TweenRotation: tweens the local rotation by its euler angles.
+using UnityEngine;
+
+public class TweenRotation : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
+
+	protected override void OnUpdate(float factor) { value = Quaternion.Euler(from * (1f - factor) + to * factor); }
+}

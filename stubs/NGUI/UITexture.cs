@@ -1,0 +1,7 @@
+// Stand-in for NGUI's UITexture.
+using UnityEngine;
+
+public class UITexture : UIBasicSprite
+{
+	public Texture mainTexture;
+}

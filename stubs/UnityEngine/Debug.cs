@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine.Debug: writes to the console.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message) { Console.WriteLine(message); }
+		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+		public static void LogWarning(object message) { Log("Warning: " + message); }
+		public static void LogError(object message) { Log("Error: " + message); }
+		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+		public static void LogException(Exception exception) { LogError(exception); }
+	}
+}
