@@ -1,0 +1,4 @@
+using Xunit;
+
+// The engine stand-in keeps global state (scene, time, PlayerPrefs).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
