@@ -82,7 +82,7 @@ public class UI_PopUp_SetItem : PopUp
 
     void OnCallBack_IAP_Process(EPurchaserResult _result)
     {
-        if(EPurchaserResult.None != _result)
+        if(EPurchaserResult.Purchased != _result)
         {
             return;
         }

@@ -282,6 +282,7 @@ public class BigData
 
         if (additem != 0)
             Returnner_Add(additem);
+        additem = 0;
 
         for (int i = index; i < DataList.Count; ++i)
         {
@@ -314,23 +315,24 @@ public class BigData
             return false;
 
         // 리스트 젤 큰수가 작은데 빼는 경우.
-        if (DataList.Count == _Sub.Count && DataList[DataList.Count - 1] < _Sub[_Sub.Count - 1])
+        if (DataList.Count == _Sub.Count && ECompareType.Low == Compare(_Sub))
             return false;
 
         int iSub = 0;
-        for (int i = 0; i < _Sub.Count; ++i)
+        for (int i = 0; i < DataList.Count; ++i)
         {
-            if (DataList[i] < _Sub[i])
+            long sub = (i < _Sub.Count) ? _Sub[i] : 0;
+            if (DataList[i] < sub)
             {
                 DataList[i + 1] -= 1;
                 iSub = 1000;
             }
 
-            DataList[i] = DataList[i] + iSub - _Sub[i];
+            DataList[i] = DataList[i] + iSub - sub;
             iSub = 0;
         }
 
-        if (DataList[DataList.Count - 1] <= 0)
+        while (0 < DataList.Count && DataList[DataList.Count - 1] <= 0)
         {
             DataList.RemoveAt(DataList.Count - 1);
         }

@@ -1,12 +1,9 @@
 using UnityEngine;
-using GDE_Mouse_Type = GameDefine.GDE_Mouse_Type;
 using System.Collections;
 using System.Collections.Generic;
-using GA_PACKAGE;
 
 using System.Linq;
 using System;
-using GDE_Interior_Type = GameDefine.GDE_Interior_Type;
 
 public class MouseManager : MonoSingleton<MouseManager>
 {
@@ -1509,7 +1506,7 @@ public class MouseManager : MonoSingleton<MouseManager>
 
             if (0 == temp.iLv && false == MonoSingleton<MouseManager>.instance.ThreeFriends && GameDefine.IsSpecialMouse(temp.type))
             {
-                if(ECompareType.Low != GameData.GetInstance().CompareWithCurrencyData(CurrencyDataType.SunSeed, GameDefine.GetSpecialMousePrice(temp.type)))
+                if(ECompareType.Low != GameData.GetInstance().CompareWithCurrencyData(CurrencyDataType.SunSeed, (ulong)GameDefine.GetSpecialMousePrice(temp.type)))
                 {
                     if (GameData.GetInstance().SubData(CurrencyDataType.SunSeed, GameDefine.GetSpecialMousePrice(temp.type)))
                     {
@@ -1850,9 +1847,9 @@ public class MouseManager : MonoSingleton<MouseManager>
         }
     }
 
-    public void TryMouseJump(GameDefine.EBuffType eBuffType)
+    public void TryMouseJump(EBuffType eBuffType)
     {
-        if(GameDefine.EBuffType.None != eBuffType)
+        if(EBuffType.None != eBuffType)
         {
             MonoSingleton<SoundManager>.instance.PlayFx(Sound_Fx.farm_sprout);
         }

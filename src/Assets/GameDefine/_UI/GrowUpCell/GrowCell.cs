@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using UpgradeBtnType = GrowCell_UpBtn.UpgradeBtnType;
 
 public class GrowCell : MonoBehaviour
 {

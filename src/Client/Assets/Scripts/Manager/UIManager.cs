@@ -825,7 +825,7 @@ public class UIManager : MonoSingleton<UIManager>
 		}
 	}
 	
-	public void TryOpenPopUp(PopUpBtnType _ePopUpType, string _strTitle, string _strContents, Action _EventOk, CurrencyDataType _eType, int _iCount, int _iUnit)
+	public void TryOpenPopUp(PopUpBtnType _ePopUpType, string _strTitle, string _strContents, Action _EventOk = null, CurrencyDataType _eType = CurrencyDataType.None, int _iCount = 0, int _iUnit = 0)
 	{
 		if (null != PopUpMgr)
 		{

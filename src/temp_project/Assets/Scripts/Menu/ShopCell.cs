@@ -142,12 +142,12 @@ public class ShopCell : MonoBehaviour {
             this.buyCurrency.Clear();
             this.buyCurrency.Add(_data.Cost, _data.Cost_Unit);
 
-            this.AlreadyBuy = (MonoSingleton<UIManager>.instance.GetGameScene() == GDE_GameScene.GDE_Scene_Menu ?
+            this.AlreadyBuy = (MonoSingleton<UIManager>.instance.GetGameScene() == EGameScene.Playground ?
                 MonoSingleton<MouseManager>.instance.HasInteriorCostume(_data.InteriorType, _data.Costume) :
                 MonoSingleton<FarmManager>.instance.HasFarmInteriorCostume_InCurrentPot(_data.InteriorType, _data.Costume));
 
             if (this.AlreadyBuy == true) {
-                this.SetBtn_Use(MonoSingleton<UIManager>.instance.GetGameScene() == GDE_GameScene.GDE_Scene_Menu ?
+                this.SetBtn_Use(MonoSingleton<UIManager>.instance.GetGameScene() == EGameScene.Playground ?
                     MonoSingleton<MouseManager>.instance.GetInteriorInfo(_data.InteriorType).iCostum == _data.Costume :
                     MonoSingleton<FarmManager>.instance.GetCurrntPotCostumeID(_data.InteriorType) == _data.Costume);
             }
@@ -489,7 +489,7 @@ public class ShopCell : MonoBehaviour {
                 }
                 break;
             case GDE_Shop_Type.GDE_Shop_Interior: {
-                    if (MonoSingleton<UIManager>.instance.GetGameScene() == GDE_GameScene.GDE_Scene_Menu) {
+                    if (MonoSingleton<UIManager>.instance.GetGameScene() == EGameScene.Playground) {
                         MonoSingleton<MouseManager>.instance.TryInteriorCostume(this.InteriorData.InteriorType, this.InteriorData.Costume);
                     }
                     else {
@@ -757,7 +757,7 @@ public class ShopCell : MonoBehaviour {
     }
 
     private void InteriorBuyComplete() {
-        if (MonoSingleton<UIManager>.instance.GetGameScene() == GDE_GameScene.GDE_Scene_Menu) {
+        if (MonoSingleton<UIManager>.instance.GetGameScene() == EGameScene.Playground) {
             MonoSingleton<MouseManager>.instance.AddInteriorCostumePurchaseData(this.InteriorData.InteriorType, this.InteriorData.Costume);
             MonoSingleton<MouseManager>.instance.SaveInteriorCostumePurchaseData();
         }

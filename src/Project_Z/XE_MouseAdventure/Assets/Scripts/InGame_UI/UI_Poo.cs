@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using Random = UnityEngine.Random;
 
 public class UI_Poo : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-using GDE_EnumHeader;
 using GDS_ClientDefine;
 
 using UnityEngine;

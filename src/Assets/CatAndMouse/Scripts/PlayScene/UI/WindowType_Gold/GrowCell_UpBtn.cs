@@ -1,8 +1,4 @@
 using UnityEngine;
-using GameDatabase.DBModel;
-using GameDatabase;
-using GameDatabase.Enum;
-using GameDatabase.Model;
 
 public class GrowCell_UpBtn : MonoBehaviour
 {

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using GameDatabase.DBModel;
-using GameDatabase;
-using GameDatabase.Model;
-using GameDatabase.Enum;
 using System.Collections.Generic;
 
 

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using GameDatabase.DBModel;
-using GameDatabase;
-using GameDatabase.Enum;
 
 public class Window_Grow : UIWindow
 {

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using GameDatabase.DBModel;
-using GameDatabase;
-using GameDatabase.Enum;
 
 
 public class Window_Interior : UIWindow {
@@ -162,7 +159,7 @@ public class Window_Interior : UIWindow {
         if (GameData.GetInstance().DB_ShopInteriorDataMgr.TryGetValue(_eType, out dBDataMap)) {
             dataCount = dBDataMap.Count;
 
-            int interiorCostumeId = ((int)MonoSingleton<UIManager>.instance.GetGameScene() == (int)EGameScene.Play) ?
+            int interiorCostumeId = ((int)MonoSingleton<UIManager>.instance.GetGameScene() == (int)EGameScene.Playground) ?
                                     MonoSingleton<MouseManager>.instance.GetInteriorInfo(_eType).iCostum :
                                     MonoSingleton<FarmManager>.instance.GetCurrntPotCostumeID(_eType);
             for (int i = 0; i < dBDataMap.Count; i++) {

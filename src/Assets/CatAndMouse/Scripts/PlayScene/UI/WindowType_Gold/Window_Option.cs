@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using GameDatabase.Enum;
 
 public class Window_Option : UIWindow
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDatabase.DBModel;
-using GameDatabase.Model;
-using GameDatabase;
 
 public class Window_PowerPlant : UIWindow
 {

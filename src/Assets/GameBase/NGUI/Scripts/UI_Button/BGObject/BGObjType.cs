@@ -1,0 +1,5 @@
+public enum BGObjType
+{
+    None = 0,
+    SetActiveTrue
+}

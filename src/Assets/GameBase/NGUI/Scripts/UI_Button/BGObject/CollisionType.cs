@@ -1,0 +1,5 @@
+public enum CollisionType
+{
+    Cercle,
+    Square
+}

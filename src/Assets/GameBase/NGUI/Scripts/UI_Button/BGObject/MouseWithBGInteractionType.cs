@@ -1,0 +1,8 @@
+public enum MouseWithBGInteractionType
+{
+    None = 0,
+    Hide,
+    HideAndFall,
+    FearAndFall,
+    Move
+}

@@ -1,0 +1,5 @@
+public enum TouchInteractionType
+{
+    None = 0,
+    Only
+}

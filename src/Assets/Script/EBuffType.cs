@@ -1,0 +1,6 @@
+public enum EBuffType
+{
+    None = 0,
+    Food,
+    Water
+}

@@ -1,0 +1,7 @@
+public enum ECompareType
+{
+    Low = 0,
+    High,
+    Equal,
+    Error
+}

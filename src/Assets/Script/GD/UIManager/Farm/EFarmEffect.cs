@@ -1,0 +1,7 @@
+public enum EFarmEffect
+{
+    Water,
+    Poo,
+    Seed,
+    Sprout
+}

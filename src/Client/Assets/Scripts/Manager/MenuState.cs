@@ -1,0 +1,7 @@
+public enum MenuState
+{
+    CLOSE,
+    OPENNING,
+    OPEN,
+    CLOSEING
+}

@@ -1,0 +1,8 @@
+public enum EObjectState
+{
+    None = 0,
+    Start,
+    Do,
+    End,
+    Destroy
+}

@@ -1,0 +1,8 @@
+public enum PooState
+{
+    Idle,
+    OnWheel,
+    Stay,
+    Move,
+    Clean
+}

@@ -1,0 +1,6 @@
+public enum PopUpBtnType
+{
+    OneBtn,
+    TwoBtn,
+    OneYesBtn
+}

@@ -1,0 +1,8 @@
+public enum ELanguage
+{
+    Korean = 0,
+    English,
+    Japanese,
+    SimplifiedChinese,
+    TraditionalChinese
+}

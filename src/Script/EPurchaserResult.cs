@@ -1,0 +1,6 @@
+public enum EPurchaserResult
+{
+    None = 0,
+    Purchased,
+    Failed
+}
