@@ -1,0 +1,106 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+// The menu that slides up: window label, back button, tabs and a window per WindowType.
+public static class Menu
+{
+	public static void Create(GameObject _root, UIManager _uim)
+	{
+		GameObject menu = Build.Go(_root, "Menu", 0f, -1000f, false);
+		Build.Set(_uim, "MenuObject", Build.Tween<TweenPosition>(menu));
+		Build.Set(_uim, "MenuOnPos", new Vector3(0f, -250f, 0f));
+		Build.Set(_uim, "MenuOffPos", new Vector3(0f, -1000f, 0f));
+		Build.Set(_uim, "WindowLabel", Build.Label(menu, "Label"));
+
+		GameObject back = Build.Go(menu, "Back", -341f, 330f, false);
+		UI_BackBtn backBtn = Build.Add<UI_BackBtn>(back);
+		Build.OnClick(back, backBtn, "OnBtnClick");
+		Build.Set(_uim, "WindowBackBtn", backBtn);
+
+		GameObject tabs = Build.Go(menu, "Tabs", false);
+		UI_Tab[] tabList = new UI_Tab[3];
+		for (int i = 0; i < tabList.Length; ++i)
+			tabList[i] = Build.Auto(Build.Child<UI_Tab>(tabs, "Tab" + i));
+		Build.Set(Build.Add<UI_TabGroup>(tabs), "Tabs", tabList);
+		Build.Set(_uim, "WindowTabGroup", tabs.GetComponent<UI_TabGroup>());
+
+		Array types = Enum.GetValues(typeof(WindowType));
+		UIWindow[] windows = new UIWindow[types.Length];
+		foreach (WindowType type in types)
+			windows[(int)type] = Window(menu, type);
+		Build.Set(_uim, "WindowList", windows);
+	}
+
+	static UIWindow Window(GameObject _menu, WindowType _eType)
+	{
+		switch (_eType)
+		{
+			case WindowType.grow:		return Grow(_menu);
+			case WindowType.interior:	return List<Window_Interior, ShopCell>(_menu, "img_Buy", "OnClickEvnet", "btn_Preview", "OnClickPreview");
+			case WindowType.shop:		return List<Window_Shop, ShopCell>(_menu, "img_Buy", "OnClickEvnet");
+			case WindowType.arbeit:		return List<Window_Arbeit, ArbeitCell>(_menu, "img_Btn", "OnClickEvent");
+			case WindowType.stock:		return List<Window_Stock, StockCell>(_menu, "txt_Btn", "OnClickEvent");
+			case WindowType.powerplant:	return List<Window_PowerPlant, PowerPlantCell>(_menu, "img_Btn", "OnClickEvent");
+		}
+		return Build.Child<Window_Option>(_menu, "Window_Option", false);
+	}
+
+	static Window_Grow Grow(GameObject _menu)
+	{
+		GameObject go = Build.Go(_menu, "Window_Grow", false);
+		Window_Grow window = Build.Add<Window_Grow>(go);
+		Build.Set(window, "Align", Grid(go));
+
+		GameObject more = Build.Prefab("Moregames");
+		MoregamesCell moreCell = Build.Add<MoregamesCell>(more);
+		moreCell.MainTexture = Build.Add<UITexture>(more);
+		moreCell.GamesTexture = new Texture[] { Resources.Load<Texture>("Moregames/Banner_0") };
+		Build.OnClick(more, moreCell, "OnClick_Link");
+		window.MoregamesObj = more;
+
+		GameObject cellObj = Build.Prefab("GrowCell");
+		GrowCell cell = Build.Add<GrowCell>(cellObj);
+		UISprite lockImg = Build.Sprite(cellObj, "Lock");
+		Build.Set(cell, "Lock", lockImg);
+		Build.Set(cell, "LockLabel", Build.Label(lockImg.gameObject, "LockLabel"));
+		Build.Auto(cell);
+		Build.Find(cellObj, "GrowUpBtn/txt_LvUp").GetComponent<UILabel>().text = "Lv UP";
+		foreach (string strBtn in new string[] { "GrowUpBtn", "GrowUp10Btn", "GrowUp100Btn" })
+			Build.Find(cellObj, strBtn + "/Img_UpGold").GetComponent<UISprite>().spriteName = "Icon_Electric";
+		Build.Set(cell, "BackGround", new UISprite[] { Build.Add<UISprite>(cellObj) });
+		Build.Find(cellObj, "GrowUp10Btn").SetActive(false);
+		Build.Find(cellObj, "GrowUp100Btn").SetActive(false);
+		Build.OnClick(Build.Find(cellObj, "GrowInfo/Btn_Replay"), cell, "OnImgCleck");
+		Build.OnClick(Build.Find(cellObj, "GrowCostumBtn"), cell, "OnClosetCleck");
+		Build.Set(window, "CellObj", cell);
+
+		GameObject gacha = Build.Go(go, "RandomGacha", false);
+		Build.OnClick(gacha, window, "OnGachaBtnEvent");
+		Build.Set(window, "RandomGacha", gacha);
+		return Build.Auto(window);
+	}
+
+	// a list window: its grid, spring panel and cell prefab, the cell's buttons given as (part, callback) pairs
+	static W List<W, C>(GameObject _menu, params string[] _strButtons) where W : UIWindow where C : MonoBehaviour
+	{
+		GameObject go = Build.Go(_menu, typeof(W).Name, false);
+		W window = Build.Add<W>(go);
+		Build.Set(window, "Align", Grid(go));
+		if (null != typeof(W).GetField("Panel", BindingFlags.Instance | BindingFlags.NonPublic))
+			Build.Set(window, "Panel", Build.Add<SpringPanel>(go));
+		C cell = Build.Auto(Build.Add<C>(Build.Prefab(typeof(C).Name)));
+		for (int i = 0; i < _strButtons.Length; i += 2)
+			Build.OnClick(Build.Find(cell.gameObject, _strButtons[i]), cell, _strButtons[i + 1]);
+		Build.Set(window, "CellObj", cell);
+		return Build.Auto(window);
+	}
+
+	static UIGrid Grid(GameObject _go)
+	{
+		UIGrid grid = Build.Add<UIGrid>(_go);
+		grid.cellHeight = 135f;
+		grid.enabled = false;
+		return grid;
+	}
+}
