@@ -15,6 +15,7 @@ public static class Game
 	public static string Start(string _strDataDir, int _iSeed = 0)
 	{
 		EngineLoop.Reset();
+		UnityEngine.SceneManagement.SceneManager.Loader = delegate { Start(_strDataDir, _iSeed); };
 		Application.persistentDataPath = _strDataDir;
 		PlayerPrefs.DropCache();
 		Localization.Reload();
@@ -70,6 +71,7 @@ public static class Game
 		Stroll.Create(ui, uim);
 		Menu.Create(ui, uim);
 		Popups.Create(ui, uim);
+		Shop.Create(ui, uim);
 
 		GameObject fade = Build.Prefab("ChangeScene");
 		Build.Add<UITexture>(fade);
@@ -120,6 +122,15 @@ public static class Game
 		return string.Empty;
 	}
 
+	// the same with the finger at (_fX, _fY) on the screen, its centre being (0, 0)
+	public static string Click(string _strPath, float _fX, float _fY)
+	{
+		UICamera.touchPos = new Vector2(_fX + Screen.width * 0.5f, _fY + Screen.height * 0.5f);
+		string strOut = Click(_strPath);
+		UICamera.touchPos = null;
+		return strOut;
+	}
+
 	// press, keep pressing for _fSeconds, release (no click), then one frame
 	public static string Hold(string _strPath, float _fSeconds)
 	{
@@ -140,8 +151,20 @@ public static class Game
 		if (null == go)
 			return "not found: " + _strPath;
 		UICamera.Press(go, true);
+		UICamera.Drag(go, Vector2.zero);
 		UICamera.Drag(go, new Vector2(_fX, _fY));
 		UICamera.Press(go, false);
+		EngineLoop.Step();
+		return string.Empty;
+	}
+
+	// the keyboard types _strText into the input whose label is at _strPath, then one frame
+	public static string Type(string _strPath, string _strText)
+	{
+		GameObject go = Find(_strPath);
+		if (null == go)
+			return "not found: " + _strPath;
+		go.GetComponent<UILabel>().text = _strText;
 		EngineLoop.Step();
 		return string.Empty;
 	}
@@ -173,10 +196,13 @@ public static class Game
 			_sb.Append(" \"").Append(("" + label.text).Replace("\n", "\\n")).Append('"');
 		UISprite sprite = _tr.GetComponent<UISprite>();
 		if (null != sprite && !string.IsNullOrEmpty(sprite.spriteName))
-			_sb.Append(" [").Append(sprite.spriteName).Append(']');
+			_sb.Append(" [").Append(sprite.spriteName).Append(null != sprite.atlas ? " @" + sprite.atlas.name : "").Append(']');
 		UITexture texture = _tr.GetComponent<UITexture>();
 		if (null != texture && null != texture.mainTexture && null != texture.mainTexture.name)
 			_sb.Append(" [").Append(texture.mainTexture.name.Substring(texture.mainTexture.name.LastIndexOf('/') + 1)).Append(']');
+		AudioSource audio = _tr.GetComponent<AudioSource>();
+		if (null != audio && null != audio.clip)
+			_sb.Append(" <").Append(audio.clip.name.Substring(audio.clip.name.LastIndexOf('/') + 1)).Append(audio.isPlaying ? " playing" : " stopped").Append(audio.mute ? " muted" : "").Append(" volume ").Append(audio.volume.ToString("0.##", CultureInfo.InvariantCulture)).Append('>');
 		_sb.Append('\n');
 		for (int i = 0; i < _tr.childCount; ++i)
 		{
@@ -199,9 +225,10 @@ public static class Game
 			return string.Empty;
 		switch (strArgs[0])
 		{
-			case "click":	return Click(strArgs[1]);
+			case "click":	return 4 <= strArgs.Length ? Click(strArgs[1], Number(strArgs[2]), Number(strArgs[3])) : Click(strArgs[1]);
 			case "hold":	return Hold(strArgs[1], Number(strArgs[2]));
 			case "drag":	return Drag(strArgs[1], Number(strArgs[2]), Number(strArgs[3]));
+			case "type":	return Type(strArgs[1], strArgs.Length > 2 ? strArgs[2] : string.Empty);
 			case "wait":	return Wait(Number(strArgs[1]));
 			case "show":	return Show(strArgs[1]);
 			case "quit":	Quit(); return string.Empty;

@@ -173,7 +173,7 @@ public class StartTests : IDisposable
         Assert.False(Play.Active("UIRoot/Game_Playground"));
         AssertButtons(0);
 
-        Play.Assert(Game.Click("UIRoot/Game_Stroll/Info/Best/Home"));
+        Play.Assert(Game.Click("UIRoot/Game_Stroll/Info/Best/playgrund"));
         Game.Wait(3f);
         Assert.True(Play.Active("UIRoot/Game_Playground"));
         AssertButtons(2363407);
@@ -183,6 +183,7 @@ public class StartTests : IDisposable
     public void QuitAndStartAgainKeepsTheGameAndPaysTheTimeAway()
     {
         Play.Enter(m_strDir);
+        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
         for (int i = 0; i < 30; ++i)
             Game.Click("UIRoot/Game_Playground/Cycle");
         Game.Click("UIRoot/BotButtons/menu_up");
@@ -207,6 +208,7 @@ public class StartTests : IDisposable
         Assert.False(Play.Data.NeedEvent(EEvent.meet_Tui));
         Assert.False(Play.Data.NeedEvent(EEvent.Tutorial_LevelUp_Wheel));
         Assert.Equal(0, Play.Data.OptionInfo[(int)GDE_Option_Type.Option_BGM]);
+        Assert.Equal("15", Play.Text("UIRoot/Top/SunSeed/Value"));
 
         // the reward for the time away is per second x 1800 s at most
         BigData reward = new BigData();

@@ -36,49 +36,14 @@ public static class Menu
 	{
 		switch (_eType)
 		{
-			case WindowType.grow:		return Grow(_menu);
-			case WindowType.interior:	return List<Window_Interior, ShopCell>(_menu, "img_Buy", "OnClickEvnet", "btn_Preview", "OnClickPreview");
-			case WindowType.shop:		return List<Window_Shop, ShopCell>(_menu, "img_Buy", "OnClickEvnet");
-			case WindowType.arbeit:		return List<Window_Arbeit, ArbeitCell>(_menu, "img_Btn", "OnClickEvent");
-			case WindowType.stock:		return List<Window_Stock, StockCell>(_menu, "txt_Btn", "OnClickEvent");
-			case WindowType.powerplant:	return List<Window_PowerPlant, PowerPlantCell>(_menu, "img_Btn", "OnClickEvent");
+			case WindowType.grow:		return Grow.Create(_menu);
+			case WindowType.interior:	return List<Window_Interior, ShopCell>(_menu, "img_Use", "OnClickEvnet", "btn_Preview", "OnClickPreview");
+			case WindowType.shop:		return List<Window_Shop, ShopCell>(_menu, "img_Use", "OnClickEvnet");
+			case WindowType.arbeit:		return Jobs.Arbeit(_menu);
+			case WindowType.stock:		return Jobs.Stock(_menu);
+			case WindowType.powerplant:	return Jobs.PowerPlant(_menu);
 		}
 		return Build.Child<Window_Option>(_menu, "Window_Option", false);
-	}
-
-	static Window_Grow Grow(GameObject _menu)
-	{
-		GameObject go = Build.Go(_menu, "Window_Grow", false);
-		Window_Grow window = Build.Add<Window_Grow>(go);
-		Build.Set(window, "Align", Grid(go));
-
-		GameObject more = Build.Prefab("Moregames");
-		MoregamesCell moreCell = Build.Add<MoregamesCell>(more);
-		moreCell.MainTexture = Build.Add<UITexture>(more);
-		moreCell.GamesTexture = new Texture[] { Resources.Load<Texture>("Moregames/Banner_0") };
-		Build.OnClick(more, moreCell, "OnClick_Link");
-		window.MoregamesObj = more;
-
-		GameObject cellObj = Build.Prefab("GrowCell");
-		GrowCell cell = Build.Add<GrowCell>(cellObj);
-		UISprite lockImg = Build.Sprite(cellObj, "Lock");
-		Build.Set(cell, "Lock", lockImg);
-		Build.Set(cell, "LockLabel", Build.Label(lockImg.gameObject, "LockLabel"));
-		Build.Auto(cell);
-		Build.Find(cellObj, "GrowUpBtn/txt_LvUp").GetComponent<UILabel>().text = "Lv UP";
-		foreach (string strBtn in new string[] { "GrowUpBtn", "GrowUp10Btn", "GrowUp100Btn" })
-			Build.Find(cellObj, strBtn + "/Img_UpGold").GetComponent<UISprite>().spriteName = "Icon_Electric";
-		Build.Set(cell, "BackGround", new UISprite[] { Build.Add<UISprite>(cellObj) });
-		Build.Find(cellObj, "GrowUp10Btn").SetActive(false);
-		Build.Find(cellObj, "GrowUp100Btn").SetActive(false);
-		Build.OnClick(Build.Find(cellObj, "GrowInfo/Btn_Replay"), cell, "OnImgCleck");
-		Build.OnClick(Build.Find(cellObj, "GrowCostumBtn"), cell, "OnClosetCleck");
-		Build.Set(window, "CellObj", cell);
-
-		GameObject gacha = Build.Go(go, "RandomGacha", false);
-		Build.OnClick(gacha, window, "OnGachaBtnEvent");
-		Build.Set(window, "RandomGacha", gacha);
-		return Build.Auto(window);
 	}
 
 	// a list window: its grid, spring panel and cell prefab, the cell's buttons given as (part, callback) pairs
@@ -96,7 +61,7 @@ public static class Menu
 		return Build.Auto(window);
 	}
 
-	static UIGrid Grid(GameObject _go)
+	public static UIGrid Grid(GameObject _go)
 	{
 		UIGrid grid = Build.Add<UIGrid>(_go);
 		grid.cellHeight = 135f;

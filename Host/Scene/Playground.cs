@@ -54,6 +54,7 @@ public static class Playground
 		Build.Set(_uim, "EffectManager", Effects(ground));
 		Build.Set(_uim, "CatMgr", Build.Child<CatManager>(ground, "Cat"));
 		Build.Set(_uim, "SpiderMgr", Build.Child<SpiderManager>(ground, "Spider"));
+		PlaygroundLife.Create(ground);
 
 		Backgrounds();
 		Lamps();
@@ -124,7 +125,7 @@ public static class Playground
 		foreach (int iCostume in Costumes(GDE_Interior_Type.GDE_Interior_BG))
 		{
 			GameObject go = Build.Prefab("BG_" + iCostume, "Prefab/BGPrefab/BG_" + iCostume);
-			Build.Set(Build.Add<Background>(go), "Interactions", new BG_Interaction[0]);
+			PlaygroundLife.Background(Build.Add<Background>(go), iCostume);
 			Build.Add<UITexture>(go);
 		}
 	}
@@ -173,7 +174,7 @@ public static class Playground
 			Build.Set(mouse, "AnimObj", Build.Add<UI_SpriteAni>(anim));
 			UI_MouseInteraction touch = Build.Add<UI_MouseInteraction>(anim);
 			Build.Set(touch, "Collider", Build.Add<BoxCollider>(anim));
-			Build.Set(touch, "ClickTween_Pos", Build.Tween<TweenPosition>(anim));
+			Build.Set(touch, "ClickTween_Pos", Build.Tween<TweenPosition>(go));
 			TweenScale jump = Build.Tween<TweenScale>(anim);
 			jump.from = new Vector3(1.2f, 0.8f, 1f);
 			jump.duration = 0.25f;

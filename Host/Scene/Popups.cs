@@ -22,16 +22,9 @@ public static class Popups
 			field.SetValue(popUpMgr, popUp);
 		}
 
-		// the option's language buttons (ko, en, jp, cns, cnt), sound marks (BGM, effect) and notice mark
-		GameObject option = Build.Find(Build.Prefabs, "Option");
-		UISprite[] languages = new UISprite[5];
-		for (int i = 0; i < languages.Length; ++i)
-			languages[i] = Build.Sprite(option, "Language" + i, "Button2");
-		UI_PopUp_Option optionPopUp = option.GetComponent<UI_PopUp_Option>();
-		Build.Set(optionPopUp, "img_Language", languages);
-		Build.Set(optionPopUp, "img_SoundSelect", new GameObject[] { Build.Go(option, "BGM"), Build.Go(option, "Effect") });
-		Build.Set(optionPopUp, "img_Noti_Select", new GameObject[] { Build.Go(option, "Noti") });
+		Options.Create(Build.Prefabs);
 
 		Build.Find(Build.Prefabs, "OutofTime/Btn_AD").SetActive(false);
+		PlaygroundLife.Roulette(Build.Find(Build.Prefabs, "Roulette"));
 	}
 }

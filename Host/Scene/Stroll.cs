@@ -22,7 +22,7 @@ public static class Stroll
 		Build.Set(fallObj, "ImgObj", Build.Add<UISprite>(fall));
 		TweenScale disappear = Build.Tween<TweenScale>(fall);
 		disappear.to = Vector3.zero;
-		disappear.duration = 0.3f;
+		disappear.duration = 0.15f;
 		Build.Set(fallObj, "DisappearTween", disappear);
 		Build.Set(objMgr, "ObjFallingPrefab", fallObj);
 
@@ -40,7 +40,7 @@ public static class Stroll
 		Build.Set(objMgr, "effectPrefab", effect);
 		Build.Set(strollMgr, "ObjManager", objMgr);
 
-		// the best score with play, leaderboard and home; the last score; the score while playing
+		// the best score with play, leaderboard and the bottom bar's playground button; the last score; the score while playing
 		GameObject info = Build.Go(stroll, "Info", 0f, 300f);
 		StrollInfo strollInfo = Build.Add<StrollInfo>(info);
 		strollInfo.BastObj = Build.Go(info, "Best");
@@ -48,7 +48,9 @@ public static class Stroll
 		strollInfo.BastEffectObj = Build.Go(strollInfo.BastObj, "New", false);
 		Build.OnClick(Build.Go(strollInfo.BastObj, "Play", 0f, -300f), strollInfo, "OnBtnEvent_Play");
 		Build.OnClick(Build.Go(strollInfo.BastObj, "Leaderboard", 250f, 100f), strollMgr, "BtnEvent_ShowLeaderboard");
-		Build.OnClick(Build.Go(strollInfo.BastObj, "Home", -250f, 100f), _uim, "Btn_Playground");
+		GameObject home = Build.Go(strollInfo.BastObj, BotButton.playgrund.ToString(), -250f, 100f);
+		Build.Add<UISprite>(home).spriteName = "Button1";
+		Build.Set(Build.Add<UI_BotButton>(home), "BtnType", BotButton.playgrund);
 		strollInfo.CurrentObj = Build.Go(info, "Current", 0f, -100f, false);
 		strollInfo.CurrentScore = Build.Label(strollInfo.CurrentObj, "Score");
 		strollInfo.CurrentCombo = Build.Label(strollInfo.CurrentObj, "Combo");

@@ -472,7 +472,7 @@ public class UI_PopUp_Roulette : PopUp
         {
             m_fMultiple = 3f;
 
-            fGoalAngle = (360f <= fRandomGoalAngle + 360f - 15f) ? fRandomGoalAngle - 15f : fRandomGoalAngle + 360f - 15f;
+            fGoalAngle = (360f < fRandomGoalAngle + 360f - 15f) ? fRandomGoalAngle - 15f : fRandomGoalAngle + 360f - 15f;
 
             return fGoalAngle;
         }

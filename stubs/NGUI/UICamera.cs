@@ -13,6 +13,9 @@ public class UICamera : MonoBehaviour
 
 	static MouseOrTouch mTouch = new MouseOrTouch();
 
+	// where the host's touches land (screen pixels); none: over the touched object
+	public static Vector2? touchPos;
+
 	public static MouseOrTouch GetTouch(int id) { return mTouch; }
 
 	public static void Press(GameObject go, bool pressed)
@@ -42,7 +45,7 @@ public class UICamera : MonoBehaviour
 	static void TouchAt(GameObject go)
 	{
 		Vector3 vPos = go.transform.position;
-		mTouch.pos = new Vector2(vPos.x + Screen.width * 0.5f, vPos.y + Screen.height * 0.5f);
+		mTouch.pos = touchPos ?? new Vector2(vPos.x + Screen.width * 0.5f, vPos.y + Screen.height * 0.5f);
 		mTouch.delta = Vector2.zero;
 	}
 }

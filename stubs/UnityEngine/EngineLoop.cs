@@ -63,6 +63,12 @@ namespace UnityEngine
 				s_listBehaviour.RemoveAll(behaviour => behaviour.m_bDestroyed || behaviour.m_bStarted && behaviour.m_actUpdate == null && behaviour.m_actLateUpdate == null);
 			}
 			s_listCoroutine.RemoveAll(coroutine => coroutine.m_bDone);
+
+			if (SceneManagement.SceneManager.s_bLoad)
+			{
+				SceneManagement.SceneManager.s_bLoad = false;
+				SceneManagement.SceneManager.Loader();
+			}
 		}
 
 		public static void Run(float seconds)
@@ -91,6 +97,7 @@ namespace UnityEngine
 			s_dTime = 0;
 			s_bEndOfFrame = false;
 			s_bCompact = false;
+			SceneManagement.SceneManager.s_bLoad = false;
 			Time.deltaTime = 0f;
 			Time.time = 0f;
 			Time.realtimeSinceStartup = 0f;

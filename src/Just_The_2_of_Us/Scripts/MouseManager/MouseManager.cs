@@ -1575,7 +1575,8 @@ public class MouseManager : MonoSingleton<MouseManager>
         int iMaxUp = iMaxLv - _info.iLv;
         int iArg = iMaxUp < _iUp ? iMaxUp : _iUp;
 
-        GameData.GetInstance().MoneyPay(Calculation_AllPrice(_info, iArg).GetData());
+        if (0 != _info.iLv || ThreeFriends || !GameDefine.IsSpecialMouse(_info.type))
+            GameData.GetInstance().MoneyPay(Calculation_AllPrice(_info, iArg).GetData());
 
         upgradeTemp.Clear();
         upgradeTemp.Add(Calculation_Power(_info, iArg).GetData());

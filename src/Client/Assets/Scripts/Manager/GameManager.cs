@@ -1,12 +1,17 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using UnityEngine.SceneManagement;
 
 public class GameManager : MonoSingleton<GameManager>
 {
 	[SerializeField] private Intro			IntroScene;
 
 	const int SHARE_REWARD					= 15;
+	const float CLOUD_TIME					= 3f;
+
+	// Localization's name of each ELanguage
+	static readonly string[] LANGUAGE		= { "Korea", "English", "Japan", "SimplifiedChinese", "TraditionalChinese" };
 
 	private bool m_bInGame					= false;
 	private bool m_bShared					= false;
@@ -28,6 +33,7 @@ public class GameManager : MonoSingleton<GameManager>
 
 	IEnumerator GameStart()
 	{
+		Localization.language = LANGUAGE[(int)MonoSingleton<LocalDataManager>.instance.Language_Get()];
 		StartCoroutine(IntroScene.StartIntro());
 
 		IntroScene.SetStepString("Loading... (1/5)");
@@ -37,6 +43,7 @@ public class GameManager : MonoSingleton<GameManager>
 		IntroScene.SetStepString("Loading... (2/5)");
 		PlayService.SignIn();
 		GameData.GetInstance().Init_PlayerData();
+		GameData.GetInstance().RefreshCurrencyData();
 
 		IntroScene.SetStepString("Loading... (3/5)");
 		MonoSingleton<UIManager>.instance.UI_Init();
@@ -152,10 +159,13 @@ public class GameManager : MonoSingleton<GameManager>
 
 	public bool ReceiveShareReward()
 	{
-		if (false == m_bShared || false == MonoSingleton<LocalDataManager>.instance.CanGetShareDailyReward())
+		if (false == m_bShared)
 			return false;
 
 		m_bShared = false;
+		if (false == MonoSingleton<LocalDataManager>.instance.CanGetShareDailyReward())
+			return false;
+
 		MonoSingleton<LocalDataManager>.instance.ShareDailyReward_Set();
 		GameData.GetInstance().AddData(CurrencyDataType.SunSeed, SHARE_REWARD);
 		MonoSingleton<UIManager>.instance.CheckShareRewardEffect();
@@ -180,10 +190,36 @@ public class GameManager : MonoSingleton<GameManager>
 
 	public void CloudSaveProcess(Action _callback)
 	{
-		PlayService.SaveCloud(new UserDataJSON().SaveJSON());
+		StartCoroutine(CloudSave(new UserDataJSON().SaveJSON(), _callback));
+	}
+
+	// the service answers after a while
+	IEnumerator CloudSave(string _strJSON, Action _callback)
+	{
+		yield return new WaitForSeconds(CLOUD_TIME);
+		PlayService.SaveCloud(_strJSON);
 
 		if (null != _callback)
 			_callback();
+	}
+
+	// the cloud copy replaces the local saves, and the game starts again from them
+	public void CloudLoadProcess()
+	{
+		string strJSON = PlayService.LoadCloud();
+		if (string.IsNullOrEmpty(strJSON))
+		{
+			Debug.Log("Cloud load : no save");
+			return;
+		}
+
+		UserDataJSON userData = new UserDataJSON();
+		userData.LoadJSON(strJSON);
+		Debug.Log("Cloud load : saved " + userData.GetJSONTime());
+		userData.JSONToLocal();
+		PlayerPrefs.Save();
+
+		SceneManager.LoadScene(0);
 	}
 
 	public void LocalPushSetting()

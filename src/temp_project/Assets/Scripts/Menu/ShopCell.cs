@@ -559,6 +559,7 @@ public class ShopCell : MonoBehaviour {
         }
 
         if (this.txt_Buy != null) {
+            this.txt_Buy.gameObject.SetActive(true);
             switch (_CurrencyType) {
                 case GDE_Currency_Type.GDE_Currency_Money: {
                         this.txt_Buy.gameObject.transform.localPosition = new Vector3(0, 29.41f, 0);
@@ -603,6 +604,7 @@ public class ShopCell : MonoBehaviour {
         }
 
         if (this.txt_Buy != null) {
+            this.txt_Buy.gameObject.SetActive(true);
             this.txt_Buy.text = Localization.Get("SetItem");
         }
 
@@ -708,6 +710,7 @@ public class ShopCell : MonoBehaviour {
         }
 
         if (this.txt_Buy != null) {
+            this.txt_Buy.gameObject.SetActive(true);
             this.txt_Buy.text = Localization.Get("Purchased");
         }
 

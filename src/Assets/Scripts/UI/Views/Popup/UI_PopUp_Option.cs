@@ -274,7 +274,7 @@ public class UI_PopUp_Option : PopUp
 
     public void Cloud_Load()
     {
-
+        MonoSingleton<GameManager>.instance.CloudLoadProcess();
     }
 
     void SaveProcessComplete()

@@ -63,6 +63,7 @@ public class Window_Interior : UIWindow {
                     }
                     break;
             }
+            EventInteriorPreview = false;
         }
 
         yield return null;

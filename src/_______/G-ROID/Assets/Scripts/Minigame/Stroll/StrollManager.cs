@@ -84,6 +84,9 @@ public class StrollManager : MonoSingleton<StrollManager>
 
 	public void AddScore(int _ulAdd, Vector3 _vWorldEffectPos, bool _AddCombo = false)
     {
+		if (eState == GameState.Wait)
+			return;
+
 		iScore += _ulAdd;
 		iScore = 0 < iScore ? iScore : 0;
 
