@@ -200,6 +200,9 @@ public static class Game
 		UITexture texture = _tr.GetComponent<UITexture>();
 		if (null != texture && null != texture.mainTexture && null != texture.mainTexture.name)
 			_sb.Append(" [").Append(texture.mainTexture.name.Substring(texture.mainTexture.name.LastIndexOf('/') + 1)).Append(']');
+		UIWidget widget = _tr.GetComponent<UIWidget>();
+		if (null != widget && widget.alpha < 1f)
+			_sb.Append(" alpha ").Append(widget.alpha.ToString("0.##", CultureInfo.InvariantCulture));
 		AudioSource audio = _tr.GetComponent<AudioSource>();
 		if (null != audio && null != audio.clip)
 			_sb.Append(" <").Append(audio.clip.name.Substring(audio.clip.name.LastIndexOf('/') + 1)).Append(audio.isPlaying ? " playing" : " stopped").Append(audio.mute ? " muted" : "").Append(" volume ").Append(audio.volume.ToString("0.##", CultureInfo.InvariantCulture)).Append('>');

@@ -310,16 +310,17 @@ public class PlaygroundTests : IDisposable
         BG_Interaction tree = Game.Find(GROUND + "Background/BG_0(Clone)/Tree").GetComponent<BG_Interaction>();
         Play.Assert(Game.Click(CYCLE, -240f, 130f));
         Assert.True(tree.Active);
+        Assert.True(tree.gameObject.activeSelf);
         Assert.True(tree.GetComponent<TweenRotation>().enabled);
         Assert.Null(Game.Find(GROUND + "Background/BG_Effect(Clone)"));
         Game.Wait(1f);
-        Assert.False(tree.Active);
+        Assert.False(tree.gameObject.activeSelf);
 
         BG_Interaction house = Game.Find(GROUND + "Background/BG_0(Clone)/House").GetComponent<BG_Interaction>();
         Play.Assert(Game.Click(CYCLE, 230f, 0f));
-        Assert.True(house.Active);
+        Assert.True(house.gameObject.activeSelf);
         Game.Wait(2f);
-        Assert.False(house.Active);
+        Assert.False(house.gameObject.activeSelf);
 
         // elsewhere: the tap effect where the finger is
         Play.Assert(Game.Click(CYCLE, 100f, -400f));

@@ -98,14 +98,14 @@ public static class PlaygroundLife
 		Build.Set(_go.GetComponent<UI_PopUp_Roulette>(), "AbliTweens", new TweenScale[] { Pop(Build.Find(_go, "txtAbility")), Pop(Build.Find(_go, "imgAbil")) });
 	}
 
-	// the interaction zones of a background: a tree that shakes (a mouse hides in it), a house whose door opens
-	// (a mouse hides, then falls out), a hive that swarms (a mouse is scared and falls); the tap and fall effects' art
+	// the interaction zones of a background, each shown while it plays: the tree's leaves shake (a mouse hides there),
+	// the house's door opens (a mouse hides, then falls out), the bees swarm (a mouse is scared and falls); the tap and fall effects' art
 	public static void Background(Background _bg, int _iCostume)
 	{
 		_bg.EffectTexture = Resources.Load<Texture>("BG/Effect_" + _iCostume);
 		_bg.FallTexture = Resources.Load<Texture>("BG/Fall_" + _iCostume);
 
-		GameObject tree = Build.Go(_bg.gameObject, "Tree", -240f, 130f);
+		GameObject tree = Build.Go(_bg.gameObject, "Tree", -240f, 130f, false);
 		BG_Interaction_Tween treeZone = Build.Add<BG_Interaction_Tween>(tree);
 		TweenRotation shake = Build.Tween<TweenRotation>(tree);
 		shake.from = new Vector3(0f, 0f, 6f);
@@ -114,7 +114,7 @@ public static class PlaygroundLife
 		Build.Set(treeZone, "Rot", shake);
 		Zone(treeZone, CollisionType.Cercle, 100f, 0f, 0f, MouseWithBGInteractionType.Hide, 5f);
 
-		GameObject house = Build.Go(_bg.gameObject, "House", 230f, 60f);
+		GameObject house = Build.Go(_bg.gameObject, "House", 230f, 60f, false);
 		BG_Interaction_Animation houseZone = Build.Add<BG_Interaction_Animation>(house);
 		GameObject door = Build.Go(house, "Door");
 		Animation ani = Build.Add<Animation>(door);
@@ -124,7 +124,7 @@ public static class PlaygroundLife
 		Build.Set(houseZone, "MainTexture", Build.Add<UITexture>(door));
 		Zone(houseZone, CollisionType.Square, 0f, 90f, 110f, MouseWithBGInteractionType.HideAndFall, 3f);
 
-		GameObject hive = Build.Go(_bg.gameObject, "Hive", -250f, 330f);
+		GameObject hive = Build.Go(_bg.gameObject, "Hive", -250f, 330f, false);
 		BG_Interaction_Particle hiveZone = Build.Add<BG_Interaction_Particle>(hive);
 		ParticleSystem bees = Build.Child<ParticleSystem>(hive, "Bees");
 		bees.duration = 1.5f;
@@ -136,6 +136,7 @@ public static class PlaygroundLife
 
 	static void Zone(BG_Interaction _zone, CollisionType _eCollision, float _fD, float _fX, float _fY, MouseWithBGInteractionType _eMouse, float _fTime)
 	{
+		_zone.Type = BGObjType.SetActiveTrue;
 		_zone.eCollision = _eCollision;
 		_zone.CenterPos = _zone.transform.localPosition;
 		_zone.D = _fD;
