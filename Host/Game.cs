@@ -195,7 +195,7 @@ public static class Game
 		if (null != label)
 			_sb.Append(" \"").Append(("" + label.text).Replace("\n", "\\n")).Append('"');
 		UISprite sprite = _tr.GetComponent<UISprite>();
-		if (null != sprite && !string.IsNullOrEmpty(sprite.spriteName))
+		if (null != sprite && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
 			_sb.Append(" [").Append(sprite.spriteName).Append(null != sprite.atlas ? " @" + sprite.atlas.name : "").Append(']');
 		UITexture texture = _tr.GetComponent<UITexture>();
 		if (null != texture && null != texture.mainTexture && null != texture.mainTexture.name)
@@ -212,6 +212,16 @@ public static class Game
 			if (_tr.GetChild(i).gameObject.activeSelf)
 				Show(_sb, _tr.GetChild(i), _iDepth + 1);
 		}
+	}
+
+	// the object's place on the screen, its centre being (0, 0)
+	public static string Where(string _strPath)
+	{
+		GameObject go = Find(_strPath);
+		if (null == go)
+			return "not found: " + _strPath;
+		Vector3 vPos = go.transform.position;
+		return string.Format(CultureInfo.InvariantCulture, "{0:0.#} {1:0.#}", vPos.x, vPos.y);
 	}
 
 	// saves and ends
@@ -234,6 +244,7 @@ public static class Game
 			case "type":	return Type(strArgs[1], strArgs.Length > 2 ? strArgs[2] : string.Empty);
 			case "wait":	return Wait(Number(strArgs[1]));
 			case "show":	return Show(strArgs[1]);
+			case "where":	return Where(strArgs[1]);
 			case "quit":	Quit(); return string.Empty;
 		}
 		return "unknown command: " + strArgs[0];

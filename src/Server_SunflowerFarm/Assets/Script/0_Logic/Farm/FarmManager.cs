@@ -775,15 +775,15 @@ public class FarmManager : MonoSingleton<FarmManager>
     void StepClear()
     {
         TimeSpan ts = MonoSingleton<TimeManager>.instance.GetRealTime.Subtract(ListPlants[m_iCurPotNum].StartTime);
-        string sNumber = string.Format("{0:d2}:{1:d2}:{2:d2}", ts.Hours, ts.Minutes, ts.Seconds);
+        string sNumber = string.Format("{0:d2}:{1:d2}:{2:d2}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
         string sContents = string.Format(Localization.Get("Farm_Harvest"),sNumber, ListPlants[m_iCurPotNum].HarvestHistory);
         MonoSingleton<UIManager>.instance.PopUpMgr.OpenHarvest(sContents);
 
-        StepUp(EPlantStep.Step_0_NeedSeed);
         ListPlants[m_iCurPotNum].WaterCount = 0;
         ListPlants[m_iCurPotNum].PooCount = 0;
         ListPlants[m_iCurPotNum].HarvestCount = 0;
         ListPlants[m_iCurPotNum].HarvestHistory = 0;
+        StepUp(EPlantStep.Step_0_NeedSeed);
         Event = false;
     }
     void StepUp(EPlantStep _eStep)
