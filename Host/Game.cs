@@ -109,12 +109,22 @@ public static class Game
 		return null;
 	}
 
+	// the object under the finger: only an active one can be touched
+	static string Touchable(string _strPath, out GameObject _go)
+	{
+		_go = Find(_strPath);
+		if (null == _go)
+			return "not found: " + _strPath;
+		return _go.activeInHierarchy ? string.Empty : "not active: " + _strPath;
+	}
+
 	// press, release and click, then one frame
 	public static string Click(string _strPath)
 	{
-		GameObject go = Find(_strPath);
-		if (null == go)
-			return "not found: " + _strPath;
+		GameObject go;
+		string strOut = Touchable(_strPath, out go);
+		if (0 < strOut.Length)
+			return strOut;
 		UICamera.Press(go, true);
 		UICamera.Press(go, false);
 		UICamera.Click(go);
@@ -134,9 +144,10 @@ public static class Game
 	// press, keep pressing for _fSeconds, release (no click), then one frame
 	public static string Hold(string _strPath, float _fSeconds)
 	{
-		GameObject go = Find(_strPath);
-		if (null == go)
-			return "not found: " + _strPath;
+		GameObject go;
+		string strOut = Touchable(_strPath, out go);
+		if (0 < strOut.Length)
+			return strOut;
 		UICamera.Press(go, true);
 		EngineLoop.Run(_fSeconds);
 		UICamera.Press(go, false);
@@ -147,9 +158,10 @@ public static class Game
 	// press, drag by (_fX, _fY), release, then one frame
 	public static string Drag(string _strPath, float _fX, float _fY)
 	{
-		GameObject go = Find(_strPath);
-		if (null == go)
-			return "not found: " + _strPath;
+		GameObject go;
+		string strOut = Touchable(_strPath, out go);
+		if (0 < strOut.Length)
+			return strOut;
 		UICamera.Press(go, true);
 		UICamera.Drag(go, Vector2.zero);
 		UICamera.Drag(go, new Vector2(_fX, _fY));
@@ -161,9 +173,10 @@ public static class Game
 	// the keyboard types _strText into the input whose label is at _strPath, then one frame
 	public static string Type(string _strPath, string _strText)
 	{
-		GameObject go = Find(_strPath);
-		if (null == go)
-			return "not found: " + _strPath;
+		GameObject go;
+		string strOut = Touchable(_strPath, out go);
+		if (0 < strOut.Length)
+			return strOut;
 		go.GetComponent<UILabel>().text = _strText;
 		EngineLoop.Step();
 		return string.Empty;

@@ -99,7 +99,7 @@ public class JobsTests : IDisposable
         Assert.InRange(Game.Find(ARBEIT + "/img_Guage").GetComponent<UISprite>().fillAmount, 0.49f, 0.51f);
 
         // a click while it runs does nothing
-        Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
+        Assert.StartsWith("not active", Game.Click(ARBEIT + "/img_Btn"));
         Assert.True(Play.Mice.FindArbeitData(data.ID).Doing);
         Assert.Equal(0u, Play.Mice.FindArbeitData(data.ID).Count);
 

@@ -196,13 +196,12 @@ public class OptionsTests : IDisposable
         Play.Assert(Game.Click("UIRoot/BotButtons/option"));
         Assert.Equal(string.Format(Localization.Get("Cupon_Reward"), Localization.Get("GDE_Currency_SunSeed"), 100), Coupon("HELLOTUI"));
 
-        // links and the store only log; restoring finds nothing
+        // links and the store only log; the game hides the restore button
         Play.Assert(Game.Click(OPTION + "Links/Leaderboard"));
         Play.Assert(Game.Click(OPTION + "Links/Youtube"));
-        Play.Assert(Game.Click(OPTION + "RestoreBtn"));
+        Assert.False(Play.Active(OPTION + "RestoreBtn"));
         Assert.Contains("Play: leaderboard", m_Log.ToString());
         Assert.Contains("OpenURL: https://youtube.studio.example/playlist", m_Log.ToString());
-        Assert.Contains("Billing: restore, nothing to restore", m_Log.ToString());
     }
 
     [Fact]
