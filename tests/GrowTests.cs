@@ -5,27 +5,12 @@ using UnityEngine;
 using Xunit;
 
 // The grow window: level up the wheel and the mice, multi-level, the unlock chain, new friends, special mice, level events, replay, saving.
-public class GrowTests : IDisposable
+public class GrowTests : GameTest
 {
     const string WINDOW = "UIRoot/Menu/Window_Grow/";
     const GDE_Mouse_Type WHEEL = GDE_Mouse_Type.GDE_Wheel;
     const GDE_Mouse_Type TUI = GDE_Mouse_Type.GDE_Mouse_Tui;
     const GDE_Mouse_Type RUI = GDE_Mouse_Type.GDE_Mouse_Rui;
-
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public GrowTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
 
     // the cells follow the mouse types: wheel first
     static string Cell(GDE_Mouse_Type _eType, string _strPart = null)

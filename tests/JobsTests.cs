@@ -5,27 +5,12 @@ using UnityEngine;
 using Xunit;
 
 // Part-time jobs, power plants and stocks, played through the menu windows behind the arbeit and stock buttons.
-public class JobsTests : IDisposable
+public class JobsTests : GameTest
 {
     const string ARBEIT = "UIRoot/Menu/Window_Arbeit/ArbeitCell(Clone)";
     const string PLANT = "UIRoot/Menu/Window_PowerPlant/PowerPlantCell(Clone)";
     const string STOCK = "UIRoot/Menu/Window_Stock/StockCell(Clone)";
     const string TIP = "UIRoot/Tooltip/Text";
-
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public JobsTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
 
     static BigData Big(int _iValue, int _iUnit)
     {

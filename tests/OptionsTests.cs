@@ -6,26 +6,11 @@ using UnityEngine;
 using Xunit;
 
 // Options, camera and sharing, daily reward, request assessment, the opening, subtitle events, the tutorial and sound, played through the host's scene and commands.
-public class OptionsTests : IDisposable
+public class OptionsTests : GameTest
 {
     const string POPUP = "UIRoot/PopUp/";
     const string OPTION = POPUP + "Option(Clone)/";
     const string OPENING = "UIRoot/OpeningCutScene(Clone)";
-
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public OptionsTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
 
     static LocalDataManager Saves { get { return MonoSingleton<LocalDataManager>.instance; } }
 

@@ -6,28 +6,13 @@ using UnityEngine;
 using Xunit;
 
 // The playground's life, played through the host's scene and commands: poo, bowls and roulette, cat, spider and lucky bag, mice at play, background and lamp.
-public class PlaygroundTests : IDisposable
+public class PlaygroundTests : GameTest
 {
     const string GROUND = "UIRoot/Game_Playground/";
     const string CYCLE = GROUND + "Cycle";
     const string ROULETTE = "UIRoot/PopUp/Roulette(Clone)";
     const string CAT = GROUND + "Cat/Cat(Clone)";
     const string SPIDER = GROUND + "Spider/Spider(Clone)";
-
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public PlaygroundTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
 
     void Enter()
     {

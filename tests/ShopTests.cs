@@ -4,27 +4,22 @@ using UnityEngine;
 using Xunit;
 
 // Closet, interior, costume gacha, costume book and shop, played through the host's scene and commands.
-public class ShopTests : IDisposable
+public class ShopTests : GameTest
 {
     const string WINDOW = "UIRoot/Menu/Window_Interior/";
     const string BOOK = "UIRoot/CostumeBook/Ground/";
     const string TUI = "UIRoot/Game_Playground/Mouse_Root/Tui(Clone)/AnimObj";
 
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public ShopTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         BillingService.TestPays = false;
-        Console.SetOut(m_Out);
-        // the set item dresses mice not met yet: the game logs each of them
-        Assert.DoesNotContain("Error: ", m_Log.ToString().Replace("Error: ERROR MouseObj is not exist", ""));
+        base.Dispose();
+    }
+
+    // the set item dresses mice not met yet: the game logs each of them
+    protected override string Logged()
+    {
+        return m_Log.ToString().Replace("Error: ERROR MouseObj is not exist", "");
     }
 
     // into the game with the first day's 15 seeds, plus _iSeeds

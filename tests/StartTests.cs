@@ -4,24 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The first jobs, played through the host's scene and commands: title, wheel, income, menus, scenes, saving.
-public class StartTests : IDisposable
+public class StartTests : GameTest
 {
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    // the game logs what it could not do; nothing may go wrong on the way
-    public StartTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
-
     static void AssertButtons(int _iFlag)
     {
         foreach (BotButton btn in Enum.GetValues(typeof(BotButton)))

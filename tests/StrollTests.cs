@@ -5,25 +5,10 @@ using UnityEngine;
 using Xunit;
 
 // The stroll minigame, played through the host's scene and commands: enter, play, end, play again and leave.
-public class StrollTests : IDisposable
+public class StrollTests : GameTest
 {
     const string STROLL = "UIRoot/Game_Stroll";
     const string INFO = STROLL + "/Info";
-
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public StrollTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
 
     // into the game, the first day's reward closed, then the stroll button and its fade
     void Enter()
