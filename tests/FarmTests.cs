@@ -5,26 +5,11 @@ using UnityEngine;
 using Xunit;
 
 // The sunflower farm, played through the host's scene and commands: pots, planting, tending, growth, harvest, interior, push, saving.
-public class FarmTests : IDisposable
+public class FarmTests : GameTest
 {
     const string FARM = "UIRoot/Game_Farm";
     const string POT = FARM + "/Pot";
     const string BOX = "UIRoot/PopUp/Box(Clone)";
-
-    string m_strDir = Play.NewFolder();
-    StringWriter m_Log = new StringWriter();
-    TextWriter m_Out = Console.Out;
-
-    public FarmTests()
-    {
-        Console.SetOut(m_Log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(m_Out);
-        Assert.DoesNotContain("Error: ", m_Log.ToString());
-    }
 
     static int Count(CurrencyDataType _eType)
     {
