@@ -24,6 +24,5 @@ public static class NGUITools
 		t.localPosition = Vector3.zero;
 		t.localRotation = Quaternion.identity;
 		t.localScale = Vector3.one;
-		go.layer = parent.layer;
 	}
 }

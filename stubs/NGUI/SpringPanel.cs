@@ -4,13 +4,14 @@ using UnityEngine;
 
 public class SpringPanel : MonoBehaviour
 {
+	const float Strength = 10f;
+
 	public Vector3 target = Vector3.zero;
-	public float strength = 10f;
 
 	void Update()
 	{
 		Vector3 vPos = transform.localPosition;
-		vPos = vPos + (target - vPos) * (1f - (float)Math.Exp(-strength * Time.deltaTime));
+		vPos = vPos + (target - vPos) * (1f - (float)Math.Exp(-Strength * Time.deltaTime));
 		if ((target - vPos).sqrMagnitude < 0.01f)
 		{
 			vPos = target;

@@ -6,22 +6,10 @@ public class TweenAlpha : UITweener
 	public float from = 1f;
 	public float to = 1f;
 
-	UIRect mRect;
-
 	public float value
 	{
-		get { return rect.alpha; }
-		set { rect.alpha = value; }
-	}
-
-	UIRect rect
-	{
-		get
-		{
-			if (mRect == null)
-				mRect = GetComponent<UIRect>();
-			return mRect;
-		}
+		get { return GetComponent<UIRect>().alpha; }
+		set { GetComponent<UIRect>().alpha = value; }
 	}
 
 	protected override void OnUpdate(float factor) { value = Mathf.Lerp(from, to, factor); }

@@ -6,7 +6,5 @@ public class TweenPosition : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
-
-	protected override void OnUpdate(float factor) { value = from * (1f - factor) + to * factor; }
+	protected override void OnUpdate(float factor) { transform.localPosition = from * (1f - factor) + to * factor; }
 }

@@ -6,7 +6,5 @@ public class TweenRotation : UITweener
 	public Vector3 from;
 	public Vector3 to;
 
-	public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
-
-	protected override void OnUpdate(float factor) { value = Quaternion.Euler(from * (1f - factor) + to * factor); }
+	protected override void OnUpdate(float factor) { transform.localRotation = Quaternion.Euler(from * (1f - factor) + to * factor); }
 }

@@ -6,7 +6,6 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 delta;
 	}
 
 	public static int currentTouchID = -1;
@@ -27,7 +26,7 @@ public class UICamera : MonoBehaviour
 	public static void Click(GameObject go)
 	{
 		TouchAt(go);
-		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 		UIButton button = go.GetComponent<UIButton>();
 		if (button != null)
 			EventDelegate.Execute(button.onClick);
@@ -36,7 +35,6 @@ public class UICamera : MonoBehaviour
 	// The touch moves on from where it was, as a finger does.
 	public static void Drag(GameObject go, Vector2 delta)
 	{
-		mTouch.delta = delta;
 		mTouch.pos += delta;
 		go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
 	}
@@ -46,6 +44,5 @@ public class UICamera : MonoBehaviour
 	{
 		Vector3 vPos = go.transform.position;
 		mTouch.pos = touchPos ?? new Vector2(vPos.x + Screen.width * 0.5f, vPos.y + Screen.height * 0.5f);
-		mTouch.delta = Vector2.zero;
 	}
 }

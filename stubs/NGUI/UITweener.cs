@@ -1,13 +1,10 @@
 // Stand-in for NGUI's UITweener: plays a tween over time in Update, then disables itself and runs onFinished.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public static UITweener current;
+	public enum Style { Once, PingPong }
 
 	public Style style = Style.Once;
 	public float delay = 0f;
@@ -31,12 +28,7 @@ public abstract class UITweener : MonoBehaviour
 
 		mFactor += duration > 0f ? mDirection * Time.deltaTime / duration : mDirection;
 
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f || mFactor < 0f)
-				mFactor -= (float)Math.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f)
 			{
@@ -55,11 +47,7 @@ public abstract class UITweener : MonoBehaviour
 			mFactor = Mathf.Clamp01(mFactor);
 			OnUpdate(mFactor);
 			enabled = false;
-
-			UITweener before = current;
-			current = this;
 			EventDelegate.Execute(onFinished);
-			current = before;
 		}
 		else
 			OnUpdate(Mathf.Clamp01(mFactor));

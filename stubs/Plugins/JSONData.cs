@@ -13,7 +13,6 @@ namespace SimpleJSON
         public override string Value
         {
             get { return m_Data; }
-            set { m_Data = value; }
         }
 
         public override string ToString()

@@ -12,7 +12,6 @@ namespace SimpleJSON
         public virtual string Value
         {
             get { return string.Empty; }
-            set { }
         }
 
         public static implicit operator JSONNode(string s)

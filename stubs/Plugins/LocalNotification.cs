@@ -6,9 +6,7 @@ public static class LocalNotification
 {
     public enum NotificationExecuteMode
     {
-        Inexact,
-        Exact,
-        ExactAndAllowWhileIdle
+        Inexact
     }
 
     public class Scheduled

@@ -19,9 +19,8 @@ public static class BillingService
         return string.Empty;
     }
 
-    public static string[] Restore()
+    public static void Restore()
     {
         Debug.Log("Billing: restore, nothing to restore");
-        return new string[0];
     }
 }

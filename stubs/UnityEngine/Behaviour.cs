@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal bool m_bEnableSent;
 		internal bool m_bStarted;
 		internal Action m_actUpdate;
-		internal Action m_actLateUpdate;
 
 		public bool enabled
 		{

@@ -1,4 +1,4 @@
-// The engine's frame loop, driven by the host and the tests: Start, Update, coroutines, LateUpdate, end of frame, destroys.
+// The engine's frame loop, driven by the host and the tests: Start, Update, coroutines, end of frame, destroys.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -10,7 +10,7 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 30f;
 
 		internal static List<GameObject> s_listGameObject = new List<GameObject>();
-		// Those the frame still visits: not started yet, or with an Update/LateUpdate.
+		// Those the frame still visits: not started yet, or with an Update.
 		internal static List<Behaviour> s_listBehaviour = new List<Behaviour>();
 		internal static List<Coroutine> s_listCoroutine = new List<Coroutine>();
 		internal static List<Object> s_listDestroy = new List<Object>();
@@ -41,9 +41,8 @@ namespace UnityEngine
 					Send(behaviour, "Start");
 				}
 			}
-			CallEach(iCount, false);
+			CallUpdates(iCount);
 			ResumeCoroutines(false);
-			CallEach(iCount, true);
 			s_bEndOfFrame = true;
 			ResumeCoroutines(true);
 			s_bEndOfFrame = false;
@@ -60,7 +59,7 @@ namespace UnityEngine
 			{
 				s_bCompact = false;
 				s_listGameObject.RemoveAll(go => go.m_bDestroyed);
-				s_listBehaviour.RemoveAll(behaviour => behaviour.m_bDestroyed || behaviour.m_bStarted && behaviour.m_actUpdate == null && behaviour.m_actLateUpdate == null);
+				s_listBehaviour.RemoveAll(behaviour => behaviour.m_bDestroyed || behaviour.m_bStarted && behaviour.m_actUpdate == null);
 			}
 			s_listCoroutine.RemoveAll(coroutine => coroutine.m_bDone);
 
@@ -106,7 +105,6 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			SendAll("OnApplicationPause", true);
-			SendAll("OnApplicationQuit", null);
 			PlayerPrefs.Save();
 		}
 
@@ -128,17 +126,16 @@ namespace UnityEngine
 			return !_behaviour.m_bDestroyed && _behaviour.m_bEnabled && _behaviour.gameObject.activeInHierarchy;
 		}
 
-		static void CallEach(int _iCount, bool _bLate)
+		static void CallUpdates(int _iCount)
 		{
 			for (int i = 0; i < _iCount; ++i)
 			{
 				Behaviour behaviour = s_listBehaviour[i];
-				Action update = _bLate ? behaviour.m_actLateUpdate : behaviour.m_actUpdate;
-				if (update == null || !behaviour.m_bStarted || !IsRunning(behaviour))
+				if (behaviour.m_actUpdate == null || !behaviour.m_bStarted || !IsRunning(behaviour))
 					continue;
 				try
 				{
-					update();
+					behaviour.m_actUpdate();
 				}
 				catch (Exception e)
 				{
@@ -196,13 +193,11 @@ namespace UnityEngine
 
 		internal static void Send(Behaviour _behaviour, string _strName) { Send(_behaviour, _strName, null); }
 
-		internal static bool Send(Behaviour _behaviour, string _strName, object _value)
+		internal static void Send(Behaviour _behaviour, string _strName, object _value)
 		{
 			MethodInfo method = FindMessage(_behaviour.GetType(), _strName, _value == null ? 0 : 1);
-			if (method == null)
-				return false;
-			Invoke(_behaviour, method, _value);
-			return true;
+			if (method != null)
+				Invoke(_behaviour, method, _value);
 		}
 
 		// As in Unity, an exception in a message is logged and the frame goes on.

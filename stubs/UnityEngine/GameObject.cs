@@ -10,8 +10,6 @@ namespace UnityEngine
 		internal List<Component> m_listComponent = new List<Component>();
 		Transform m_Transform;
 
-		public int layer { get; set; }
-
 		public GameObject() : this("New Game Object")
 		{
 		}
@@ -84,7 +82,6 @@ namespace UnityEngine
 			if (behaviour == null)
 				return;
 			behaviour.m_actUpdate = EngineLoop.Bind(behaviour, "Update");
-			behaviour.m_actLateUpdate = EngineLoop.Bind(behaviour, "LateUpdate");
 			EngineLoop.s_listBehaviour.Add(behaviour);
 		}
 
@@ -107,16 +104,6 @@ namespace UnityEngine
 					return (T)(object)component;
 			}
 			return default(T);
-		}
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component component in m_listComponent)
-			{
-				if (type.IsInstanceOfType(component))
-					return component;
-			}
-			return null;
 		}
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -145,53 +132,16 @@ namespace UnityEngine
 				child.m_GameObject.Collect(_listFound, _bIncludeInactive);
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform tr = m_Transform; tr != null; tr = tr.m_Parent)
-			{
-				T found = tr.m_GameObject.GetComponent<T>();
-				if (found != null)
-					return found;
-			}
-			return default(T);
-		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		// Every script of an active object gets it, enabled or not.
+		// Every script of an active object gets it, enabled or not; the UI kit's messages need no receiver.
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy)
 				return;
-			bool bReceived = false;
 			foreach (Component component in m_listComponent.ToArray())
 			{
-				if (component is MonoBehaviour && EngineLoop.Send((MonoBehaviour)component, methodName, value))
-					bReceived = true;
+				if (component is MonoBehaviour)
+					EngineLoop.Send((MonoBehaviour)component, methodName, value);
 			}
-			if (!bReceived && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		// A name, or a path of names from a root object; active objects only.
-		public static GameObject Find(string name)
-		{
-			string[] arrPart = name.TrimStart('/').Split(new char[] { '/' }, 2);
-			foreach (GameObject go in EngineLoop.s_listGameObject)
-			{
-				if (go.m_bDestroyed || !go.activeInHierarchy || go.name != arrPart[0])
-					continue;
-				if (arrPart.Length == 1)
-					return go;
-				if (go.m_Transform.m_Parent != null)
-					continue;
-				Transform found = go.m_Transform.Find(arrPart[1]);
-				if (found != null && found.m_GameObject.activeInHierarchy)
-					return found.m_GameObject;
-			}
-			return null;
 		}
 
 		internal override void DestroyNow()

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object: instance ids, Instantiate (clones a whole hierarchy), Destroy; a destroyed object equals null.
+// Stand-in for UnityEngine.Object: Instantiate (clones a whole hierarchy), Destroy; a destroyed object equals null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,19 +9,12 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int s_iNextID;
-
-		int m_iInstanceID = ++s_iNextID;
 		string m_strName;
 		internal bool m_bDestroyed;
 
 		public virtual string name { get { return m_strName; } set { m_strName = value; } }
 
-		public int GetInstanceID() { return m_iInstanceID; }
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
 		public static void Destroy(Object obj)
 		{
@@ -38,8 +31,6 @@ namespace UnityEngine
 			obj.DestroyNow();
 			EngineLoop.s_bCompact = true;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType<T>(false); }
 
 		public static T FindObjectOfType<T>(bool includeInactive) where T : Object
 		{
@@ -67,24 +58,18 @@ namespace UnityEngine
 
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-		public static implicit operator bool(Object exists) { return !IsNull(exists); }
-
 		public override bool Equals(object other) { return this == other as Object; }
 
-		public override int GetHashCode() { return m_iInstanceID; }
+		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 
 		// Instantiate: copies every object of the hierarchy, then the serialized fields, pointing references inside the original at the copies.
-		static Object Clone(Object original, Transform parent)
+		static Object Clone(Object original)
 		{
 			GameObject goOriginal = original as GameObject;
 			if (original is Component)
 				goOriginal = ((Component)original).gameObject;
 			if (goOriginal == null)
-			{
-				Object copy = (Object)original.MemberwiseClone();
-				copy.m_iInstanceID = ++s_iNextID;
-				return copy;
-			}
+				return (Object)original.MemberwiseClone();
 
 			Dictionary<Object, Object> dicMap = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject goClone = CloneTree(goOriginal, dicMap);
@@ -93,11 +78,6 @@ namespace UnityEngine
 			{
 				if (pair.Key is Component && !(pair.Key is Transform))
 					CopyFields(pair.Key, pair.Value, pair.Key.GetType(), dicMap);
-			}
-			if ((object)parent != null)
-			{
-				goClone.transform.m_Parent = parent;
-				parent.m_listChild.Add(goClone.transform);
 			}
 			if (goClone.activeInHierarchy)
 				goClone.OnActiveChanged(true);
@@ -108,7 +88,6 @@ namespace UnityEngine
 		{
 			GameObject goClone = new GameObject(_goOriginal.name);
 			goClone.m_bActiveSelf = _goOriginal.m_bActiveSelf;
-			goClone.layer = _goOriginal.layer;
 			Transform trOriginal = _goOriginal.transform, trClone = goClone.transform;
 			trClone.m_vLocalPosition = trOriginal.m_vLocalPosition;
 			trClone.m_qLocalRotation = trOriginal.m_qLocalRotation;

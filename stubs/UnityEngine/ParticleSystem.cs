@@ -8,16 +8,12 @@ namespace UnityEngine
 		bool m_bPlaying;
 		float m_fStartTime;
 
-		public bool isPlaying { get { return m_bPlaying && Time.time < m_fStartTime + duration; } }
-
 		public void Play()
 		{
 			m_bPlaying = true;
 			m_fStartTime = Time.time;
 		}
 
-		public void Stop() { m_bPlaying = false; }
-
-		public bool IsAlive() { return isPlaying; }
+		public bool IsAlive() { return m_bPlaying && Time.time < m_fStartTime + duration; }
 	}
 }

@@ -1,13 +1,8 @@
-// Stand-in for UnityEngine.Rect.
+// Stand-in for UnityEngine.Rect: the area ReadPixels is given, not kept (the pictures are blank).
 namespace UnityEngine
 {
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
-		public Rect(float _x, float _y, float _width, float _height) { x = _x; y = _y; width = _width; height = _height; }
+		public Rect(float _x, float _y, float _width, float _height) { }
 	}
 }

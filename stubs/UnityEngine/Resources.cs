@@ -11,35 +11,31 @@ namespace UnityEngine
 
 		public static void Register(string path, Object asset) { s_dicAssets[path] = asset; }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-		static Object Load(string _strPath, Type _type)
+		public static T Load<T>(string path) where T : Object
 		{
 			Object asset;
-			if (s_dicAssets.TryGetValue(_strPath, out asset) && _type.IsInstanceOfType(asset))
-				return asset;
+			if (s_dicAssets.TryGetValue(path, out asset) && asset is T)
+				return (T)asset;
 
-			if (_type.IsAssignableFrom(typeof(TextAsset)))
+			if (typeof(T) == typeof(TextAsset))
 			{
-				string strDir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(_strPath));
-				string strName = Path.GetFileName(_strPath);
+				string strDir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
+				string strName = Path.GetFileName(path);
 				if (Directory.Exists(strDir))
 				{
 					foreach (string strFile in Directory.GetFiles(strDir, strName + ".*"))
 					{
 						if (Path.GetFileNameWithoutExtension(strFile) == strName)
-							return new TextAsset(File.ReadAllBytes(strFile)) { name = strName };
+							return new TextAsset(File.ReadAllBytes(strFile)) { name = strName } as T;
 					}
 				}
 			}
 
 			// missing art: a blank placeholder named after the path
-			if (_type == typeof(Texture) || _type == typeof(Texture2D))
-				return new Texture2D(100, 100) { name = _strPath };
-			if (_type == typeof(AudioClip))
-				return new AudioClip { name = _strPath, length = 1f };
+			if (typeof(T) == typeof(Texture))
+				return new Texture2D(100, 100) { name = path } as T;
+			if (typeof(T) == typeof(AudioClip))
+				return new AudioClip { name = path, length = 1f } as T;
 			return null;
 		}
 

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.SendMessageOptions.
+// Stand-in for UnityEngine.SendMessageOptions: the UI kit sends its messages without requiring a receiver.
 namespace UnityEngine
 {
 	public enum SendMessageOptions
 	{
-		RequireReceiver = 0,
 		DontRequireReceiver = 1
 	}
 }

@@ -5,6 +5,6 @@ namespace UnityEngine
 {
 	public static class Social
 	{
-		public static LocalUser localUser { get; set; } = new LocalUser();
+		public static LocalUser localUser { get; } = new LocalUser();
 	}
 }

@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine.Transform: local position/rotation/scale in a parent-child tree, world values worked out from the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Vector3 m_vLocalPosition = Vector3.zero;
 		internal Quaternion m_qLocalRotation = Quaternion.identity;
@@ -19,7 +18,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return m_vLocalPosition; } set { m_vLocalPosition = value; } }
 		public Quaternion localRotation { get { return m_qLocalRotation; } set { m_qLocalRotation = value; } }
 		public Vector3 localScale { get { return m_vLocalScale; } set { m_vLocalScale = value; } }
-		public Vector3 localEulerAngles { get { return m_qLocalRotation.eulerAngles; } set { m_qLocalRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -32,8 +30,6 @@ namespace UnityEngine
 			get { return m_Parent == null ? m_qLocalRotation : m_Parent.rotation * m_qLocalRotation; }
 			set { m_qLocalRotation = m_Parent == null ? value : Inverse(m_Parent.rotation) * value; }
 		}
-
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Vector3 lossyScale
 		{
@@ -55,12 +51,10 @@ namespace UnityEngine
 		static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
-		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
+		public Transform parent { get { return m_Parent; } set { SetParent(value); } }
 
-		public void SetParent(Transform p) { SetParent(p, true); }
-
-		// A change of parent may activate or deactivate the object, as SetActive does.
-		public void SetParent(Transform p, bool worldPositionStays)
+		// The world position, rotation and scale stay; a change of parent may activate or deactivate the object, as SetActive does.
+		void SetParent(Transform p)
 		{
 			if (ReferenceEquals(p, m_Parent))
 				return;
@@ -72,13 +66,10 @@ namespace UnityEngine
 			m_Parent = p;
 			if (p != null)
 				p.m_listChild.Add(this);
-			if (worldPositionStays)
-			{
-				position = vPosition;
-				rotation = qRotation;
-				Vector3 vParentScale = p == null ? Vector3.one : p.lossyScale;
-				m_vLocalScale = new Vector3(vScale.x / vParentScale.x, vScale.y / vParentScale.y, vScale.z / vParentScale.z);
-			}
+			position = vPosition;
+			rotation = qRotation;
+			Vector3 vParentScale = p == null ? Vector3.one : p.lossyScale;
+			m_vLocalScale = new Vector3(vScale.x / vParentScale.x, vScale.y / vParentScale.y, vScale.z / vParentScale.z);
 			if (bWasActive != gameObject.activeInHierarchy)
 				gameObject.OnActiveChanged(!bWasActive);
 		}
@@ -87,28 +78,14 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return m_listChild[index]; }
 
-		// A child's name, or a path of names below this one.
 		public Transform Find(string n)
 		{
-			Transform current = this;
-			foreach (string strName in n.Split('/'))
+			foreach (Transform child in m_listChild)
 			{
-				Transform found = null;
-				foreach (Transform child in current.m_listChild)
-				{
-					if (child.name == strName)
-					{
-						found = child;
-						break;
-					}
-				}
-				if (found == null)
-					return null;
-				current = found;
+				if (child.name == n)
+					return child;
 			}
-			return current;
+			return null;
 		}
-
-		public IEnumerator GetEnumerator() { return m_listChild.ToArray().GetEnumerator(); }
 	}
 }
