@@ -1,6 +1,5 @@
 public enum EPurchaserResult
 {
-    None = 0,
     Purchased,
     Failed
 }

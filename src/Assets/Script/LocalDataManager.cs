@@ -74,7 +74,6 @@ public class LocalDataManager : MonoSingleton<LocalDataManager>
         SetData(_eKey, Convert.ToBase64String(memoryStream.ToArray()));
     }
 
-    // 저장된 날짜가 오늘 이전이면 true
     private bool IsBeforeToday(Key _eKey)
     {
         DateTime lastTime = DateTime.MinValue;
@@ -173,7 +172,6 @@ public class LocalDataManager : MonoSingleton<LocalDataManager>
     public string Long_Get() { return GetData(Key.Key_IsLong); }
     public void Long_Set(string _strData) { SetData(Key.Key_IsLong, _strData); }
 
-    // 백업의 유저ID 와 지금 유저ID 가 같은지
     public bool CheckUserId(string _strUserId)
     {
         if (_strUserId == Social.localUser.id)

@@ -1,7 +1,3 @@
 public enum TabNum
 {
-    Tab_0 = 0,
-    Tab_1,
-    Tab_2,
-    Tab_3
 }

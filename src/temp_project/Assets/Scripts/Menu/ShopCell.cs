@@ -604,7 +604,6 @@ public class ShopCell : MonoBehaviour {
         }
 
         if (this.txt_Buy != null) {
-            this.txt_Buy.gameObject.SetActive(true);
             this.txt_Buy.text = Localization.Get("SetItem");
         }
 
