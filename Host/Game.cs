@@ -109,27 +109,28 @@ public static class Game
 		return null;
 	}
 
-	// the object under the finger: only an active one can be touched
-	static string Touchable(string _strPath, out GameObject _go)
+	// _touch on the object under the finger, then one frame; only an active one can be touched
+	static string Touch(string _strPath, Action<GameObject> _touch)
 	{
-		_go = Find(_strPath);
-		if (null == _go)
+		GameObject go = Find(_strPath);
+		if (null == go)
 			return "not found: " + _strPath;
-		return _go.activeInHierarchy ? string.Empty : "not active: " + _strPath;
-	}
-
-	// press, release and click, then one frame
-	public static string Click(string _strPath)
-	{
-		GameObject go;
-		string strOut = Touchable(_strPath, out go);
-		if (0 < strOut.Length)
-			return strOut;
-		UICamera.Press(go, true);
-		UICamera.Press(go, false);
-		UICamera.Click(go);
+		if (!go.activeInHierarchy)
+			return "not active: " + _strPath;
+		_touch(go);
 		EngineLoop.Step();
 		return string.Empty;
+	}
+
+	// press, release and click
+	public static string Click(string _strPath)
+	{
+		return Touch(_strPath, delegate (GameObject _go)
+		{
+			UICamera.Press(_go, true);
+			UICamera.Press(_go, false);
+			UICamera.Click(_go);
+		});
 	}
 
 	// the same with the finger at (_fX, _fY) on the screen, its centre being (0, 0)
@@ -141,45 +142,33 @@ public static class Game
 		return strOut;
 	}
 
-	// press, keep pressing for _fSeconds, release (no click), then one frame
+	// press, keep pressing for _fSeconds, release (no click)
 	public static string Hold(string _strPath, float _fSeconds)
 	{
-		GameObject go;
-		string strOut = Touchable(_strPath, out go);
-		if (0 < strOut.Length)
-			return strOut;
-		UICamera.Press(go, true);
-		EngineLoop.Run(_fSeconds);
-		UICamera.Press(go, false);
-		EngineLoop.Step();
-		return string.Empty;
+		return Touch(_strPath, delegate (GameObject _go)
+		{
+			UICamera.Press(_go, true);
+			EngineLoop.Run(_fSeconds);
+			UICamera.Press(_go, false);
+		});
 	}
 
-	// press, drag by (_fX, _fY), release, then one frame
+	// press, drag by (_fX, _fY), release
 	public static string Drag(string _strPath, float _fX, float _fY)
 	{
-		GameObject go;
-		string strOut = Touchable(_strPath, out go);
-		if (0 < strOut.Length)
-			return strOut;
-		UICamera.Press(go, true);
-		UICamera.Drag(go, Vector2.zero);
-		UICamera.Drag(go, new Vector2(_fX, _fY));
-		UICamera.Press(go, false);
-		EngineLoop.Step();
-		return string.Empty;
+		return Touch(_strPath, delegate (GameObject _go)
+		{
+			UICamera.Press(_go, true);
+			UICamera.Drag(_go, Vector2.zero);
+			UICamera.Drag(_go, new Vector2(_fX, _fY));
+			UICamera.Press(_go, false);
+		});
 	}
 
-	// the keyboard types _strText into the input whose label is at _strPath, then one frame
+	// the keyboard types _strText into the input whose label is at _strPath
 	public static string Type(string _strPath, string _strText)
 	{
-		GameObject go;
-		string strOut = Touchable(_strPath, out go);
-		if (0 < strOut.Length)
-			return strOut;
-		go.GetComponent<UILabel>().text = _strText;
-		EngineLoop.Step();
-		return string.Empty;
+		return Touch(_strPath, delegate (GameObject _go) { _go.GetComponent<UILabel>().text = _strText; });
 	}
 
 	public static string Wait(float _fSeconds)

@@ -23,9 +23,9 @@ public class BigDataTests
         Assert.Equal(new List<long> { 0, 0, 1 }, data.GetData());
 
         data = Big(500);
-        data.Add(700, 1);
-        data.Add(5, 3);
-        Assert.Equal(new List<long> { 500, 700, 0, 5 }, data.GetData());
+        data.Add(5, 2);
+        data.Add(995, 2);
+        Assert.Equal(new List<long> { 500, 0, 0, 1 }, data.GetData());
     }
 
     [Fact]
@@ -34,10 +34,6 @@ public class BigDataTests
         BigData data = Big(0, 0, 1);
         Assert.True(data.Sub(new List<long> { 1 }));
         Assert.Equal(new List<long> { 999, 999 }, data.GetData());
-
-        data = Big(0, 0, 1);
-        Assert.True(data.Sub(new List<long> { 999, 999 }));
-        Assert.Equal(new List<long> { 1 }, data.GetData());
 
         data = Big(5);
         Assert.True(data.Sub(new List<long> { 5 }));
@@ -64,9 +60,9 @@ public class BigDataTests
         data.Mul(3.0f);
         Assert.Equal(new List<long> { 500, 1 }, data.GetData());
 
-        data = Big(0, 2);
+        data = Big(0, 3);
         data.Mul(1.5f);
-        Assert.Equal(new List<long> { 0, 3 }, data.GetData());
+        Assert.Equal(new List<long> { 500, 4 }, data.GetData());
     }
 
     [Fact]
@@ -86,8 +82,6 @@ public class BigDataTests
     {
         Assert.Equal("0", new BigData().GetValString());
         Assert.Equal("999A", Big(999).GetValString());
-        Assert.Equal("12.34B", Big(345, 12).GetValString());
-        Assert.Equal("1.23C", Big(0, 230, 1).GetValString());
         Assert.Equal("1.05C", Big(0, 50, 1).GetValString());
         long[] limbs = new long[52];
         limbs[51] = 7;

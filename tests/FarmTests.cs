@@ -13,7 +13,7 @@ public class FarmTests : GameTest
 
     static int Count(CurrencyDataType _eType)
     {
-        return (int)Play.Data.CurrencyInfo.GetData(_eType);
+        return (int)Play.Currency(_eType);
     }
 
     static string Label(int _iPot)
@@ -51,8 +51,7 @@ public class FarmTests : GameTest
 
     void Enter(int _iPoo, int _iSprout = 0)
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
+        Enter();
         Play.Data.AddData(CurrencyDataType.Poo, _iPoo);
         Play.Data.AddData(CurrencyDataType.Sprout, _iSprout);
         Play.Talk();
@@ -64,18 +63,18 @@ public class FarmTests : GameTest
     {
         // the game's clock ran ahead of the wall clock with the frames; the next start reads the wall clock
         TimeSpan away = TimeSpan.FromHours(_dHours) + (MonoSingleton<TimeManager>.instance.GetRealTime - DateTime.Now);
-        Game.Quit();
-        List<PlantData> list = Saved();
-        foreach (PlantData data in list)
+        Restart(delegate
         {
-            if (default(DateTime) != data.StartTime)
-                data.StartTime -= away;
-            if (default(DateTime) != data.StepUpTime)
-                data.StepUpTime -= away;
-        }
-        MonoSingleton<LocalDataManager>.instance.PlantsInfo_Set(list);
-        PlayerPrefs.Save();
-        Play.Start(m_strDir);
+            List<PlantData> list = Saved();
+            foreach (PlantData data in list)
+            {
+                if (default(DateTime) != data.StartTime)
+                    data.StartTime -= away;
+                if (default(DateTime) != data.StepUpTime)
+                    data.StepUpTime -= away;
+            }
+            MonoSingleton<LocalDataManager>.instance.PlantsInfo_Set(list);
+        });
         Play.Assert(Game.Click("Intro/Start"));
         ToFarm();
     }
@@ -238,14 +237,27 @@ public class FarmTests : GameTest
         Assert.Equal("x9", Play.Text(FARM + "/NotiBox/txt_Noti"));
     }
 
-    // buys costume 1 of the farm_bg or farm_pot list with seeds and uses it
-    static void BuyInterior(string _strButton)
+    static void Menu(string _strButton)
     {
         Play.Assert(Game.Click("UIRoot/BotButtons/" + _strButton));
         Game.Wait(1f);
+    }
+
+    // buys costume 1 of the farm_bg or farm_pot list with seeds and uses it
+    static void BuyInterior(string _strButton)
+    {
+        Menu(_strButton);
         Play.Assert(Game.Click("UIRoot/Menu/Window_Interior/ShopCell(Clone)#1/img_Use"));
         Play.Assert(Game.Click("UIRoot/Menu/Window_Interior/ShopCell(Clone)#1/img_Use"));
         Assert.Equal(Localization.Get("BeInUse"), Play.Text("UIRoot/Menu/Window_Interior/ShopCell(Clone)#1/txt_Use"));
+    }
+
+    // the same from the farm, the menu opened for it and closed again
+    static void Furnish(string _strButton)
+    {
+        Menu("menu_up");
+        BuyInterior(_strButton);
+        Menu("menu_down");
     }
 
     [Fact]
@@ -253,8 +265,7 @@ public class FarmTests : GameTest
     {
         Enter(10);
         Play.Data.AddData(CurrencyDataType.SunSeed, 185);
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_up"));
-        Game.Wait(1f);
+        Menu("menu_up");
 
         BuyInterior("farm_bg");
         Assert.Equal(100, Count(CurrencyDataType.SunSeed));
@@ -280,14 +291,11 @@ public class FarmTests : GameTest
         m_strDir = Play.NewFolder();
         Enter(200, 1);
         Play.Data.AddData(CurrencyDataType.SunSeed, _iSeeds);
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_up"));
-        Game.Wait(1f);
-        Play.Assert(Game.Click("UIRoot/BotButtons/farm_pot"));
-        Game.Wait(1f);
+        Menu("menu_up");
+        Menu("farm_pot");
         Play.Assert(Game.Click("UIRoot/Menu/Window_Interior/ShopCell(Clone)#2/img_Use"));
         Play.Assert(Game.Click("UIRoot/Menu/Window_Interior/ShopCell(Clone)#2/img_Use"));
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_down"));
-        Game.Wait(1f);
+        Menu("menu_down");
         Assert.Equal(15, Count(CurrencyDataType.SunSeed));
         GrowTo(EPlantStep.Step_5);
         return Saved()[0].HarvestCount;
@@ -322,11 +330,7 @@ public class FarmTests : GameTest
     {
         Enter(30, 1);
         Play.Data.AddData(CurrencyDataType.SunSeed, 85);
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_up"));
-        Game.Wait(1f);
-        BuyInterior("farm_pot");
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_down"));
-        Game.Wait(1f);
+        Furnish("farm_pot");
         Tap(1);
         Tap(20);
 
@@ -346,11 +350,7 @@ public class FarmTests : GameTest
     {
         Enter(100, 1);
         Play.Data.AddData(CurrencyDataType.SunSeed, 85);
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_up"));
-        Game.Wait(1f);
-        BuyInterior("farm_bg");
-        Play.Assert(Game.Click("UIRoot/BotButtons/menu_down"));
-        Game.Wait(1f);
+        Furnish("farm_bg");
 
         // step 1 .. 4: 10/10, 15/20, 20/30, 25/40 taps more: one short and the step stays
         int[] iWater = { 10, 15, 20, 25 };

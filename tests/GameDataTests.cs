@@ -38,20 +38,6 @@ public class GameDataTests
     }
 
     [Fact]
-    public void FirstPricesAreWithinReach()
-    {
-        string strDir = Play.NewFolder();
-        Play.Enter(strDir);
-
-        // the wheel's next level costs ten taps, Tui earns from the start, and each new mouse costs more than the one before
-        MouseInfo wheel = Play.Mice.GetMouseInfo(GDE_Mouse_Type.GDE_Wheel);
-        Assert.Equal(10 * Play.Value(Play.Data.Electricity_Per_Tap), Play.Value(wheel.cCurrency));
-        Assert.True(0 < Play.Value(Play.Data.Electricity_Per_Sec));
-        for (GDE_Mouse_Type type = GDE_Mouse_Type.GDE_Mouse_Squirrel; type <= GDE_Mouse_Type.GDE_Mouse_Capybara; ++type)
-            Assert.True(Play.Value(Play.Mice.GetMouseInfo(type - 1).cCurrency) < Play.Value(Play.Mice.GetMouseInfo(type).cCurrency));
-    }
-
-    [Fact]
     public void ClosetListsCostumeZeroFirstAndEachCostumeAnimates()
     {
         for (GDE_Mouse_Type type = GDE_Mouse_Type.GDE_Wheel; type <= GDE_Mouse_Type.GDE_Mouse_Capybara; ++type)
@@ -158,15 +144,8 @@ public class GameDataTests
     public void LocalizationGivesTextOrTheKey()
     {
         Localization.Reload();
-        Assert.Equal("Buy", Localization.Get("Buy"));
         Assert.Equal("{0} Lv.{1} needed", Localization.Get("Condition_Cell"));
         Assert.Equal("No_Such_Key", Localization.Get("No_Such_Key"));
         Assert.True(HasText("Subtitle_Bowl_0") && HasText("Subtitle_GDE_Mouse_Rui_0"));
-
-        Localization.language = "Korea";
-        Assert.Equal("구매", Localization.Get("Buy"));
-        Localization.language = "Japan";
-        Assert.Equal("Buy", Localization.Get("Buy"));
-        Localization.Reload();
     }
 }

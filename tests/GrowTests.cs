@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -26,8 +25,7 @@ public class GrowTests : GameTest
     // into the game, the grow window open and its tutorial done
     void OpenGrow()
     {
-        Play.Enter(m_strDir);
-        Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo");
+        Enter();
         Play.Assert(Game.Click("UIRoot/BotButtons/menu_up"));
         Game.Wait(1f);
         Play.Talk();
@@ -51,7 +49,7 @@ public class GrowTests : GameTest
     // a frame of income may come with the click
     static void AssertPaid(double _dBefore, double _dPrice)
     {
-        double dPaid = _dBefore - Play.Value(Play.Data.Electricity);
+        double dPaid = _dBefore - Play.Money;
         Assert.True(_dPrice == dPaid || _dPrice - Play.Value(Play.Data.Electricity_Per_Sec) == dPaid, dPaid.ToString());
     }
 
@@ -69,7 +67,7 @@ public class GrowTests : GameTest
         Play.Data.Electricity.Add(100);
         Game.Wait(0.5f);
         Assert.False(Play.Active(Cell(WHEEL, "GrowUpBtn/Img_Disable")));
-        double dBefore = Play.Value(Play.Data.Electricity);
+        double dBefore = Play.Money;
 
         Play.Assert(Game.Click(Cell(WHEEL, "GrowUpBtn")));
         AssertPaid(dBefore, 100);
@@ -118,7 +116,7 @@ public class GrowTests : GameTest
         Assert.Equal("Lv 100UP", Play.Text(Cell(WHEEL, "GrowUp100Btn/txt_LvUp")));
         Assert.True(Play.Active(Cell(WHEEL, "GrowUp100Btn/Img_Disable")));
 
-        double dBefore = Play.Value(Play.Data.Electricity);
+        double dBefore = Play.Money;
         Play.Assert(Game.Click(Cell(WHEEL, "GrowUp10Btn")));
         Assert.Equal(11, Info(WHEEL).iLv);
         AssertPaid(dBefore, 4480);
@@ -172,7 +170,7 @@ public class GrowTests : GameTest
         Unlock(TUI);
         Unlock(RUI);
         Money(3);
-        double dBefore = Play.Value(Play.Data.Electricity);
+        double dBefore = Play.Money;
 
         Play.Assert(Game.Click(Cell(RUI, "GrowUpBtn")));
         AssertPaid(dBefore, 5000);
@@ -213,13 +211,23 @@ public class GrowTests : GameTest
 
         // 100 seeds buy it: no electricity
         Play.Data.AddData(CurrencyDataType.SunSeed, 85);
-        double dBefore = Play.Value(Play.Data.Electricity);
+        double dBefore = Play.Money;
         Play.Assert(Game.Click(Cell(gerbil, "GrowUpBtn")));
         Assert.Equal(1, Info(gerbil).iLv);
-        Assert.Equal(0ul, Play.Data.CurrencyInfo.GetData(CurrencyDataType.SunSeed));
-        Assert.True(dBefore <= Play.Value(Play.Data.Electricity));
+        Assert.Equal(0ul, Play.Currency(CurrencyDataType.SunSeed));
+        Assert.True(dBefore <= Play.Money);
         Assert.Equal("Icon_Electric", Game.Find(Cell(gerbil, "GrowUpBtn/Img_UpGold")).GetComponent<UISprite>().spriteName);
         Assert.NotNull(Game.Find("UIRoot/Game_Playground/Mouse_Root/Gerbil(Clone)"));
+    }
+
+    // levels up: _eFired has fired, _eDue (if given) is still due; then the story is clicked through
+    static void Fires(GDE_Mouse_Type _eType, int _iUp, EEvent _eFired, EEvent _eDue = EEvent.End)
+    {
+        Play.Mice.OnProcessUpGrade(_eType, _iUp);
+        Assert.False(Play.Data.NeedEvent(_eFired));
+        if (EEvent.End != _eDue)
+            Assert.True(Play.Data.NeedEvent(_eDue));
+        Play.Talk();
     }
 
     [Fact]
@@ -235,54 +243,29 @@ public class GrowTests : GameTest
         Assert.False(Play.Data.BuffInfo.IsDone(EBuffType.Food));
 
         // wheel 10 to 110 at once: only the power station; the others follow one per level
-        Play.Mice.OnProcessUpGrade(WHEEL, 100);
-        Assert.False(Play.Data.NeedEvent(EEvent.buy_PowerStation));
-        Assert.True(Play.Data.NeedEvent(EEvent.Tutorial_LevelUp_Tui));
-        Play.Talk();
-        Play.Mice.OnProcessUpGrade(WHEEL, 1);
-        Assert.False(Play.Data.NeedEvent(EEvent.Tutorial_LevelUp_Tui));
-        Assert.True(Play.Data.NeedEvent(EEvent.Tutorial_Cat_Appear));
-        Play.Talk();
-        Play.Mice.OnProcessUpGrade(WHEEL, 1);
-        Assert.False(Play.Data.NeedEvent(EEvent.Tutorial_Cat_Appear));
-        Play.Talk();
+        Fires(WHEEL, 100, EEvent.buy_PowerStation, EEvent.Tutorial_LevelUp_Tui);
+        Fires(WHEEL, 1, EEvent.Tutorial_LevelUp_Tui, EEvent.Tutorial_Cat_Appear);
+        Fires(WHEEL, 1, EEvent.Tutorial_Cat_Appear);
         Play.Mice.OnProcessUpGrade(WHEEL, 1);
         Assert.Null(Game.Find(Play.SUBTITLE));
 
         // Tui 1 to 11: make friends before the costume; at 100 the farm before the arbeit
-        Play.Mice.OnProcessUpGrade(TUI, 10);
-        Assert.False(Play.Data.NeedEvent(EEvent.Tutorial_Make_Friends));
-        Assert.True(Play.Data.NeedEvent(EEvent.Tutorial_Costume));
-        Play.Talk();
-        Play.Mice.OnProcessUpGrade(TUI, 1);
-        Assert.False(Play.Data.NeedEvent(EEvent.Tutorial_Costume));
-        Play.Talk();
-        Play.Mice.OnProcessUpGrade(TUI, 100);
-        Assert.False(Play.Data.NeedEvent(EEvent.buy_Farm));
-        Assert.True(Play.Data.NeedEvent(EEvent.can_Arbeit));
-        Play.Talk();
-        Play.Mice.OnProcessUpGrade(TUI, 100);
-        Assert.False(Play.Data.NeedEvent(EEvent.buy_Landmark));
-        Play.Talk();
-        Play.Mice.OnProcessUpGrade(TUI, 1);
-        Assert.False(Play.Data.NeedEvent(EEvent.can_Arbeit));
-        Play.Talk();
+        Fires(TUI, 10, EEvent.Tutorial_Make_Friends, EEvent.Tutorial_Costume);
+        Fires(TUI, 1, EEvent.Tutorial_Costume);
+        Fires(TUI, 100, EEvent.buy_Farm, EEvent.can_Arbeit);
+        Fires(TUI, 100, EEvent.buy_Landmark);
+        Fires(TUI, 1, EEvent.can_Arbeit);
 
         // Rui 4: the spider; guinea pig 3: the review request
-        Play.Mice.OnProcessUpGrade(RUI, 3);
-        Play.Talk();
-        Assert.True(Play.Data.NeedEvent(EEvent.Tutorial_Spider_Appear));
-        Play.Mice.OnProcessUpGrade(RUI, 1);
-        Assert.False(Play.Data.NeedEvent(EEvent.Tutorial_Spider_Appear));
-        Play.Talk();
+        Fires(RUI, 3, EEvent.meet_Rui, EEvent.Tutorial_Spider_Appear);
+        Fires(RUI, 1, EEvent.Tutorial_Spider_Appear);
         Play.Mice.OnProcessUpGrade(GDE_Mouse_Type.GDE_Mouse_GuineaPig, 3);
         Play.Talk();
         Assert.False(Play.Data.NeedEvent(EEvent.Request_Assessment));
         Assert.True(Play.Active("UIRoot/PopUp/RequestAssessment(Clone)"));
 
         // saved
-        Game.Quit();
-        Play.Start(m_strDir);
+        Restart();
         foreach (EEvent eEvent in new EEvent[] { EEvent.bowl, EEvent.buy_PowerStation, EEvent.buy_Landmark, EEvent.Tutorial_Spider_Appear, EEvent.Request_Assessment })
             Assert.False(Play.Data.NeedEvent(eEvent));
     }
@@ -340,8 +323,7 @@ public class GrowTests : GameTest
         Play.Assert(Game.Click(Cell(WHEEL, "GrowUpBtn")));
         Assert.Equal(6, Saved(WHEEL));
 
-        Game.Quit();
-        Play.Start(m_strDir);
+        Restart();
         Assert.Equal(7, Info(WHEEL).iLv);
         Assert.Equal(1, Info(RUI).iLv);
         Assert.NotNull(Game.Find("UIRoot/Game_Playground/Mouse_Root/Rui(Clone)"));

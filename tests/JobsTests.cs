@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,17 +11,10 @@ public class JobsTests : GameTest
     const string STOCK = "UIRoot/Menu/Window_Stock/StockCell(Clone)";
     const string TIP = "UIRoot/Tooltip/Text";
 
-    static BigData Big(int _iValue, int _iUnit)
-    {
-        BigData data = new BigData();
-        data.Add(_iValue, _iUnit);
-        return data;
-    }
-
     // levels the mouse up to _iLv as a paid level-up does, then clicks through the event it brings
     static void Level(GDE_Mouse_Type _eType, int _iLv)
     {
-        Play.Data.MoneySellStock(Big(1, 30).GetData());
+        Play.Data.MoneySellStock(Play.Big(1, 30).GetData());
         Assert.True(Play.Mice.OnProcessUpGrade(_eType, _iLv - Play.Mice.GetMouseInfo(_eType).iLv));
         Play.Data.Electricity.Clear();
         Play.Talk();
@@ -41,12 +33,10 @@ public class JobsTests : GameTest
         Click("UIRoot/BotButtons/arbeit");
     }
 
-    static double Electricity { get { return Play.Value(Play.Data.Electricity); } }
-
     // the electricity since _dBefore is _dPay, give or take the passive income of the frame
     static void AssertGain(double _dBefore, double _dPay)
     {
-        Assert.InRange(Electricity - _dBefore, _dPay - Math.Abs(_dPay) * 0.001, _dPay + Math.Abs(_dPay) * 0.001 + 5 * Play.Value(Play.Data.Electricity_Per_Sec));
+        Assert.InRange(Play.Money - _dBefore, _dPay - Math.Abs(_dPay) * 0.001, _dPay + Math.Abs(_dPay) * 0.001 + 5 * Play.Value(Play.Data.Electricity_Per_Sec));
     }
 
     static double Remaining(string _strCell)
@@ -91,10 +81,10 @@ public class JobsTests : GameTest
         Game.Wait(data.Time / 2f + 1f);
         Assert.Equal(Localization.Get("Arbeit_End"), Label(ARBEIT));
         Assert.Equal(1f, Game.Find(ARBEIT + "/img_Guage").GetComponent<UISprite>().fillAmount);
-        Assert.Equal(Big(data.Power, data.Power_Unit).GetValString(), Play.Text(ARBEIT + "/img_Btn/txt_BtnMoney"));
-        double dBefore = Electricity;
+        Assert.Equal(Play.Big(data.Power, data.Power_Unit).GetValString(), Play.Text(ARBEIT + "/img_Btn/txt_BtnMoney"));
+        double dBefore = Play.Money;
         Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
-        AssertGain(dBefore, Play.Value(Big(data.Power, data.Power_Unit)));
+        AssertGain(dBefore, Play.Value(Play.Big(data.Power, data.Power_Unit)));
         Assert.Equal(string.Format(Localization.Get("Arbeit_Count"), 1), Play.Text(ARBEIT + "/img_Btn/txt_BtnMoney"));
         Assert.Equal(Localization.Get("Promotion_0"), Play.Text(ARBEIT + "/txt_PositionName"));
 
@@ -125,7 +115,7 @@ public class JobsTests : GameTest
         Assert.Equal(Play.Data.DB_PowerStationMgr.DataList.Count, Game.Find("UIRoot/Menu/Window_PowerPlant").GetComponentsInChildren<PowerPlantCell>().Length);
 
         GDS_ClientDefine.GDS_PowerStation data = Play.Data.GetPowerStationData(1);
-        BigData cost = Big(data.Cost, data.Cost_Unit);
+        BigData cost = Play.Big(data.Cost, data.Cost_Unit);
         Assert.Equal(Localization.Get(data.Name), Play.Text(PLANT + "/txt_Name"));
         Assert.False(Play.Active(PLANT + "/Lock"));
         Assert.Equal(Localization.Get("Buy"), Label(PLANT));
@@ -138,18 +128,18 @@ public class JobsTests : GameTest
 
         Play.Data.MoneySellStock(cost.GetData());
         Play.Data.MoneySellStock(cost.GetData());
-        double dBefore = Electricity;
+        double dBefore = Play.Money;
         Play.Assert(Game.Click(PLANT + "/img_Btn"));
         AssertGain(dBefore, -Play.Value(cost));
         Assert.Equal(Localization.Get("Purchased"), Label(PLANT));
         Assert.Equal(Localization.Get(data.Name), Play.Text("UIRoot/PopUp/BuyComplete(Clone)/txtTitle"));
         Assert.EndsWith(string.Format("({0}%)", 100 + data.Buff / 10), Play.Text("UIRoot/Top/Info/PerTap"));
-        dBefore = Electricity;
+        dBefore = Play.Money;
         Play.Assert(Game.Click("UIRoot/Game_Playground/Cycle"));
         AssertGain(dBefore, Play.Value(Play.Data.Electricity_Per_Tap) * (1 + data.Buff * 0.001));
 
         // not twice
-        dBefore = Electricity;
+        dBefore = Play.Money;
         Play.Assert(Game.Click(PLANT + "/img_Btn"));
         AssertGain(dBefore, 0);
         Assert.Equal(data.Buff, Play.Mice.PowerStation_Buff);
@@ -170,12 +160,12 @@ public class JobsTests : GameTest
         // one cell per mouse the player has
         Assert.Single(Game.Find("UIRoot/Menu/Window_Stock").GetComponentsInChildren<StockCell>());
         Assert.Equal(Localization.Get(farm.StockName), Play.Text(STOCK + "/txt_Name"));
-        Assert.Equal(Big(farm.Cost, farm.Cost_Unit).GetValString(), Play.Text(STOCK + "/Btn/txt_BtnMoney"));
+        Assert.Equal(Play.Big(farm.Cost, farm.Cost_Unit).GetValString(), Play.Text(STOCK + "/Btn/txt_BtnMoney"));
 
-        Play.Data.MoneySellStock(Big(1, 5).GetData());
-        double dBefore = Electricity;
+        Play.Data.MoneySellStock(Play.Big(1, 5).GetData());
+        double dBefore = Play.Money;
         Play.Assert(Game.Click(STOCK + "/Btn"));
-        AssertGain(dBefore, -Play.Value(Big(farm.Cost, farm.Cost_Unit)));
+        AssertGain(dBefore, -Play.Value(Play.Big(farm.Cost, farm.Cost_Unit)));
         Assert.Equal(Localization.Get("Sale"), Play.Text(STOCK + "/Btn/txt_Btn"));
         Assert.NotNull(Play.Mice.FindStockBoughtData(farm.ID));
 
@@ -196,9 +186,9 @@ public class JobsTests : GameTest
 
         // selling returns the cost
         Click("UIRoot/BotButtons/stock_farm");
-        dBefore = Electricity;
+        dBefore = Play.Money;
         Play.Assert(Game.Click(STOCK + "/Btn"));
-        AssertGain(dBefore, Play.Value(Big(farm.Cost, farm.Cost_Unit)));
+        AssertGain(dBefore, Play.Value(Play.Big(farm.Cost, farm.Cost_Unit)));
         Assert.Equal(Localization.Get("Buy"), Play.Text(STOCK + "/Btn/txt_Btn"));
         Assert.Null(Play.Mice.FindStockBoughtData(farm.ID));
     }
@@ -210,7 +200,7 @@ public class JobsTests : GameTest
         Level(GDE_Mouse_Type.GDE_Wheel, 105);
         Level(GDE_Mouse_Type.GDE_Mouse_Tui, 100);
         Level(GDE_Mouse_Type.GDE_Mouse_Tui, 101);
-        Play.Data.MoneySellStock(Big(1, 5).GetData());
+        Play.Data.MoneySellStock(Play.Big(1, 5).GetData());
         Click("UIRoot/BotButtons/stock");
         Play.Assert(Game.Click(PLANT + "/img_Btn"));
         Click("UIRoot/BotButtons/stock_farm");
@@ -220,14 +210,14 @@ public class JobsTests : GameTest
         Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
         string strPerTap = Play.Text("UIRoot/Top/Info/PerTap");
 
-        Game.Quit();
         // closed for 200 s since the job started
         List<ArbeitData> list = new List<ArbeitData>();
-        MonoSingleton<LocalDataManager>.instance.ArbeitInfo_Get(ref list);
-        list[0].StartTime = DateTime.Now.AddSeconds(-200);
-        MonoSingleton<LocalDataManager>.instance.ArbeitInfo_Set(list);
-        PlayerPrefs.Save();
-        Play.Start(m_strDir);
+        Restart(delegate
+        {
+            MonoSingleton<LocalDataManager>.instance.ArbeitInfo_Get(ref list);
+            list[0].StartTime = DateTime.Now.AddSeconds(-200);
+            MonoSingleton<LocalDataManager>.instance.ArbeitInfo_Set(list);
+        });
         Play.Assert(Game.Click("Intro/Start"));
 
         Assert.Equal(strPerTap, Play.Text("UIRoot/Top/Info/PerTap"));
@@ -261,9 +251,9 @@ public class JobsTests : GameTest
             job.Count = uCount;
             job.StartTime = job.StartTime.AddSeconds(-data.Time);
             Game.Wait(1f);
-            double dBefore = Electricity;
+            double dBefore = Play.Money;
             Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
-            AssertGain(dBefore, Play.Value(Big(data.Power, data.Power_Unit)) * (1 + uCount * 0.01 + Math.Min(uCount / 10, 9u) * 10));
+            AssertGain(dBefore, Play.Value(Play.Big(data.Power, data.Power_Unit)) * (1 + uCount * 0.01 + Math.Min(uCount / 10, 9u) * 10));
             Assert.Equal(uCount + 1, job.Count);
             Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
         }
@@ -282,14 +272,14 @@ public class JobsTests : GameTest
         Assert.Equal(Localization.Get("Condition_Landmark"), Play.Text(TIP));
 
         // the second plant wants the wheel at 200
-        Play.Data.MoneySellStock(Big(1, 10).GetData());
+        Play.Data.MoneySellStock(Play.Big(1, 10).GetData());
         Assert.True(Play.Active(PLANT + "#1/Lock"));
         Assert.Equal(string.Format(Localization.Get("Condition_Cell"), Localization.Get(GameDefine.GetMouseName(GDE_Mouse_Type.GDE_Wheel, 0)), 200), Play.Text(PLANT + "#1/Lock/txt_Lock"));
         Play.Assert(Game.Click(PLANT + "#1/img_Btn"));
         Assert.Null(Play.Mice.FindPowerPlantBoughtData(2));
 
         Level(GDE_Mouse_Type.GDE_Wheel, 200);
-        Play.Data.MoneySellStock(Big(1, 10).GetData());
+        Play.Data.MoneySellStock(Play.Big(1, 10).GetData());
         Click("UIRoot/BotButtons/stock_powerplant");
         Assert.False(Play.Active(PLANT + "#1/Lock"));
         Play.Assert(Game.Click(PLANT + "#1/img_Btn"));

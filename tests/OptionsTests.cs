@@ -17,16 +17,14 @@ public class OptionsTests : GameTest
     // into the game with the day's reward taken, and the option open
     void EnterOption()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click(POPUP + "Daily(Clone)/btnNo"));
+        Enter();
         Play.Assert(Game.Click("UIRoot/BotButtons/option"));
     }
 
-    // the start, and the touch on the title
-    void Restart()
+    // the start again, and the touch on the title
+    void Again()
     {
-        Game.Quit();
-        Play.Start(m_strDir);
+        Restart();
         Play.Assert(Game.Click("Intro/Start"));
     }
 
@@ -39,7 +37,7 @@ public class OptionsTests : GameTest
 
     static ulong Seeds()
     {
-        return Play.Data.CurrencyInfo.GetData(CurrencyDataType.SunSeed);
+        return Play.Currency(CurrencyDataType.SunSeed);
     }
 
     static AudioSource Sound(string _strClip)
@@ -113,7 +111,7 @@ public class OptionsTests : GameTest
         Assert.Equal(0.25f, Saves.BGMVolumeInfo_Get());
 
         // the next start is in Korean, quiet, with the same marks
-        Restart();
+        Again();
         Assert.Equal("Korea", Localization.language);
         Assert.True(Sound("BGM").mute);
         Assert.Equal(0.25f, Sound("BGM").volume);
@@ -137,14 +135,14 @@ public class OptionsTests : GameTest
         Assert.Equal(Localization.Get("Used_Cupon"), Coupon("HELLOTUI"));
         Assert.Equal(Localization.Get("Wrong_Cupon"), Coupon("hellotui"));
         Assert.Equal(string.Format(Localization.Get("Cupon_Reward"), Localization.Get("GDE_Currency_Poo"), 50), Coupon("POOPARTY"));
-        Assert.Equal(50UL, Play.Data.CurrencyInfo.GetData(CurrencyDataType.Poo));
+        Assert.Equal(50UL, Play.Currency(CurrencyDataType.Poo));
         Assert.Equal(115UL, Seeds());
 
         // the used codes are kept
-        Restart();
+        Again();
         Play.Assert(Game.Click("UIRoot/BotButtons/option"));
         Assert.Equal(Localization.Get("Used_Cupon"), Coupon("POOPARTY"));
-        Assert.Equal(50UL, Play.Data.CurrencyInfo.GetData(CurrencyDataType.Poo));
+        Assert.Equal(50UL, Play.Currency(CurrencyDataType.Poo));
     }
 
     [Fact]
@@ -192,8 +190,7 @@ public class OptionsTests : GameTest
     [Fact]
     public void CameraSavesTheShotAndPaysTheShareOnceADay()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click(POPUP + "Daily(Clone)/btnNo"));
+        Enter();
         int iShares = ShareService.Count;
         Assert.True(Play.Active("UIRoot/BotButtons/camera/ShareReward"));
 
@@ -246,10 +243,9 @@ public class OptionsTests : GameTest
         Assert.Equal(15UL, Seeds());
 
         // not again the same day, even if not closed
-        Restart();
+        Again();
         Assert.Null(Game.Find(POPUP + "Daily(Clone)"));
-        Game.Quit();
-        Play.Start(m_strDir);
+        Restart();
         Tomorrow();
         Play.Assert(Game.Click("Intro/Start"));
         Assert.True(Play.Active(POPUP + "Daily(Clone)"));
@@ -260,8 +256,7 @@ public class OptionsTests : GameTest
     [Fact]
     public void RequestAssessmentOpensTheStoreOnYes()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click(POPUP + "Daily(Clone)/btnNo"));
+        Enter();
         Play.Data.Electricity.Add(1, 20);
         Play.Mice.GetMouseInfo(GDE_Mouse_Type.GDE_Mouse_GuineaPig).iLv = 1;
         Play.Data.SaveEventInfo(EEvent.meet_GuineaPig);
@@ -282,8 +277,7 @@ public class OptionsTests : GameTest
     [Fact]
     public void OpeningReplaysElevenLinesAndSkipEndsIt()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click(POPUP + "Daily(Clone)/btnNo"));
+        Enter();
         Play.Assert(Game.Click("UIRoot/BotButtons/menu_up"));
         Game.Wait(1f);
         Play.Talk();
@@ -365,14 +359,14 @@ public class OptionsTests : GameTest
         for (int i = 0; i < events.Length; ++i)
         {
             Play.Data.SaveEventInfo(events[i]);
-            Restart();
+            Again();
             Assert.False(Play.Active("UIRoot/Tutorial/Help"));
             Assert.Equal(strGoals[i], Play.Text("UIRoot/Tutorial/Goal"));
             Assert.Equal(0 == i, Play.Active("UIRoot/Tutorial/Tap"));
         }
 
         Play.Data.SaveEventInfo(EEvent.meet_Rui);
-        Restart();
+        Again();
         Assert.False(Play.Active("UIRoot/Tutorial"));
     }
 
@@ -397,7 +391,7 @@ public class OptionsTests : GameTest
         Play.Data.OptionInfo[(int)GDE_Option_Type.Option_BGM] = 0;
         Play.Data.OptionInfo[(int)GDE_Option_Type.Option_Effect] = 0;
         Saves.OptionInfo_Set(Play.Data.OptionInfo);
-        Restart();
+        Again();
         Assert.True(Sound("BGM").isPlaying && Sound("BGM").mute);
         Play.Assert(Game.Click("UIRoot/BotButtons/option"));
         Assert.True(Sound("popup").isPlaying && Sound("popup").mute);

@@ -56,6 +56,21 @@ static class Play
         return null != go && go.activeInHierarchy;
     }
 
+    public static double Money { get { return Value(Data.Electricity); } }
+
+    public static ulong Currency(CurrencyDataType _eType)
+    {
+        return Data.CurrencyInfo.GetData(_eType);
+    }
+
+    // _iValue x 1000^_iUnit
+    public static BigData Big(int _iValue, int _iUnit)
+    {
+        BigData data = new BigData();
+        data.Add(_iValue, _iUnit);
+        return data;
+    }
+
     public static double Value(BigData _data)
     {
         double dValue = 0;

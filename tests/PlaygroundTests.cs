@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,16 +12,10 @@ public class PlaygroundTests : GameTest
     const string CAT = GROUND + "Cat/Cat(Clone)";
     const string SPIDER = GROUND + "Spider/Spider(Clone)";
 
-    void Enter()
-    {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
-    }
-
     // buys the mouse up to _iLv with money given for it, through its story and its costume popup
     static Mouse Own(GDE_Mouse_Type _eType, int _iLv)
     {
-        Play.Data.MoneySellStock(new List<long> { 0, 0, 0, 1 });
+        Play.Data.MoneySellStock(Play.Big(1, 3).GetData());
         Assert.True(Play.Mice.OnProcessUpGrade(_eType, _iLv));
         Play.Talk();
         Play.Assert(Game.Click("UIRoot/PopUp/Costume(Clone)/btnNo"));
@@ -31,18 +23,16 @@ public class PlaygroundTests : GameTest
         return Play.Mice.GetMouseObj(_eType);
     }
 
-    static double Money { get { return Play.Value(Play.Data.Electricity); } }
     static double PerSec { get { return Play.Value(Play.Data.Electricity_Per_Sec); } }
-    static ulong Currency(CurrencyDataType _eType) { return Play.Data.CurrencyInfo.GetData(_eType); }
     static BuffData Buff(EBuffType _eType) { return Play.Data.BuffInfo.GetBuffInfo(_eType); }
     static UI_Poo[] Poos(string _strPath) { return Game.Find(_strPath).GetComponentsInChildren<UI_Poo>(); }
 
     // how many times the per-second income was paid in _fSeconds
     static double Ticks(float _fSeconds)
     {
-        double dBefore = Money;
+        double dBefore = Play.Money;
         Game.Wait(_fSeconds);
-        return (Money - dBefore) / PerSec;
+        return (Play.Money - dBefore) / PerSec;
     }
 
     static Mouse Playing(float _fSeconds)
@@ -81,10 +71,7 @@ public class PlaygroundTests : GameTest
     public void PooPilesUpWhileAwayAndFliesToTheHud()
     {
         Enter();
-        Game.Quit();
-        MonoSingleton<LocalDataManager>.instance.SaveTime_Set(MonoSingleton<TimeManager>.instance.GetRealTime.AddDays(-100));
-        PlayerPrefs.Save();
-        Play.Start(m_strDir);
+        Away(TimeSpan.FromDays(100).TotalSeconds);
         Play.Assert(Game.Click("UIRoot/PopUp/OutofTime(Clone)/btnNo"));
         Play.Assert(Game.Click("Intro/Start"));
 
@@ -94,7 +81,7 @@ public class PlaygroundTests : GameTest
         Assert.NotEmpty(wheel);
         Assert.NotEmpty(ground);
         int iGold = wheel.Count(poo => poo.IsGoldPoo) + ground.Count(poo => poo.IsGoldPoo);
-        ulong uSeeds = Currency(CurrencyDataType.SunSeed) + Currency(CurrencyDataType.Sprout);
+        ulong uSeeds = Play.Currency(CurrencyDataType.SunSeed) + Play.Currency(CurrencyDataType.Sprout);
 
         // a click on one sends all the ground ones to the HUD
         Play.Assert(Game.Click(GROUND + "Poo/Poo(Clone)"));
@@ -109,7 +96,7 @@ public class PlaygroundTests : GameTest
         Game.Wait(3f);
         Assert.Empty(Poos(CYCLE + "/Wheel"));
         Assert.Equal("30", Play.Text("UIRoot/Top/Poo/Value"));
-        Assert.Equal(uSeeds + (ulong)iGold, Currency(CurrencyDataType.SunSeed) + Currency(CurrencyDataType.Sprout));
+        Assert.Equal(uSeeds + (ulong)iGold, Play.Currency(CurrencyDataType.SunSeed) + Play.Currency(CurrencyDataType.Sprout));
 
         // every 300 s: a working mouse drops its poo on the wheel
         for (int i = 0; i < 40 && 0 == Poos(CYCLE + "/Wheel").Length; ++i)
@@ -218,17 +205,17 @@ public class PlaygroundTests : GameTest
         // the popup's reward, doubled by the ad, is paid on close
         const string BAG = "UIRoot/PopUp/LuckyBag(Clone)";
         string strFirst = Play.Text(BAG + "/txtContents");
-        double[] before = { Currency(CurrencyDataType.SunSeed), Currency(CurrencyDataType.Sprout), Currency(CurrencyDataType.Poo), Money };
+        double[] before = { Play.Currency(CurrencyDataType.SunSeed), Play.Currency(CurrencyDataType.Sprout), Play.Currency(CurrencyDataType.Poo), Play.Money };
         Play.Assert(Game.Click(BAG + "/Btn_AD"));
         Assert.NotEqual(strFirst, Play.Text(BAG + "/txtContents"));
         string strText = Play.Text(BAG + "/txtContents");
         Play.Assert(Game.Click(BAG + "/btnNo"));
         Assert.Null(Game.Find(BAG));
-        double[] gain = { Currency(CurrencyDataType.SunSeed) - before[0], Currency(CurrencyDataType.Sprout) - before[1], Currency(CurrencyDataType.Poo) - before[2], 0 };
+        double[] gain = { Play.Currency(CurrencyDataType.SunSeed) - before[0], Play.Currency(CurrencyDataType.Sprout) - before[1], Play.Currency(CurrencyDataType.Poo) - before[2], 0 };
         if (gain.All(d => 0 == d))
         {
             Assert.Contains(Localization.Get("GDE_Currency_Electricity"), strText);
-            Assert.InRange(Money - before[3], 120 * PerSec, 601 * PerSec);
+            Assert.InRange(Play.Money - before[3], 120 * PerSec, 601 * PerSec);
         }
         else
         {
@@ -336,15 +323,15 @@ public class PlaygroundTests : GameTest
         // food multiplies each second's pay, water each tap's; when they end, x1
         Play.Data.BuffInfo.UpdateBuff(EBuffType.Food, now.AddMinutes(1), 2f, 0f);
         Play.Data.BuffInfo.UpdateBuff(EBuffType.Water, now.AddMinutes(1), 1.5f, 0f);
-        double dBefore = Money;
+        double dBefore = Play.Money;
         Play.Data.Charging_ElectricityPerSec();
         Play.Data.Charging_ElectricityPerTep();
-        Assert.Equal(2 * dSec + 1.5 * dTap, Money - dBefore);
+        Assert.Equal(2 * dSec + 1.5 * dTap, Play.Money - dBefore);
         Game.Wait(61f);
-        dBefore = Money;
+        dBefore = Play.Money;
         Play.Data.Charging_ElectricityPerSec();
         Play.Data.Charging_ElectricityPerTep();
-        Assert.Equal(dSec + dTap, Money - dBefore);
+        Assert.Equal(dSec + dTap, Play.Money - dBefore);
 
         // with the no-debuff item the cat leaves at once, and its fever follows
         MonoSingleton<GameManager>.instance.NoDebuff = true;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -25,8 +23,7 @@ public class ShopTests : GameTest
     // into the game with the first day's 15 seeds, plus _iSeeds
     void Enter(int _iSeeds)
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
+        Enter();
         Play.Data.AddData(CurrencyDataType.SunSeed, _iSeeds);
     }
 
@@ -66,9 +63,7 @@ public class ShopTests : GameTest
 
     static void Electricity(int _iValue, int _iUnit)
     {
-        BigData money = new BigData();
-        money.Add(_iValue, _iUnit);
-        Play.Data.MoneySellStock(money.GetData());
+        Play.Data.MoneySellStock(Play.Big(_iValue, _iUnit).GetData());
     }
 
     [Fact]
@@ -140,10 +135,10 @@ public class ShopTests : GameTest
         Electricity(20, 1);
         double dTap = Play.Value(Play.Data.Electricity_Per_Tap);
         double dPower = Play.Value(Play.Mice.GetMouseInfo(GDE_Mouse_Type.GDE_Wheel).cPower);
-        double dMoney = Play.Value(Play.Data.Electricity) - 10000;
+        double dMoney = Play.Money - 10000;
 
         Buy(1);
-        Assert.InRange(Play.Value(Play.Data.Electricity), dMoney, dMoney + 2 * Play.Value(Play.Data.Electricity_Per_Sec));
+        Assert.InRange(Play.Money, dMoney, dMoney + 2 * Play.Value(Play.Data.Electricity_Per_Sec));
         Assert.True(Play.Active("UIRoot/PopUp/BuyComplete(Clone)"));
         Assert.EndsWith("Wheel_1", Game.Find("UIRoot/Game_Playground/Cycle/Wheel").GetComponent<UITexture>().mainTexture.name);
         Assert.Equal(Localization.Get("BeInUse"), Play.Text(Cell(1, "txt_Use")));
@@ -170,12 +165,12 @@ public class ShopTests : GameTest
         Play.Assert(Game.Click("UIRoot/BotButtons/menu_down"));
         Game.Wait(1f);
         Closet(0);
-        double dMoney = Play.Value(Play.Data.Electricity);
+        double dMoney = Play.Money;
         Buy(1);
         Assert.False(Play.Mice.HasMouseCostume(GDE_Mouse_Type.GDE_Wheel, 1));
         Assert.Equal(Localization.Get("NotEnoughCurrency_Explain_2"), Play.Text("UIRoot/PopUp/Box(Clone)/txtContents"));
         Assert.False(Play.Active("UIRoot/PopUp/Box(Clone)/btnYes"));
-        Assert.True(dMoney <= Play.Value(Play.Data.Electricity));
+        Assert.True(dMoney <= Play.Money);
         Play.Assert(Game.Click("UIRoot/PopUp/Box(Clone)/btnNo"));
         Assert.Null(Game.Find("UIRoot/PopUp/Box(Clone)"));
 
@@ -361,12 +356,11 @@ public class ShopTests : GameTest
         Assert.True(Play.Mice.ThreeFriends);
         Assert.Equal(Localization.Get("Purchased"), Play.Text(SHOP + "0/txt_Use"));
 
-        Game.Quit();
-        Play.Start(m_strDir);
+        Restart();
         Assert.True(Play.Mice.HasMouseCostume(GDE_Mouse_Type.GDE_Mouse_Rabbit, 3));
         Assert.True(Play.Mice.HasInteriorCostume(GDE_Interior_Type.GDE_Interior_Bowl, 3));
         Assert.True(Play.Mice.HasShopEtcPurchaseData(1, true));
-        Assert.Equal(525UL, Play.Data.CurrencyInfo.GetData(CurrencyDataType.SunSeed));
+        Assert.Equal(525UL, Play.Currency(CurrencyDataType.SunSeed));
     }
 
     [Fact]
@@ -380,13 +374,12 @@ public class ShopTests : GameTest
         Buy(1);
         string strSec = Play.Data.GetString_ChargePerSec(true);
 
-        Game.Quit();
-        Play.Start(m_strDir);
+        Restart();
         Play.Assert(Game.Click("Intro/Start"));
         Assert.Equal("Tui_1", Atlas(TUI));
         Assert.True(Play.Active("UIRoot/Game_Playground/Background/BG_1(Clone)"));
         Assert.Equal(strSec, Play.Text("UIRoot/Top/Info/PerSec"));
-        Assert.Equal(15UL, Play.Data.CurrencyInfo.GetData(CurrencyDataType.SunSeed));
+        Assert.Equal(15UL, Play.Currency(CurrencyDataType.SunSeed));
 
         Closet(1);
         Assert.Equal("Closet (2/4)", Play.Text("UIRoot/Menu/Label"));

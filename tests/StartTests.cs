@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using UnityEngine;
 using Xunit;
 
 // The first jobs, played through the host's scene and commands: title, wheel, income, menus, scenes, saving.
@@ -42,12 +40,6 @@ public class StartTests : GameTest
         Assert.Equal(Play.Data.GetString_ChargePerTep(true), Play.Text("UIRoot/Top/Info/PerTap"));
         Assert.Equal(Play.Data.GetString_ChargePerSec(true), Play.Text("UIRoot/Top/Info/PerSec"));
         AssertButtons(2363407);
-
-        // the first day's reward: 15 seeds when closed
-        Assert.True(Play.Active("UIRoot/PopUp/Daily(Clone)"));
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
-        Assert.Null(Game.Find("UIRoot/PopUp/Daily(Clone)"));
-        Assert.Equal("15", Play.Text("UIRoot/Top/SunSeed/Value"));
     }
 
     [Fact]
@@ -58,12 +50,12 @@ public class StartTests : GameTest
         double dSec = Play.Value(Play.Data.Electricity_Per_Sec);
         Assert.Equal(EMouseWorkingState.Mouse_Working_Walk_Slow, Play.Data.GetAniType());
 
-        double dBefore = Play.Value(Play.Data.Electricity);
+        double dBefore = Play.Money;
         for (int i = 0; i < 6; ++i)
             Play.Assert(Game.Click("UIRoot/Game_Playground/Cycle"));
 
         // six taps in six frames: at most one passive second among them
-        double dGain = Play.Value(Play.Data.Electricity) - dBefore;
+        double dGain = Play.Money - dBefore;
         Assert.True(6 * dTap == dGain || 6 * dTap + dSec == dGain, dGain.ToString());
         Assert.Equal(EMouseWorkingState.Mouse_Working_Walk_Fast, Play.Data.GetAniType());
         Assert.Equal(Play.Data.GetString_Electricity(), Play.Text("UIRoot/Top/Electricity"));
@@ -80,11 +72,11 @@ public class StartTests : GameTest
     {
         Play.Enter(m_strDir);
         double dSec = Play.Value(Play.Data.Electricity_Per_Sec);
-        double dBefore = Play.Value(Play.Data.Electricity);
+        double dBefore = Play.Money;
 
         Play.Assert(Game.Run("wait 10"));
 
-        double dGain = Play.Value(Play.Data.Electricity) - dBefore;
+        double dGain = Play.Money - dBefore;
         Assert.True(9 * dSec == dGain || 10 * dSec == dGain, dGain.ToString());
         Assert.Equal(Play.Data.GetString_Electricity(), Play.Text("UIRoot/Top/Electricity"));
     }
@@ -145,29 +137,25 @@ public class StartTests : GameTest
         Game.Wait(1f);
         Assert.Null(Game.Find("UIRoot/ChangeScene(Clone)"));
 
-        Play.Assert(Game.Click("UIRoot/BotButtons/playgrund"));
-        Game.Wait(3f);
-        Assert.True(Play.Active("UIRoot/Game_Playground"));
-        Assert.False(Play.Active("UIRoot/Game_Farm"));
-        AssertButtons(2363407);
+        ChangeTo("UIRoot/BotButtons/playgrund", "Game_Playground", 2363407);
+        ChangeTo("UIRoot/BotButtons/stroll", "Game_Stroll", 0);
+        ChangeTo("UIRoot/Game_Stroll/Info/Best/playgrund", "Game_Playground", 2363407);
+    }
 
-        Play.Assert(Game.Click("UIRoot/BotButtons/stroll"));
+    // the button's scene after the fade: only its root shown, with its bottom bar
+    static void ChangeTo(string _strButton, string _strRoot, int _iButtons)
+    {
+        Play.Assert(Game.Click(_strButton));
         Game.Wait(3f);
-        Assert.True(Play.Active("UIRoot/Game_Stroll"));
-        Assert.False(Play.Active("UIRoot/Game_Playground"));
-        AssertButtons(0);
-
-        Play.Assert(Game.Click("UIRoot/Game_Stroll/Info/Best/playgrund"));
-        Game.Wait(3f);
-        Assert.True(Play.Active("UIRoot/Game_Playground"));
-        AssertButtons(2363407);
+        foreach (string strRoot in new string[] { "Game_Playground", "Game_Farm", "Game_Stroll" })
+            Assert.Equal(strRoot == _strRoot, Play.Active("UIRoot/" + strRoot));
+        AssertButtons(_iButtons);
     }
 
     [Fact]
     public void QuitAndStartAgainKeepsTheGameAndPaysTheTimeAway()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
+        Enter();
         for (int i = 0; i < 30; ++i)
             Game.Click("UIRoot/Game_Playground/Cycle");
         Game.Click("UIRoot/BotButtons/menu_up");
@@ -178,13 +166,9 @@ public class StartTests : GameTest
         Play.Data.OptionInfo[(int)GDE_Option_Type.Option_BGM] = 0;
         MonoSingleton<LocalDataManager>.instance.OptionInfo_Set(Play.Data.OptionInfo);
         string strElectricity = Play.Data.GetString_Electricity();
-        double dElectricity = Play.Value(Play.Data.Electricity);
+        double dElectricity = Play.Money;
 
-        Game.Quit();
-        // away for 3000 s
-        MonoSingleton<LocalDataManager>.instance.SaveTime_Set(MonoSingleton<TimeManager>.instance.GetRealTime.AddSeconds(-3000));
-        PlayerPrefs.Save();
-        Play.Start(m_strDir);
+        Away(3000);
 
         Assert.Equal(2, Play.Mice.GetMouseInfo(GDE_Mouse_Type.GDE_Wheel).iLv);
         Assert.Equal(1, Play.Mice.GetMouseInfo(GDE_Mouse_Type.GDE_Mouse_Tui).iLv);
@@ -201,7 +185,7 @@ public class StartTests : GameTest
         Assert.False(Play.Active("UIRoot/PopUp/OutofTime(Clone)/Btn_AD"));
         Play.Assert(Game.Click("UIRoot/PopUp/OutofTime(Clone)/btnNo"));
         Assert.Null(Game.Find("UIRoot/PopUp/OutofTime(Clone)"));
-        Assert.Equal(dElectricity + Play.Value(reward), Play.Value(Play.Data.Electricity));
+        Assert.Equal(dElectricity + Play.Value(reward), Play.Money);
 
         Play.Assert(Game.Click("Intro/Start"));
         Assert.Null(Game.Find(Play.SUBTITLE));

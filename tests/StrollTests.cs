@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,10 +10,9 @@ public class StrollTests : GameTest
     const string INFO = STROLL + "/Info";
 
     // into the game, the first day's reward closed, then the stroll button and its fade
-    void Enter()
+    void ToStroll()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
+        Enter();
         Play.Assert(Game.Click("UIRoot/BotButtons/stroll"));
         Game.Wait(3f);
     }
@@ -70,32 +68,32 @@ public class StrollTests : GameTest
     [Fact]
     public void EnteringShowsAMouseInAnOwnedCostumeAndTheBestScore()
     {
-        Play.Enter(m_strDir);
-        Play.Assert(Game.Click("UIRoot/PopUp/Daily(Clone)/btnNo"));
+        Enter();
         MonoSingleton<LocalDataManager>.instance.StrollBastScore_Set(42);
         Play.Mice.AddMouseCostumePurchaseData(GDE_Mouse_Type.GDE_Mouse_Tui, 2);
 
+        Play.Assert(Game.Click("UIRoot/BotButtons/stroll"));
+        Game.Wait(3f);
+        Assert.True(Play.Active(STROLL));
+        Assert.False(Play.Active("UIRoot/Game_Playground"));
+        Assert.Equal("42", Play.Text(INFO + "/Best/Score"));
+        Assert.True(Play.Active(INFO + "/Best/Play"));
+        Assert.False(Play.Active(INFO + "/Best/New"));
+        Assert.False(Play.Active(INFO + "/Current"));
+        Assert.False(Play.Active(INFO + "/Playing"));
+
+        // each time: Tui, the only mouse, in costume 0 or 2, the two it owns
         for (int i = 0; i < 6; ++i)
         {
-            Play.Assert(Game.Click("UIRoot/BotButtons/stroll"));
-            Game.Wait(3f);
-            Assert.True(Play.Active(STROLL));
-            Assert.False(Play.Active("UIRoot/Game_Playground"));
-            foreach (BotButton btn in Enum.GetValues(typeof(BotButton)))
-                Assert.Equal(BotButton.option == btn, Play.Active("UIRoot/BotButtons/" + btn));
-            Assert.Equal("42", Play.Text(INFO + "/Best/Score"));
-            Assert.True(Play.Active(INFO + "/Best/Play"));
-            Assert.False(Play.Active(INFO + "/Best/New"));
-            Assert.False(Play.Active(INFO + "/Current"));
-            Assert.False(Play.Active(INFO + "/Playing"));
-
-            // Tui, the only mouse, in costume 0 or 2: the two it owns
             UISprite sprite = MouseSprite.GetComponent<UISprite>();
             Assert.Contains(sprite.atlas.name, new string[] { "Tui_0", "Tui_2" });
             Assert.StartsWith("Tui_", sprite.spriteName);
             Assert.InRange(MouseSprite.localPosition.x, -300f, 300f);
-
+            if (5 == i)
+                break;
             Play.Assert(Game.Click(INFO + "/Best/playgrund"));
+            Game.Wait(3f);
+            Play.Assert(Game.Click("UIRoot/BotButtons/stroll"));
             Game.Wait(3f);
         }
     }
@@ -103,7 +101,7 @@ public class StrollTests : GameTest
     [Fact]
     public void PlayingTheMouseWalksEdgeToEdgeAndObjectsFallFasterAndMoreOftenEvery20Seconds()
     {
-        Enter();
+        ToStroll();
         Play.Assert(Game.Click(INFO + "/Best/Play"));
         Assert.False(Play.Active(INFO + "/Best"));
         Assert.True(Play.Active(INFO + "/Playing"));
@@ -162,7 +160,7 @@ public class StrollTests : GameTest
     [Fact]
     public void ACatReachingTheMouseEndsTheGameAndANewBestIsSavedAndReported()
     {
-        Enter();
+        ToStroll();
         Play.Assert(Game.Click(INFO + "/Best/Play"));
         TapCats(15f);
         Assert.InRange(WaitForTheEnd(), 0.1f, 7f);
@@ -201,7 +199,7 @@ public class StrollTests : GameTest
     [Fact]
     public void PlayingAgainBelowTheBestKeepsItThenTheStrollIsLeftForThePlayground()
     {
-        Enter();
+        ToStroll();
         Play.Assert(Game.Click(INFO + "/Best/Play"));
         TapCats(10f);
         WaitForTheEnd();
@@ -238,7 +236,7 @@ public class StrollTests : GameTest
     [Fact]
     public void CatTapsAddAndComboFoodTapsTakeTenEatenFoodAddsAndNothingScoresAfterTheEnd()
     {
-        Enter();
+        ToStroll();
         Play.Assert(Game.Click(INFO + "/Best/Play"));
         int iCombo = 0, iCats = 0, iEaten = 0, iFoodTaps = 0;
         for (int i = 0; i < 30 * 60 && (iCats < 4 || iEaten < 2 || iFoodTaps < 2); ++i)

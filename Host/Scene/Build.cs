@@ -57,6 +57,15 @@ public static class Build
 		return tween;
 	}
 
+	// a scale tween the code plays: from (_fX, _fY) back to 1 in _fDuration
+	public static TweenScale Scale(GameObject _go, float _fX, float _fY, float _fDuration)
+	{
+		TweenScale tween = Tween<TweenScale>(_go);
+		tween.from = new Vector3(_fX, _fY, 1f);
+		tween.duration = _fDuration;
+		return tween;
+	}
+
 	// a prefab asset: kept under the inactive prefab root, registered under its Resources path if given
 	public static GameObject Prefab(string _strName, string _strPath = null)
 	{

@@ -9,7 +9,7 @@ public static class Hud
 		GameObject top = Build.Go(_root, "Top", 0f, 586f);
 		UI_Money money = Build.Add<UI_Money>(top);
 		UILabel myMoney = Build.Label(top, "Electricity");
-		Build.Tween<TweenScale>(myMoney.gameObject).from = new Vector3(1.2f, 1.2f, 1f);
+		Build.Scale(myMoney.gameObject, 1.2f, 1.2f, 1f);
 		Build.Set(money, "MyMoney", myMoney);
 		GameObject seed = Build.Go(top, "SunSeed", -250f, -60f);
 		Build.Set(money, "MySeed", Build.Label(seed, "Value"));

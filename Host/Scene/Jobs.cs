@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 
 // The gold windows behind the arbeit and stock buttons: part-time jobs, power plants, farms and landmarks, each with its cell prefab.
@@ -25,7 +24,7 @@ public static class Jobs
 		Build.Set(cell, "obj_Tag", tag);
 		Build.Set(cell, "txt_TagMoney", Build.Label(tag, "txt_TagMoney"));
 		Lock(cellObj, cell);
-		return Window<Window_Arbeit>(_menu, Build.Auto(cell));
+		return Menu.List<Window_Arbeit>(_menu, Build.Auto(cell));
 	}
 
 	public static Window_PowerPlant PowerPlant(GameObject _menu)
@@ -37,7 +36,7 @@ public static class Jobs
 		Build.Set(cell, "LockBackGround", new UISprite[] { back });
 		Button(cellObj, cell);
 		Lock(cellObj, cell);
-		return Window<Window_PowerPlant>(_menu, Build.Auto(cell));
+		return Menu.List<Window_PowerPlant>(_menu, Build.Auto(cell));
 	}
 
 	public static Window_Stock Stock(GameObject _menu)
@@ -51,7 +50,7 @@ public static class Jobs
 		Build.Set(cell, "txt_Btn", Build.Label(btn, "txt_Btn"));
 		Build.Set(cell, "txt_BtnMoney", Build.Label(btn, "txt_BtnMoney"));
 		Build.OnClick(btn, cell, "OnClickEvent");
-		return Window<Window_Stock>(_menu, cell);
+		return Menu.List<Window_Stock>(_menu, cell);
 	}
 
 	// the button: its sprite, label, price and price icon; a click calls the cell's OnClickEvent
@@ -70,16 +69,5 @@ public static class Jobs
 		UISprite lockImg = Build.Sprite(_cellObj, "Lock", "Lock");
 		Build.Set(_cell, "Lock", lockImg);
 		Build.Set(_cell, "txt_Lock", Build.Label(lockImg.gameObject, "txt_Lock"));
-	}
-
-	static W Window<W>(GameObject _menu, MonoBehaviour _cell) where W : UIWindow
-	{
-		GameObject go = Build.Go(_menu, typeof(W).Name, false);
-		W window = Build.Add<W>(go);
-		Build.Set(window, "Align", Menu.Grid(go));
-		if (null != typeof(W).GetField("Panel", BindingFlags.Instance | BindingFlags.NonPublic))
-			Build.Set(window, "Panel", Build.Add<SpringPanel>(go));
-		Build.Set(window, "CellObj", _cell);
-		return Build.Auto(window);
 	}
 }

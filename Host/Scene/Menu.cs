@@ -37,8 +37,8 @@ public static class Menu
 		switch (_eType)
 		{
 			case WindowType.grow:		return Grow.Create(_menu);
-			case WindowType.interior:	return List<Window_Interior, ShopCell>(_menu, "img_Use", "OnClickEvnet", "btn_Preview", "OnClickPreview");
-			case WindowType.shop:		return List<Window_Shop, ShopCell>(_menu, "img_Use", "OnClickEvnet");
+			case WindowType.interior:	return List<Window_Interior>(_menu, Cell("img_Use", "OnClickEvnet", "btn_Preview", "OnClickPreview"));
+			case WindowType.shop:		return List<Window_Shop>(_menu, Cell("img_Use", "OnClickEvnet"));
 			case WindowType.arbeit:		return Jobs.Arbeit(_menu);
 			case WindowType.stock:		return Jobs.Stock(_menu);
 			case WindowType.powerplant:	return Jobs.PowerPlant(_menu);
@@ -46,19 +46,25 @@ public static class Menu
 		return Build.Child<Window_Option>(_menu, "Window_Option", false);
 	}
 
-	// a list window: its grid, spring panel and cell prefab, the cell's buttons given as (part, callback) pairs
-	static W List<W, C>(GameObject _menu, params string[] _strButtons) where W : UIWindow where C : MonoBehaviour
+	// a list window: its grid, spring panel and cell prefab
+	public static W List<W>(GameObject _menu, MonoBehaviour _cell) where W : UIWindow
 	{
 		GameObject go = Build.Go(_menu, typeof(W).Name, false);
 		W window = Build.Add<W>(go);
 		Build.Set(window, "Align", Grid(go));
 		if (null != typeof(W).GetField("Panel", BindingFlags.Instance | BindingFlags.NonPublic))
 			Build.Set(window, "Panel", Build.Add<SpringPanel>(go));
-		C cell = Build.Auto(Build.Add<C>(Build.Prefab(typeof(C).Name)));
+		Build.Set(window, "CellObj", _cell);
+		return Build.Auto(window);
+	}
+
+	// the shop cell prefab, its buttons given as (part, callback) pairs
+	static ShopCell Cell(params string[] _strButtons)
+	{
+		ShopCell cell = Build.Auto(Build.Add<ShopCell>(Build.Prefab("ShopCell")));
 		for (int i = 0; i < _strButtons.Length; i += 2)
 			Build.OnClick(Build.Find(cell.gameObject, _strButtons[i]), cell, _strButtons[i + 1]);
-		Build.Set(window, "CellObj", cell);
-		return Build.Auto(window);
+		return cell;
 	}
 
 	public static UIGrid Grid(GameObject _go)

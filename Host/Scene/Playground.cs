@@ -101,22 +101,36 @@ public static class Playground
 	static PlaygroundEffectManager Effects(GameObject _parent)
 	{
 		PlaygroundEffectManager effects = Build.Child<PlaygroundEffectManager>(_parent, "Effect");
-
-		GameObject text = Build.Prefab("StringEffect");
-		StringEffect str = Build.Add<StringEffect>(text);
-		Build.Set(str, "labelString", Build.Add<UILabel>(text));
-		TweenScale scale = Build.Tween<TweenScale>(text);
-		scale.from = new Vector3(1.5f, 1.5f, 1f);
-		scale.duration = 0.2f;
-		Build.Set(str, "tweenEffect_1", scale);
-		Build.Tween<TweenPosition>(text).duration = 0.5f;
-		Build.Set(str, "tweenEffect_2", text.GetComponent<TweenPosition>());
-		Build.Set(effects, "effectPerfab", str);
+		Build.Set(effects, "effectPerfab", TextEffect<StringEffect>("StringEffect"));
 
 		GameObject love = Build.Prefab("LoveEffect");
 		Build.Set(Build.Add<LoveEffect>(love), "particle_Love", Build.Add<ParticleSystem>(love));
 		Build.Set(effects, "LovePerfab", love.GetComponent<LoveEffect>());
 		return effects;
+	}
+
+	// a floating text prefab (StringEffect, ScoreEffect): its label pops, then rises
+	public static T TextEffect<T>(string _strName) where T : MonoBehaviour
+	{
+		GameObject go = Build.Prefab(_strName);
+		T effect = Build.Add<T>(go);
+		Build.Set(effect, "labelString", Build.Add<UILabel>(go));
+		Build.Set(effect, "tweenEffect_1", Build.Scale(go, 1.5f, 1.5f, 0.2f));
+		TweenPosition rise = Build.Tween<TweenPosition>(go);
+		rise.duration = 0.5f;
+		Build.Set(effect, "tweenEffect_2", rise);
+		return effect;
+	}
+
+	// the mouse's picture, its sprite animation (set as _strField of _mouse) and the touch on it
+	public static UI_MouseInteraction AnimObj(GameObject _go, MonoBehaviour _mouse, string _strField)
+	{
+		GameObject anim = Build.Go(_go, "AnimObj");
+		Build.Add<UISprite>(anim);
+		Build.Set(_mouse, _strField, Build.Add<UI_SpriteAni>(anim));
+		UI_MouseInteraction touch = Build.Add<UI_MouseInteraction>(anim);
+		Build.Set(touch, "Collider", Build.Add<BoxCollider>(anim));
+		return touch;
 	}
 
 	// one BG_{c} and Lamp_{c} prefab for every costume the interior table holds
@@ -169,16 +183,9 @@ public static class Playground
 			GameObject go = Build.Prefab(strName, "Prefab/MousePrefab/" + strName);
 			Mouse mouse = Build.Add<Mouse>(go);
 
-			GameObject anim = Build.Go(go, "AnimObj");
-			Build.Add<UISprite>(anim);
-			Build.Set(mouse, "AnimObj", Build.Add<UI_SpriteAni>(anim));
-			UI_MouseInteraction touch = Build.Add<UI_MouseInteraction>(anim);
-			Build.Set(touch, "Collider", Build.Add<BoxCollider>(anim));
+			UI_MouseInteraction touch = AnimObj(go, mouse, "AnimObj");
 			Build.Set(touch, "ClickTween_Pos", Build.Tween<TweenPosition>(go));
-			TweenScale jump = Build.Tween<TweenScale>(anim);
-			jump.from = new Vector3(1.2f, 0.8f, 1f);
-			jump.duration = 0.25f;
-			Build.Set(touch, "ClickTween_Scale", jump);
+			Build.Set(touch, "ClickTween_Scale", Build.Scale(touch.gameObject, 1.2f, 0.8f, 0.25f));
 
 			WorkingObject work = Build.Add<WorkingObject>(go);
 			Build.Set(work, "WorkingPosition", new Vector3(0f, -120f, 0f));

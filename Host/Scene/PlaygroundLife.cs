@@ -45,7 +45,8 @@ public static class PlaygroundLife
 		Build.Set(obj, "DownTextures", Textures("Spider/Down_", 2));
 		Build.Set(obj, "AppearX", 450f);
 		Build.Set(obj, "TargetPosObj", Build.Go(go, "TargetPos"));
-		Build.Set(obj, "ClickTween", Squash(body));
+		// a tap squashes it for a moment
+		Build.Set(obj, "ClickTween", Build.Scale(body, 1.2f, 0.8f, 0.2f));
 		Build.Set(spider, "SpiderObj", obj);
 
 		GameObject cocoon = Build.Prefab("SpiderCocoon");
@@ -59,7 +60,7 @@ public static class PlaygroundLife
 		Build.Set(hanging, "WebObj", thread);
 		GameObject wrap = Build.Go(cocoon, "Cocoon");
 		Build.Add<UITexture>(wrap).mainTexture = Resources.Load<Texture>("Spider/Cocoon");
-		Squash(wrap);
+		Build.Scale(wrap, 1.2f, 0.8f, 0.2f);
 		Build.Set(hanging, "CocoonObj", Build.Add<Cocoon>(wrap));
 		Build.Set(spider, "CocoonPrefeb", hanging);
 		return spider;
@@ -95,7 +96,7 @@ public static class PlaygroundLife
 		Build.Set(itemImg, "imgTexture", new Texture[] { food[0], food[1], food[2], water[0], water[1], water[2] });
 		Build.Set(itemImg, "Items", items);
 
-		Build.Set(_go.GetComponent<UI_PopUp_Roulette>(), "AbliTweens", new TweenScale[] { Pop(Build.Find(_go, "txtAbility")), Pop(Build.Find(_go, "imgAbil")) });
+		Build.Set(_go.GetComponent<UI_PopUp_Roulette>(), "AbliTweens", new TweenScale[] { Build.Scale(Build.Find(_go, "txtAbility"), 1.5f, 1.5f, 0.3f), Build.Scale(Build.Find(_go, "imgAbil"), 1.5f, 1.5f, 0.3f) });
 	}
 
 	// the interaction zones of a background, each shown while it plays: the tree's leaves shake (a mouse hides there),
@@ -152,22 +153,5 @@ public static class PlaygroundLife
 		for (int i = 0; i < _iCount; ++i)
 			textures[i] = Resources.Load<Texture>(_strPath + i);
 		return textures;
-	}
-
-	// a tap squashes it for a moment
-	static TweenScale Squash(GameObject _go)
-	{
-		TweenScale tween = Build.Tween<TweenScale>(_go);
-		tween.from = new Vector3(1.2f, 0.8f, 1f);
-		tween.duration = 0.2f;
-		return tween;
-	}
-
-	static TweenScale Pop(GameObject _go)
-	{
-		TweenScale tween = Build.Tween<TweenScale>(_go);
-		tween.from = new Vector3(1.5f, 1.5f, 1f);
-		tween.duration = 0.3f;
-		return tween;
 	}
 }

@@ -38,12 +38,7 @@ public static class Shop
 	{
 		GameObject go = Build.Prefab("Mouse_CostumeBook");
 		Mouse_CostumeBook mouse = Build.Add<Mouse_CostumeBook>(go);
-		GameObject anim = Build.Go(go, "AnimObj");
-		Build.Add<UISprite>(anim);
-		Build.Set(mouse, "MouseSprite", Build.Add<UI_SpriteAni>(anim));
-		UI_MouseInteraction touch = Build.Add<UI_MouseInteraction>(anim);
-		Build.Set(touch, "Collider", Build.Add<BoxCollider>(anim));
-		Build.Set(mouse, "MouseInteraction", touch);
+		Build.Set(mouse, "MouseInteraction", Playground.AnimObj(go, mouse, "MouseSprite"));
 		return mouse;
 	}
 

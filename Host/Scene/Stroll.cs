@@ -26,15 +26,7 @@ public static class Stroll
 		Build.Set(fallObj, "DisappearTween", disappear);
 		Build.Set(objMgr, "ObjFallingPrefab", fallObj);
 
-		GameObject score = Build.Prefab("ScoreEffect");
-		ScoreEffect effect = Build.Add<ScoreEffect>(score);
-		Build.Set(effect, "labelString", Build.Add<UILabel>(score));
-		TweenScale scale = Build.Tween<TweenScale>(score);
-		scale.from = new Vector3(1.5f, 1.5f, 1f);
-		scale.duration = 0.2f;
-		Build.Set(effect, "tweenEffect_1", scale);
-		Build.Tween<TweenPosition>(score).duration = 0.5f;
-		Build.Set(effect, "tweenEffect_2", score.GetComponent<TweenPosition>());
+		ScoreEffect effect = Playground.TextEffect<ScoreEffect>("ScoreEffect");
 		Build.Set(effect, "Good", Color.yellow);
 		Build.Set(effect, "Bad", new Color(1f, 0.3f, 0.3f));
 		Build.Set(objMgr, "effectPrefab", effect);
