@@ -276,6 +276,27 @@ public class PlaygroundTests : GameTest
     }
 
     [Fact]
+    public void AtTopSpeedTheWorkingMiceRunTheirSpecialThenPlay()
+    {
+        Enter();
+        Own(GDE_Mouse_Type.GDE_Mouse_Rui, 1);
+        for (int i = 0; i < 60; ++i)
+            Play.Assert(Game.Click(CYCLE));
+        Assert.Equal(EMouseWorkingState.Mouse_Working_Special, Play.Data.GetAniType());
+        Mouse[] working = new[] { GDE_Mouse_Type.GDE_Mouse_Tui, GDE_Mouse_Type.GDE_Mouse_Rui }.Select(type => Play.Mice.GetMouseObj(type)).Where(mouse => EMouseBaseState.Mouse_State_Work == mouse.GetMouseBaseState()).ToArray();
+        Assert.NotEmpty(working);
+        Assert.All(working, mouse => Assert.True(mouse.GetComponent<Animation>().isPlaying));
+
+        // the clip and 2 s more at that speed: off the wheel to play
+        for (int i = 0; i < 7; ++i)
+        {
+            Play.Assert(Game.Click(CYCLE));
+            Game.Wait(0.5f);
+        }
+        Assert.All(working, mouse => Assert.Equal(EMouseBaseState.Mouse_State_Play, mouse.GetMouseBaseState()));
+    }
+
+    [Fact]
     public void TapsPlayTheBackgroundAndTheLampFollowsTheWheel()
     {
         Enter();

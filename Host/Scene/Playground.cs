@@ -152,7 +152,7 @@ public static class Playground
 			UI_Lamp lamp = Build.Add<UI_Lamp>(go);
 			lamp.widget = Build.Add<UITexture>(go);
 			lamp.tween = Build.Tween<TweenAlpha>(go);
-			lamp.tween.to = 0.25f;
+			lamp.tween.to = 1f;
 			lamp.tween.style = UITweener.Style.PingPong;
 		}
 	}
@@ -187,8 +187,14 @@ public static class Playground
 			Build.Set(touch, "ClickTween_Pos", Build.Tween<TweenPosition>(go));
 			Build.Set(touch, "ClickTween_Scale", Build.Scale(touch.gameObject, 1.2f, 0.8f, 0.25f));
 
-			WorkingObject work = Build.Add<WorkingObject>(go);
+			WorkingObject_Special work = Build.Add<WorkingObject_Special>(go);
 			Build.Set(work, "WorkingPosition", new Vector3(0f, -120f, 0f));
+			Animation special = Build.Add<Animation>(go);
+			special.AddClip(new AnimationClip { name = "Mouse_Special_Start", length = 1f }, "Mouse_Special_Start");
+			special.AddClip(new AnimationClip { name = "Mouse_Special_End", length = 1f }, "Mouse_Special_End");
+			Build.Set(work, "SpecialAni", special);
+			Build.Set(work, "StartAnimation", "Mouse_Special_Start");
+			Build.Set(work, "EndAnimation", "Mouse_Special_End");
 			PlayingObject play = Build.Add<PlayingObject>(go);
 			play.enabled = false;
 			GameObject fall = Build.Go(go, "FallEffect");

@@ -133,6 +133,51 @@ public static class PlaygroundLife
 		Zone(hiveZone, CollisionType.Cercle, 60f, 0f, 0f, MouseWithBGInteractionType.FearAndFall, 2f);
 
 		_bg.Interactions = new BG_Interaction[] { treeZone, houseZone, hiveZone };
+		if (0 == _iCostume)
+			_bg.Interactions = new BG_Interaction[] { treeZone, houseZone, hiveZone, Ambient(_bg) };
+	}
+
+	// the first background's ambient parts: night falls and lifts every 180 s, a butterfly flutters and a cloud drifts every 10 s,
+	// and a puddle ripples while it is tapped or a mouse is let go in it
+	static BG_Interaction Ambient(Background _bg)
+	{
+		GameObject night = Build.Go(_bg.gameObject, "Night");
+		Build.Add<UITexture>(night).alpha = 0f;
+		TweenAlpha dark = Build.Tween<TweenAlpha>(night);
+		dark.from = 0f;
+		dark.to = 0.6f;
+		dark.duration = 5f;
+		Build.Set(Build.Add<BG_EnvEffect>(night), "Effect", dark);
+
+		GameObject butterfly = Build.Go(_bg.gameObject, "Butterfly", 150f, 200f);
+		Build.Add<UITexture>(butterfly).mainTexture = Resources.Load<Texture>("BG/Butterfly");
+		Animation flutter = Build.Add<Animation>(butterfly);
+		flutter.AddClip(new AnimationClip { name = "BG_Butterfly", length = 2f }, "BG_Butterfly");
+		BG_EnvAnimation idle = Build.Add<BG_EnvAnimation>(butterfly);
+		idle.StartPos = butterfly.transform.localPosition;
+		idle.AniClipName = "BG_Butterfly";
+		Build.Set(idle, "Ani", flutter);
+
+		GameObject cloud = Build.Go(_bg.gameObject, "Cloud", -200f, 500f);
+		Build.Add<UITexture>(cloud).mainTexture = Resources.Load<Texture>("BG/Cloud");
+		TweenPosition drift = Build.Tween<TweenPosition>(cloud);
+		drift.from = cloud.transform.localPosition;
+		drift.to = new Vector3(200f, 500f, 0f);
+		drift.duration = 8f;
+		Build.Set(Build.Add<BG_EnvTween>(cloud), "tween_Position", drift);
+
+		GameObject puddle = Build.Go(_bg.gameObject, "Puddle", 250f, -300f, false);
+		BG_Interaction_TextuerAni puddleZone = Build.Add<BG_Interaction_TextuerAni>(puddle);
+		Build.Set(puddleZone, "AniObj", Build.Add<UITexture>(puddle));
+		Build.Set(puddleZone, "textuers", Textures("BG/Puddle_", 3));
+		TweenAlpha fade = Build.Tween<TweenAlpha>(puddle);
+		fade.from = 1f;
+		fade.to = 0f;
+		fade.duration = 2f;
+		fade.onFinished.Add(Build.Call(puddleZone, "End"));
+		Build.Set(puddleZone, "alpha", fade);
+		Zone(puddleZone, CollisionType.Cercle, 60f, 0f, 0f, MouseWithBGInteractionType.Move, 2f);
+		return puddleZone;
 	}
 
 	static void Zone(BG_Interaction _zone, CollisionType _eCollision, float _fD, float _fX, float _fY, MouseWithBGInteractionType _eMouse, float _fTime)
