@@ -90,6 +90,8 @@ public class OptionsTests : GameTest
         Assert.Equal("Button1", Game.Find(OPTION + "Language/ko").GetComponent<UISprite>().spriteName);
         Assert.Equal("Button2", Game.Find(OPTION + "Language/en").GetComponent<UISprite>().spriteName);
         Assert.Equal("쿠폰 번호를 입력하세요", Play.Text(OPTION + "txt_Cupon"));
+        Assert.Equal("설정", Play.Text(OPTION + "txtTitle"));
+        Assert.Equal("닫기", Play.Text(OPTION + "btnNo/txtString"));
         Assert.Equal(ELanguage.Korean, Saves.Language_Get());
 
         Play.Assert(Game.Click(OPTION + "BGM"));

@@ -49,6 +49,15 @@ public static class Build
 		return sprite;
 	}
 
+	// a label the prefab keeps in the current language
+	public static void Localize(GameObject _go, string _strKey)
+	{
+		UILocalize localize = _go.GetComponent<UILocalize>();
+		if (null == localize)
+			localize = _go.AddComponent<UILocalize>();
+		localize.key = _strKey;
+	}
+
 	// a tween the code plays itself: off until played
 	public static T Tween<T>(GameObject _go) where T : UITweener
 	{

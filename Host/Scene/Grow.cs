@@ -33,7 +33,7 @@ public static class Grow
 		Build.Set(cell, "Lock", lockImg);
 		Build.Set(cell, "LockLabel", Build.Label(lockImg.gameObject, "LockLabel"));
 		Build.Auto(cell);
-		Build.Find(cellObj, "GrowUpBtn/txt_LvUp").GetComponent<UILabel>().text = "Lv UP";
+		Build.Localize(Build.Find(cellObj, "GrowUpBtn/txt_LvUp"), "Lv_Up");
 		foreach (string strBtn in new string[] { "GrowUpBtn", "GrowUp10Btn", "GrowUp100Btn" })
 		{
 			Build.Find(cellObj, strBtn + "/Img_UpGold").GetComponent<UISprite>().spriteName = "Icon_Electric";

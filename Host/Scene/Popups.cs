@@ -1,9 +1,22 @@
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
 // PopUpManager and its popup prefabs: each a panel with title, contents, and yes/no buttons with their labels.
 public static class Popups
 {
+	// the title, and the contents if given, of each popup whose code sets none
+	static readonly Dictionary<string, string[]> TEXTS = new Dictionary<string, string[]>
+	{
+		{ "Daily", new string[] { "Daily_Reward" } },
+		{ "OutofTime", new string[] { "OutofTime", "OutofTime_Explain" } },
+		{ "Option", new string[] { "Option", "Option_Explain" } },
+		{ "Camera", new string[] { "Camera", "Camera_Explain" } },
+		{ "RequestAssessment", new string[] { "RequestAssessment", "RequestAssessment_Explain" } },
+		{ "LuckyBag", new string[] { "LuckyBag" } },
+		{ "Roulette", new string[] { "Roulette", "Roulette_Explain" } },
+	};
+
 	public static void Create(GameObject _root, UIManager _uim)
 	{
 		PopUpManager popUpMgr = Build.Child<PopUpManager>(_root, "PopUp");
@@ -17,8 +30,19 @@ public static class Popups
 			Build.Add<UIPanel>(go);
 			PopUp popUp = (PopUp)go.AddComponent(field.FieldType);
 			Build.Auto(popUp);
-			popUp.btnYes.SetLocalizeString("Check");
-			popUp.btnNo.SetLocalizeString("Close");
+			// the roulette's code words its buttons itself
+			if (typeof(UI_PopUp_Roulette) != field.FieldType)
+			{
+				Build.Localize(Build.Find(go, "btnYes/txtString"), "Check");
+				Build.Localize(Build.Find(go, "btnNo/txtString"), "Close");
+			}
+			string[] texts;
+			if (TEXTS.TryGetValue(go.name, out texts))
+			{
+				Build.Localize(popUp.txtTitle.gameObject, texts[0]);
+				if (1 < texts.Length)
+					Build.Localize(popUp.txtContents.gameObject, texts[1]);
+			}
 			field.SetValue(popUpMgr, popUp);
 		}
 

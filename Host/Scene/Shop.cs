@@ -25,12 +25,12 @@ public static class Shop
 		gacha.from = new Vector3(0.5f, 0.5f, 1f);
 		gacha.duration = 1.5f;
 		gacha.onFinished.Add(Build.Call(costumePopUp, "OnEventFinishAniEnd"));
-		costumePopUp.btnYes.SetLocalizeString("Show_AD");
+		Build.Localize(Build.Find(costume, "btnYes/txtString"), "Show_AD");
 
 		GameObject setItem = Build.Find(Build.Prefabs, "SetItem");
 		UI_PopUp_SetItem setItemPopUp = setItem.GetComponent<UI_PopUp_SetItem>();
-		setItemPopUp.txtTitle.text = Localization.Get("Shop_SetItem");
-		setItemPopUp.txtContents.text = Localization.Get("Shop_SetItem_Explain");
+		Build.Localize(setItemPopUp.txtTitle.gameObject, "Shop_SetItem");
+		Build.Localize(setItemPopUp.txtContents.gameObject, "Shop_SetItem_Explain");
 		Build.OnClick(Build.Find(setItem, "img_Btn"), setItemPopUp, "OnBtnEvent");
 	}
 

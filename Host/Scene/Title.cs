@@ -81,7 +81,7 @@ public static class Title
 		Build.Set(opening, "AniScene", ani);
 		Build.Set(opening, "SubtitleBox", Box(go));
 		Build.Auto(opening);
-		Build.Find(go, "Skip").GetComponent<UILabel>().text = "Skip";
+		Build.Localize(Build.Find(go, "Skip"), "Skip");
 		Build.OnClick(Build.Find(go, "Skip"), opening, "OnSkip");
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's Localization: reads Resources/Localization.txt (a header row KEY,English,..., then one row per key).
+// Stand-in for NGUI's Localization: reads Resources/Localization.txt (a header row KEY,English,..., then one row per key); a new language reaches the UI roots' UILocalize labels.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -13,7 +13,15 @@ public static class Localization
 	public static string language
 	{
 		get { return mLanguage; }
-		set { mLanguage = value; }
+		set
+		{
+			mLanguage = value;
+			foreach (UIRoot root in UIRoot.list)
+			{
+				foreach (UILocalize localize in root.gameObject.GetComponentsInChildren<UILocalize>())
+					localize.OnLocalize();
+			}
+		}
 	}
 
 	public static string Get(string key)
