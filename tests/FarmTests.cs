@@ -173,38 +173,6 @@ public class FarmTests : GameTest
     }
 
     [Fact]
-    public void WaterThenPooThenTimeGrowTheSprout()
-    {
-        Enter(30, 1);
-        Tap(1);
-        Assert.Equal("x10", Play.Text(FARM + "/NotiBox/txt_Noti"));
-
-        Tap(10);
-        Assert.Equal(30, Count(CurrencyDataType.Poo));
-        Assert.Equal("Fertilize", Label(0));
-        Assert.Equal("x10", Play.Text(FARM + "/NotiBox/txt_Noti"));
-        Assert.Equal("Icon_Poo_0", Game.Find(FARM + "/NotiBox/img_Noti").GetComponent<UISprite>().spriteName);
-        Tap(9);
-        Assert.Equal(21, Count(CurrencyDataType.Poo));
-        Assert.True(Play.Active(POT + "/Step_1"));
-        Tap(1);
-        Assert.Equal(20, Count(CurrencyDataType.Poo));
-        Assert.True(Play.Active(POT + "/Step_2"));
-        Assert.False(Play.Active(FARM + "/NotiBox"));
-
-        // growing: the pot counts down and taps do nothing
-        Game.Wait(60f);
-        Assert.StartsWith("02:58:5", Label(0));
-        Tap(1);
-        Assert.False(Play.Active(FARM + "/NotiBox"));
-        Game.Wait(3 * 3600 - 60);
-        Assert.Equal("Water", Label(0));
-        Assert.Equal("x15", Play.Text(FARM + "/NotiBox/txt_Noti"));
-        Tap(1);
-        Assert.Equal("x14", Play.Text(FARM + "/NotiBox/txt_Noti"));
-    }
-
-    [Fact]
     public void TheRipeFlowerGivesSeedsThenReportsTheHarvest()
     {
         Enter(200, 1);
@@ -258,6 +226,20 @@ public class FarmTests : GameTest
         Menu("menu_up");
         BuyInterior(_strButton);
         Menu("menu_down");
+    }
+
+    [Fact]
+    public void TheFarmMenuOpensOnThePotList()
+    {
+        Enter(10);
+        Play.Data.AddData(CurrencyDataType.SunSeed, 85);
+        Menu("menu_up");
+        Assert.Equal(Localization.Get("Pot"), Play.Text("UIRoot/Menu/Label"));
+        Assert.Equal(Localization.Get("BeInUse"), Play.Text("UIRoot/Menu/Window_Interior/ShopCell(Clone)/txt_Use"));
+        Play.Assert(Game.Click("UIRoot/Menu/Window_Interior/ShopCell(Clone)#1/img_Use"));
+        Play.Assert(Game.Click("UIRoot/Menu/Window_Interior/ShopCell(Clone)#1/img_Use"));
+        Assert.Equal(0, Count(CurrencyDataType.SunSeed));
+        Assert.Equal("Pot_1", PotTexture());
     }
 
     [Fact]
@@ -362,14 +344,17 @@ public class FarmTests : GameTest
             Assert.Equal(Localization.Get("GiveWater"), Label(0));
             Tap(1);
             Assert.Equal(Localization.Get("GivePoo"), Label(0));
+            Assert.Equal("x" + iPoo[i], Play.Text(FARM + "/NotiBox/txt_Noti"));
             Tap(iPoo[i] - 1);
             Assert.True(Play.Active(POT + "/Step_" + (i + 1)));
             Tap(1);
             Assert.True(Play.Active(POT + "/Step_" + (i + 2)));
             if (i < 3)
             {
-                // growth is 3 hours less 10 %: 2:42
+                // growth is 3 hours less 10 %: 2:42; a tap meanwhile does nothing
                 Assert.StartsWith("02:41:5", Label(0));
+                Tap(1);
+                Assert.False(Play.Active(FARM + "/NotiBox"));
                 Away(2.7);
             }
         }

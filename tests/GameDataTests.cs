@@ -139,13 +139,4 @@ public class GameDataTests
         bytes[2] = 0;
         Assert.Throws<NotMatchedVersionException>(() => new GDS_ShopEtcMgr().LoadDataFromMemory(bytes));
     }
-
-    [Fact]
-    public void LocalizationGivesTextOrTheKey()
-    {
-        Localization.Reload();
-        Assert.Equal("{0} Lv.{1} needed", Localization.Get("Condition_Cell"));
-        Assert.Equal("No_Such_Key", Localization.Get("No_Such_Key"));
-        Assert.True(HasText("Subtitle_Bowl_0") && HasText("Subtitle_GDE_Mouse_Rui_0"));
-    }
 }

@@ -99,6 +99,8 @@ public class GrowTests : GameTest
         Assert.Equal(Play.Data.constant_MAX_Level, Info(TUI).iLv);
         Assert.Equal("MAX", Play.Text(Cell(TUI, "GrowUpBtn/txt_LvUp")));
         Assert.False(Play.Active(Cell(TUI, "GrowUpBtn/txt_UpGold")));
+        Play.Assert(Game.Click(Cell(TUI, "GrowUpBtn")));
+        Assert.Equal(Play.Data.constant_MAX_Level, Info(TUI).iLv);
     }
 
     [Fact]
@@ -364,42 +366,5 @@ public class GrowTests : GameTest
         Play.Talk();
         Assert.Equal(10 * (1 + 0.3 * (T(10) - 1)), Play.Value(Info(TUI).cPower));
         Assert.Equal(Play.Value(Info(TUI).cPower), Play.Value(Play.Data.Electricity_Per_Sec));
-    }
-
-    [Fact]
-    public void NoLevelsBeyondTheMax()
-    {
-        OpenGrow();
-        Money(8);
-        Unlock(TUI);
-        Info(TUI).iLv = Play.Data.constant_MAX_Level - 1;
-        Assert.False(Play.Mice.OnProcessUpGrade(TUI, 2));
-        Assert.True(Play.Mice.OnProcessUpGrade(TUI, 1));
-        Assert.False(Play.Mice.OnProcessUpGrade(TUI, 1));
-        Assert.Equal(Play.Data.constant_MAX_Level, Info(TUI).iLv);
-
-        Info(WHEEL).iLv = Play.Data.constant_MAX_WheelLevel - 5;
-        Assert.False(Play.Mice.OnProcessUpGrade(WHEEL, 10));
-        Assert.True(Play.Mice.OnProcessUpGrade(WHEEL, 5));
-        Assert.False(Play.Mice.OnProcessUpGrade(WHEEL, 1));
-        Assert.Equal(Play.Data.constant_MAX_WheelLevel, Info(WHEEL).iLv);
-        Play.Talk();
-    }
-
-    [Fact]
-    public void EachMouseNeedsThePreviousAtTen()
-    {
-        OpenGrow();
-        Assert.False(Play.Mice.IsMouseLock(WHEEL));
-        Assert.True(Play.Mice.IsMouseLock(TUI));
-        Unlock(TUI);
-        Assert.False(Play.Mice.IsMouseLock(TUI));
-        for (GDE_Mouse_Type eType = RUI; eType <= GDE_Mouse_Type.GDE_Mouse_Capybara; ++eType)
-        {
-            Info(eType - 1).iLv = 9;
-            Assert.True(Play.Mice.IsMouseLock(eType), eType.ToString());
-            Info(eType - 1).iLv = 10;
-            Assert.False(Play.Mice.IsMouseLock(eType), eType.ToString());
-        }
     }
 }

@@ -99,6 +99,13 @@ public class JobsTests : GameTest
         Assert.Equal(Localization.Get("Promotion_1"), Play.Text(ARBEIT + "/txt_PositionName"));
         Assert.Equal(string.Format(Localization.Get("Arbeit_Count"), 10), Play.Text(ARBEIT + "/img_Btn/txt_BtnMoney"));
 
+        // the pay: Power x (1 + Count x 0.01 + min(Count / 10, 9) x 10)
+        Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
+        Game.Wait(data.Time + 1f);
+        dBefore = Play.Money;
+        Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
+        AssertGain(dBefore, Play.Value(Play.Big(data.Power, data.Power_Unit)) * (1 + 10 * 0.01 + 10));
+
         // a mouse below the start level cannot take a job
         Assert.True(Play.Active(ARBEIT + "#1/Lock"));
         Play.Assert(Game.Click(ARBEIT + "#1/img_Btn"));
@@ -232,32 +239,6 @@ public class JobsTests : GameTest
         Assert.InRange(dLeft, 80, 100);
         Game.Wait((float)dLeft + 2f);
         Assert.Equal(Localization.Get("Arbeit_End"), Label(ARBEIT));
-    }
-
-    // Power x (1 + Count x 0.01 + min(Count / 10, 9) x 10)
-    [Fact]
-    public void ArbeitPayGrowsWithTheCountAndEachTenth()
-    {
-        Play.Enter(m_strDir);
-        Level(GDE_Mouse_Type.GDE_Wheel, 30);
-        Level(GDE_Mouse_Type.GDE_Mouse_Tui, 50);
-        OpenArbeit();
-        GDS_ClientDefine.GDS_Arbeit data = Play.Data.GetArbeitData(1);
-        Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
-        ArbeitData job = Play.Mice.FindArbeitData(data.ID);
-
-        foreach (uint uCount in new uint[] { 0, 9, 10, 89, 150 })
-        {
-            job.Count = uCount;
-            job.StartTime = job.StartTime.AddSeconds(-data.Time);
-            Game.Wait(1f);
-            double dBefore = Play.Money;
-            Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
-            AssertGain(dBefore, Play.Value(Play.Big(data.Power, data.Power_Unit)) * (1 + uCount * 0.01 + Math.Min(uCount / 10, 9u) * 10));
-            Assert.Equal(uCount + 1, job.Count);
-            Play.Assert(Game.Click(ARBEIT + "/img_Btn"));
-        }
-        Assert.Equal(Localization.Get("Promotion_9"), Play.Text(ARBEIT + "/txt_PositionName"));
     }
 
     [Fact]

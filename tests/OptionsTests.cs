@@ -167,6 +167,11 @@ public class OptionsTests : GameTest
         Game.Wait(2f);
         Assert.Equal(Localization.Get("Game_Save"), Play.Text(OPTION + "txt_Save"));
         Assert.True(File.Exists(Path.Combine(m_strDir, "CloudSave.json")));
+        using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(m_strDir, "CloudSave.json"))))
+        {
+            for (LocalDataManager.Key key = LocalDataManager.Key.Key_Electricity; key <= LocalDataManager.Key.Key_IsLong; ++key)
+                Assert.True(doc.RootElement.TryGetProperty(key.ToString(), out _), key.ToString());
+        }
 
         Coupon("HELLOTUI");
         Assert.Equal(115UL, Seeds());

@@ -302,9 +302,16 @@ public class ShopTests : GameTest
     public void CostumeBookWalksOwnedCostumesAndBoughtStocks()
     {
         Enter(100);
+        Closet(1);
+        Assert.False(Play.Active(BOOK + "Farm"));
+        Play.Assert(Game.Click("UIRoot/BotButtons/menu_down"));
+        Game.Wait(1f);
+
+        // bought after the book first showed, the farm still stands on the ground
         GDS_ClientDefine.GDS_Stock farm = Play.Data.GetStockData(GDE_Mouse_Type.GDE_Mouse_Tui, GDE_Stock_Type.GDE_Stock_Farm);
         Play.Mice.ChangeStockBoughtData(farm.ID, true);
         Closet(1);
+        Assert.InRange(Game.Find(BOOK + "Farm/Img").transform.localPosition.y, -529f, -249f);
         Buy(2);
         Play.Assert(Game.Click("UIRoot/PopUp/Costume(Clone)/btnNo"));
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -66,11 +67,10 @@ public class StrollTests : GameTest
     }
 
     [Fact]
-    public void EnteringShowsAMouseInAnOwnedCostumeAndTheBestScore()
+    public void EnteringShowsAMouseInACostumeOfItsClosetAndTheBestScore()
     {
         Enter();
         MonoSingleton<LocalDataManager>.instance.StrollBastScore_Set(42);
-        Play.Mice.AddMouseCostumePurchaseData(GDE_Mouse_Type.GDE_Mouse_Tui, 2);
 
         Play.Assert(Game.Click("UIRoot/BotButtons/stroll"));
         Game.Wait(3f);
@@ -82,11 +82,12 @@ public class StrollTests : GameTest
         Assert.False(Play.Active(INFO + "/Current"));
         Assert.False(Play.Active(INFO + "/Playing"));
 
-        // each time: Tui, the only mouse, in costume 0 or 2, the two it owns
+        // each time: Tui, the only mouse, in a costume of its closet
+        string[] closet = Play.Data.DB_ShopClosetDataMgr[GDE_Mouse_Type.GDE_Mouse_Tui].Select(row => "Tui_" + row.Costume).ToArray();
         for (int i = 0; i < 6; ++i)
         {
             UISprite sprite = MouseSprite.GetComponent<UISprite>();
-            Assert.Contains(sprite.atlas.name, new string[] { "Tui_0", "Tui_2" });
+            Assert.Contains(sprite.atlas.name, closet);
             Assert.StartsWith("Tui_", sprite.spriteName);
             Assert.InRange(MouseSprite.localPosition.x, -300f, 300f);
             if (5 == i)

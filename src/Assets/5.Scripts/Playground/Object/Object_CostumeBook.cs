@@ -46,18 +46,18 @@ public class Object_CostumeBook : MonoBehaviour
 		if (MovingObj == null)
 			MovingObj = ObjSprite.gameObject;
 		
+		if(null == MonoSingleton<MouseManager>.instance.FindStockBoughtData(_dbData.ID))
+		{
+			gameObject.SetActive(false);
+			return;
+		}
+
 		if (dbData != _dbData) {
 			bChangeType = true;		
 		} else {
 			bChangeType = false;		
 		}
 		dbData = _dbData;
-
-		if(null == MonoSingleton<MouseManager>.instance.FindStockBoughtData(dbData.ID))
-		{
-			gameObject.SetActive(false);
-			return;
-		}
 		
 		InitSprite();
 		

@@ -590,6 +590,7 @@ public class UIManager : MonoSingleton<UIManager>
 		}
 		else
 		{
+			ActiveWindowLabel	(Localization.Get("Land"));
 			MonoSingleton<UIManager>.instance.ActiveMenu(true, WindowType.stock, 58112);
 			ChangeBotButtonColor(BotButton.stock_farm);
 		}

@@ -199,8 +199,6 @@ public class Mouse_Stroll : MonoBehaviour {
         if (GameData.GetInstance().DB_ShopClosetDataMgr.TryGetValue(CurrMouseObj.GetMouseType(), out lstGDSClosetRow))
         {
             int Index = Random.Range(0, lstGDSClosetRow.Count);
-            while (!MonoSingleton<MouseManager>.instance.HasMouseCostume(CurrMouseObj.GetMouseType(), lstGDSClosetRow[Index].Costume))
-                Index = Random.Range(0, lstGDSClosetRow.Count);
             MouseSprite.Initialize(CurrMouseObj.GetMouseType(), lstGDSClosetRow[Index].Costume, 1);
         }
 

@@ -89,7 +89,7 @@ public class Window_Interior : UIWindow {
             }
         } else if (MonoSingleton<UIManager>.instance.GetGameScene() == EGameScene.Farm) {
             ShopType = GDE_Shop_Type.GDE_Shop_Interior;
-            ParamVal = (int)GDE_Interior_Type.GDE_Interior_Fence;
+            ParamVal = (int)GDE_Interior_Type.GDE_Interior_Farm_Pot;
             Init_Interior((GDE_Interior_Type)ParamVal);
         }
     }
