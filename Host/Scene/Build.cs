@@ -75,6 +75,17 @@ public static class Build
 		return tween;
 	}
 
+	// a fade the code plays: from 1 to 0 in _fDuration, then _strMethod on _target
+	public static TweenAlpha Fade(GameObject _go, float _fDuration, MonoBehaviour _target, string _strMethod)
+	{
+		TweenAlpha tween = Tween<TweenAlpha>(_go);
+		tween.from = 1f;
+		tween.to = 0f;
+		tween.duration = _fDuration;
+		tween.onFinished.Add(Call(_target, _strMethod));
+		return tween;
+	}
+
 	// a prefab asset: kept under the inactive prefab root, registered under its Resources path if given
 	public static GameObject Prefab(string _strName, string _strPath = null)
 	{

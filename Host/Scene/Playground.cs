@@ -79,12 +79,7 @@ public static class Playground
 		GameObject go = Build.Prefab("BG_Effect");
 		BG_Effect effect = Build.Add<BG_Effect>(go);
 		Build.Set(effect, "EffectList", new UITexture[] { Build.Add<UITexture>(go) });
-		TweenAlpha tween = Build.Tween<TweenAlpha>(go);
-		tween.from = 1f;
-		tween.to = 0f;
-		tween.duration = 0.5f;
-		tween.onFinished.Add(Build.Call(effect, "EndEffect"));
-		Build.Set(effect, "EffectTween", tween);
+		Build.Set(effect, "EffectTween", Build.Fade(go, 0.5f, effect, "EndEffect"));
 		return effect;
 	}
 
@@ -189,6 +184,7 @@ public static class Playground
 
 			WorkingObject_Special work = Build.Add<WorkingObject_Special>(go);
 			Build.Set(work, "WorkingPosition", new Vector3(0f, -120f, 0f));
+			// the special run plays on the whole mouse: WorkingObject_Special puts its object back at 0 0 on each enable
 			Animation special = Build.Add<Animation>(go);
 			special.AddClip(new AnimationClip { name = "Mouse_Special_Start", length = 1f }, "Mouse_Special_Start");
 			special.AddClip(new AnimationClip { name = "Mouse_Special_End", length = 1f }, "Mouse_Special_End");

@@ -170,12 +170,7 @@ public static class PlaygroundLife
 		BG_Interaction_TextuerAni puddleZone = Build.Add<BG_Interaction_TextuerAni>(puddle);
 		Build.Set(puddleZone, "AniObj", Build.Add<UITexture>(puddle));
 		Build.Set(puddleZone, "textuers", Textures("BG/Puddle_", 3));
-		TweenAlpha fade = Build.Tween<TweenAlpha>(puddle);
-		fade.from = 1f;
-		fade.to = 0f;
-		fade.duration = 2f;
-		fade.onFinished.Add(Build.Call(puddleZone, "End"));
-		Build.Set(puddleZone, "alpha", fade);
+		Build.Set(puddleZone, "alpha", Build.Fade(puddle, 2f, puddleZone, "End"));
 		Zone(puddleZone, CollisionType.Cercle, 60f, 0f, 0f, MouseWithBGInteractionType.Move, 2f);
 		return puddleZone;
 	}
