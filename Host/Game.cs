@@ -232,28 +232,35 @@ public static class Game
 		EngineLoop.Quit();
 	}
 
+	// how many words each command needs, its own included
+	static Dictionary<string, int> s_dicNeeds = new Dictionary<string, int> { { "click", 2 }, { "hold", 3 }, { "drag", 4 }, { "type", 2 }, { "wait", 2 }, { "show", 2 }, { "where", 2 } };
+
 	// one command line; returns what to print
 	public static string Run(string _strLine)
 	{
 		string[] strArgs = _strLine.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (0 == strArgs.Length)
 			return string.Empty;
+		int iNeeds;
+		if (s_dicNeeds.TryGetValue(strArgs[0], out iNeeds) && strArgs.Length < iNeeds)
+			return "missing arguments: " + _strLine.Trim();
+		float[] fNumbers = new float[strArgs.Length];
+		for (int i = "wait" == strArgs[0] ? 1 : 2; "type" != strArgs[0] && i < strArgs.Length; ++i)
+		{
+			if (!float.TryParse(strArgs[i], NumberStyles.Float, CultureInfo.InvariantCulture, out fNumbers[i]))
+				return "not a number: " + strArgs[i];
+		}
 		switch (strArgs[0])
 		{
-			case "click":	return 4 <= strArgs.Length ? Click(strArgs[1], Number(strArgs[2]), Number(strArgs[3])) : Click(strArgs[1]);
-			case "hold":	return Hold(strArgs[1], Number(strArgs[2]));
-			case "drag":	return Drag(strArgs[1], Number(strArgs[2]), Number(strArgs[3]));
-			case "type":	return Type(strArgs[1], strArgs.Length > 2 ? strArgs[2] : string.Empty);
-			case "wait":	return Wait(Number(strArgs[1]));
+			case "click":	return 4 <= strArgs.Length ? Click(strArgs[1], fNumbers[2], fNumbers[3]) : Click(strArgs[1]);
+			case "hold":	return Hold(strArgs[1], fNumbers[2]);
+			case "drag":	return Drag(strArgs[1], fNumbers[2], fNumbers[3]);
+			case "type":	return Type(strArgs[1], string.Join(" ", strArgs, 2, strArgs.Length - 2));
+			case "wait":	return Wait(fNumbers[1]);
 			case "show":	return Show(strArgs[1]);
 			case "where":	return Where(strArgs[1]);
 			case "quit":	Quit(); return string.Empty;
 		}
 		return "unknown command: " + strArgs[0];
-	}
-
-	static float Number(string _str)
-	{
-		return float.Parse(_str, CultureInfo.InvariantCulture);
 	}
 }

@@ -63,6 +63,20 @@ public class BigDataTests
         data = Big(0, 3);
         data.Mul(1.5f);
         Assert.Equal(new List<long> { 500, 4 }, data.GetData());
+
+        // a factor below one drops the emptied top limb
+        data = Big(0, 1);
+        data.Mul(0.5f);
+        Assert.Equal(new List<long> { 500 }, data.GetData());
+        Assert.Equal("500A", data.GetValString());
+
+        // carries past the float's exact range stay whole
+        data = Big(999);
+        data.Mul(1001001);
+        Assert.Equal(new List<long> { 999, 999, 999 }, data.GetData());
+        data = new BigData();
+        data.Mul(new List<long> { 999 }, 1001001L);
+        Assert.Equal(new List<long> { 999, 999, 999 }, data.GetData());
     }
 
     [Fact]

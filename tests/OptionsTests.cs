@@ -136,6 +136,8 @@ public class OptionsTests : GameTest
         Assert.Equal(string.Empty, Play.Text(OPTION + "txt_Cupon"));
         Assert.Equal(Localization.Get("Used_Cupon"), Coupon("HELLOTUI"));
         Assert.Equal(Localization.Get("Wrong_Cupon"), Coupon("hellotui"));
+        Play.Assert(Game.Run("type " + OPTION + "txt_Cupon HELLO TUI"));
+        Assert.Equal("HELLO TUI", Play.Text(OPTION + "txt_Cupon"));
         Assert.Equal(string.Format(Localization.Get("Cupon_Reward"), Localization.Get("GDE_Currency_Poo"), 50), Coupon("POOPARTY"));
         Assert.Equal(50UL, Play.Currency(CurrencyDataType.Poo));
         Assert.Equal(115UL, Seeds());

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -78,6 +80,22 @@ public class SaveStoreTests
         Assert.Equal(3f, buff.GetBuffInfo(EBuffType.Food).Multiple);
         Assert.False(Store.CanGetShareDailyReward());
         Assert.Equal(77, Store.StrollBastScore_Get());
+    }
+
+    // a restored backup whose values are of other types builds none of them
+    [Fact]
+    public void OnlyTheSavedTypesAreRead()
+    {
+        MemoryStream stream = new MemoryStream();
+        new BinaryFormatter().Serialize(stream, new List<Version> { new Version(1, 2) });
+        Store.MouseInfo_Set(Convert.ToBase64String(stream.ToArray()));
+        Store.Currency_Poo_Set(Convert.ToBase64String(stream.ToArray()));
+
+        List<MouseData> mice = null;
+        Assert.Throws<SerializationException>(() => Store.MouseInfo_Get(ref mice));
+        CurrencyInfo currency = new CurrencyInfo();
+        currency.LoadCurrencyInfo();
+        Assert.Throws<SerializationException>(() => currency.GetData(CurrencyDataType.Poo));
     }
 
     [Fact]

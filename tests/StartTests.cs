@@ -79,6 +79,11 @@ public class StartTests : GameTest
         double dGain = Play.Money - dBefore;
         Assert.True(9 * dSec == dGain || 10 * dSec == dGain, dGain.ToString());
         Assert.Equal(Play.Data.GetString_Electricity(), Play.Text("UIRoot/Top/Electricity"));
+
+        // a wait without its seconds, or with a word for them, is answered and runs no frame
+        Assert.Equal("missing arguments: wait", Game.Run("wait"));
+        Assert.Equal("not a number: x", Game.Run(" wait x "));
+        Assert.Equal(dBefore + dGain, Play.Money);
     }
 
     [Fact]

@@ -166,7 +166,7 @@ public class BigData
                     DataList.Add(additem);
                 additem = 0;
             }
-            additem = (long)(DataList[i] * 0.001f);
+            additem = DataList[i] / 1000;
             DataList[i] = DataList[i] % 1000;
         }
 
@@ -179,7 +179,7 @@ public class BigData
                     break;
 
                 DataList[i] += additem;
-                additem = (long)(DataList[i] * 0.001f);
+                additem = DataList[i] / 1000;
                 DataList[i] = DataList[i] % 1000;
             }
         }
@@ -203,7 +203,7 @@ public class BigData
                 DataList[i] += additem;
                 additem = 0;
             }
-            additem = (long)(DataList[i] * 0.001f);
+            additem = DataList[i] / 1000;
             DataList[i] = DataList[i] % 1000;
         }
 
@@ -297,11 +297,16 @@ public class BigData
 
         if (additem != 0)
             Returnner_Add(additem);
+
+        while (0 < DataList.Count && DataList[DataList.Count - 1] <= 0)
+        {
+            DataList.RemoveAt(DataList.Count - 1);
+        }
     }
 
     private void Returnner_Add(long _iAdd)
     {
-        long additem = (long)(_iAdd * 0.001f);
+        long additem = _iAdd / 1000;
         DataList.Add((long)(_iAdd % 1000));
 
         if (additem != 0)

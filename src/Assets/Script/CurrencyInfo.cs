@@ -21,6 +21,7 @@ public class CurrencyInfo
         {
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(System.Convert.FromBase64String(dataString));
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            binaryFormatter.Binder = new LocalDataManager.SavedTypeBinder(typeof(ulong));
             ret = (ulong)binaryFormatter.Deserialize(memoryStream);
         }
         return ret;
@@ -34,6 +35,7 @@ public class CurrencyInfo
         {
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(System.Convert.FromBase64String(dataString));
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            binaryFormatter.Binder = new LocalDataManager.SavedTypeBinder(typeof(ulong));
             aResult = (ulong)binaryFormatter.Deserialize(memoryStream);
         }
         aResult += (ulong)_iAdd;
@@ -57,6 +59,7 @@ public class CurrencyInfo
         {
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(System.Convert.FromBase64String(dataString));
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            binaryFormatter.Binder = new LocalDataManager.SavedTypeBinder(typeof(ulong));
             aResult = (ulong)binaryFormatter.Deserialize(memoryStream);
         }
 

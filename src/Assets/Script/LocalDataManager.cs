@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 
@@ -42,6 +44,38 @@ public class LocalDataManager : MonoSingleton<LocalDataManager>
         Key_ShareDailyReward,
     }
 
+    // 저장한 T 를 이루는 타입만 읽는다 (다른 타입이면 예외).
+    public sealed class SavedTypeBinder : SerializationBinder
+    {
+        private HashSet<Type> m_setType = new HashSet<Type>();
+
+        public SavedTypeBinder(Type _type)
+        {
+            Allow(_type);
+        }
+
+        private void Allow(Type _type)
+        {
+            if (null == _type || !m_setType.Add(_type))
+                return;
+
+            Allow(_type.BaseType);
+            Allow(_type.GetElementType());
+            foreach (Type arg in _type.GetGenericArguments())
+                Allow(arg);
+            foreach (FieldInfo field in _type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                Allow(field.FieldType);
+        }
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName, false);
+            if (null == type || !m_setType.Contains(type))
+                throw new SerializationException("Unexpected type: " + typeName);
+            return type;
+        }
+    }
+
     #region _common_
     private string GetData(Key _eKey)
     {
@@ -62,6 +96,7 @@ public class LocalDataManager : MonoSingleton<LocalDataManager>
 
         MemoryStream memoryStream = new MemoryStream(Convert.FromBase64String(strData));
         BinaryFormatter binaryFormatter = new BinaryFormatter();
+        binaryFormatter.Binder = new SavedTypeBinder(typeof(T));
         _data = (T)binaryFormatter.Deserialize(memoryStream);
     }
 

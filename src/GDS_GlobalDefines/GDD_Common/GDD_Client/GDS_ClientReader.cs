@@ -37,7 +37,7 @@ namespace GDS_ClientReader
 
 			try
 			{
-				stream = file.Open(FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+				stream = file.Open(FileMode.Open, FileAccess.Read, FileShare.None);
 			}
 			catch (DirectoryNotFoundException e)
 			{
@@ -74,7 +74,7 @@ namespace GDS_ClientReader
 					Thread.Sleep(1000);
 					continue;
 				}
-				BinaryReader Reader = new BinaryReader( File.Open( DataFilePath, FileMode.Open ) );
+				using BinaryReader Reader = new BinaryReader( File.Open( DataFilePath, FileMode.Open, FileAccess.Read ) );
 				Int32 ConstTypeNumber = Reader.ReadInt16();
 				if ( ConstTypeNumber != 5098 )
 				{

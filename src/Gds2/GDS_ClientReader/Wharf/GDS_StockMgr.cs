@@ -55,7 +55,7 @@ namespace GDS_ClientReader
                     continue;
                 }
 
-                BinaryReader Reader = new BinaryReader(System.IO.File.Open(DataFilePath, FileMode.Open));
+                using BinaryReader Reader = new BinaryReader(System.IO.File.Open(DataFilePath, FileMode.Open, FileAccess.Read));
                 Int16 nDesignDataType = Reader.ReadInt16();
                 if (nDesignDataType != 5098)
                 {
