@@ -135,6 +135,14 @@ public class GrowTests : GameTest
         Assert.Equal("Lv 1000UP", Play.Text(Cell(WHEEL, "GrowUp100Btn/txt_LvUp")));
         Play.Assert(Game.Click(Cell(WHEEL, "GrowUp100Btn")));
         Assert.Equal(1015, Info(WHEEL).iLv);
+
+        // the money drops below a thousand levels' price: the button steps down to 100 levels and says so
+        Play.Data.Electricity.Clear();
+        Play.Data.Electricity.Add(Play.Mice.Calculation_AllPrice(Info(WHEEL), 100).GetData());
+        Game.Wait(0.5f);
+        Assert.Equal("Lv 100UP", Play.Text(Cell(WHEEL, "GrowUp100Btn/txt_LvUp")));
+        Play.Assert(Game.Click(Cell(WHEEL, "GrowUp100Btn")));
+        Assert.Equal(1115, Info(WHEEL).iLv);
     }
 
     [Fact]

@@ -251,6 +251,12 @@ public class PlaygroundTests : GameTest
         Assert.False(Play.Active(GROUND + "Mouse_Root/" + mouse.name + "/FallEffect"));
         Assert.Equal(EMouseBaseState.Mouse_State_Play, mouse.GetMouseBaseState());
 
+        // let go in the puddle it stays there 2 s, then goes on
+        DragTo(mouse, 250f, -300f);
+        Assert.False(mouse.CanBeHunted());
+        Game.Wait(2.5f);
+        Assert.True(mouse.CanBeHunted());
+
         // let go on the wheel it works again
         DragTo(mouse, 0f, -100f);
         Assert.Equal(EMouseBaseState.Mouse_State_Work, mouse.GetMouseBaseState());

@@ -199,10 +199,10 @@ public class PlayingObject : MonoBehaviour
 		switch(eBuffType)
 		{
 		case EBuffType.Food:
-			MouseInteraction.EventMouseInteraction_JumpEnd += Interaction_MoveToFood;
+			MouseInteraction.EventMouseInteraction_JumpEnd = Interaction_MoveToFood;
 			break;
 		case EBuffType.Water:
-			MouseInteraction.EventMouseInteraction_JumpEnd += Interaction_MoveToWater;
+			MouseInteraction.EventMouseInteraction_JumpEnd = Interaction_MoveToWater;
 			break;
 		}
 	}
@@ -418,6 +418,8 @@ public class PlayingObject : MonoBehaviour
 			break;
 		case MouseWithBGInteractionType.Move:
 			MouseInteraction.Enable(!_bStart);
+
+			if(!_bStart)		Check_ReadyToMove();
 			break;
 		default:
 			break;
@@ -460,7 +462,7 @@ public class PlayingObject : MonoBehaviour
 
 	private void RandomNextState()
 	{
-		int iRandom = Random.Range(0, 1000);
+		int iRandom = Random.Range(0, MoveLikeValue + SleepLikeValue + EatLikeValue + PlayLikeValue);
 		if(iRandom < MoveLikeValue)
 		{
 			Check_ReadyToMove();

@@ -87,6 +87,7 @@ public class CutSceneSubtitle : MonoBehaviour
             yield return WaitChar;
         }
 
+        m_bClick = false;
         Next.SetActive(true);
 
         while(!m_bClick)

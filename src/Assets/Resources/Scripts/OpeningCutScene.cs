@@ -169,6 +169,7 @@ public class OpeningCutScene : MonoBehaviour
 
         yield return ShowSubtitle(Localization.Get("Intro_1"));
         BG_2_Event(true);
+        yield return WaitShort;
 
         img[1].gameObject.SetActive(false);
         img[2].gameObject.SetActive(false);

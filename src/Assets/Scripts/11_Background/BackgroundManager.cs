@@ -86,6 +86,7 @@ public class BackgroundManager : MonoBehaviour {
 		GameObject ObjPrefeb = GameData.GetInstance ().GetFarmBGPrefab (_iCostume);
 		if (null != ObjPrefeb) {
 			BG_Data = NGUITools.AddChild (gameObject, ObjPrefeb).GetComponent<Background> ();
+			BG_Data.Init (_iCostume);
 		} else {
 			Debug.LogError ("ERROR GetBGPrefab() is Null");
 		}

@@ -36,6 +36,7 @@ public class PlaySound : MonoBehaviour {
         {
             Audio.Stop();
             use = false;
+            StopAllCoroutines();
         }
     }
 

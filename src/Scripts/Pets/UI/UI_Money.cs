@@ -64,6 +64,16 @@ public class UI_Money : MonoBehaviour
         GameData.GetInstance().RefreshCurrencyData();
     }
 
+    void OnDisable()
+    {
+        GameData.OnEventChangeElectricity -= ChangeElectricityInfo;
+        GameData.OnEventChangeElectricity_Per_Tap -= ChangeElectricity_PerClickInfo;
+        GameData.OnEventChangeElectricity_Per_Sec -= ChangeElectricity_PerSecInfo;
+        GameData.OnEventChangeCurrency_SunSeed -= ChangeSunSeedInfo;
+        GameData.OnEventChangeCurrency_Poo -= ChangePooInfo;
+        GameData.OnEventChangeCurrency_Sprout -= ChangeSproutInfo;
+    }
+
     // Update /////////////////////////////////////////////////////////
     private void ChangeElectricityInfo(string _strElec)
     {  

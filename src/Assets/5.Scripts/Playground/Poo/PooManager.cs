@@ -36,6 +36,7 @@ public class PooManager : MonoBehaviour {
 	float m_fCurTime;
 	int m_iCostume;
 	bool bCleanUp = false;
+	List<UI_Poo> listCleanUpPoos;
 
 	WaitForSeconds PooCleanUpTime_1 = new WaitForSeconds(0.1f);
 	WaitForSeconds PooCleanUpTime_2 = new WaitForSeconds(0.05f);
@@ -132,7 +133,7 @@ public class PooManager : MonoBehaviour {
 	{
 		if (bCleanUp) {
 			ChangePoosGoalPos();
-			StartCoroutine(CleanUpPoos(listWheelPoos));
+			StartCoroutine(CleanUpPoos(listCleanUpPoos));
 		}
 	}
 
@@ -149,10 +150,11 @@ public class PooManager : MonoBehaviour {
 
 	IEnumerator CleanUpPoos(List<UI_Poo> _list)
 	{
+		listCleanUpPoos = _list;
 		for (int i = 0; i < _list.Count; i++) {
 			yield return GetCleanUpTime(_list.Count);
 
-			if (null == _list[i]) continue;
+			if (null == _list[i] || !_list[i].Active) continue;
 
 			Vector3 vPos = _list[i].transform.localPosition;
 			_list[i].transform.parent = transform;
@@ -200,6 +202,7 @@ public class PooManager : MonoBehaviour {
 		if (MonoSingleton<MouseManager>.instance.GetMouseObjListFromProbability(100, ref listMouseInToilet)) {
 			
 			for (int i = 0; i < listMouseInToilet.Count; i++) {			
+				if (MAX_POO_COUNT <= GetPoosCount()) break;
 				if (EMouseBaseState.Mouse_State_Play == listMouseInToilet[i].GetMouseBaseState()) {					
 					CreatePoo_OnGround(listMouseInToilet[i].GetMousePos());
 				} else {

@@ -33,6 +33,7 @@ public class UI_PopUp_Option : PopUp
     private UILabel txt_Save;
 
     private bool saveProcess = false;
+    private System.Collections.IEnumerator saveCoroutine = null;
 
     private WaitForSeconds waitTime = new WaitForSeconds(1f);
 
@@ -267,7 +268,8 @@ public class UI_PopUp_Option : PopUp
             return;
 
         saveProcess = true;
-        StartCoroutine(SaveCoroutine());
+        saveCoroutine = SaveCoroutine();
+        StartCoroutine(saveCoroutine);
         MonoSingleton<LocalDataManager>.instance.OnApplicationPause(true);
         MonoSingleton<GameManager>.instance.CloudSaveProcess(SaveProcessComplete);
     }
@@ -280,7 +282,7 @@ public class UI_PopUp_Option : PopUp
     void SaveProcessComplete()
     {
         saveProcess = false;
-        StopCoroutine(SaveCoroutine());
+        StopCoroutine(saveCoroutine);
         txt_Save.text = Localization.Get("Game_Save");
     }
 

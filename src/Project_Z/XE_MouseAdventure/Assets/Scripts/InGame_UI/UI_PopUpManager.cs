@@ -198,7 +198,8 @@ public class PopUpManager : MonoBehaviour
             }
 
             int random = UnityEngine.Random.Range(1, NotSetList.Count);
-            _iCostume = NotSetList[random].Costume;
+            if (random < NotSetList.Count)
+                _iCostume = NotSetList[random].Costume;
         }
 
         BG_Active(true);

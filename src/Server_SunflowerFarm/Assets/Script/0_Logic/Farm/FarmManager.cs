@@ -120,7 +120,16 @@ public class FarmManager : MonoSingleton<FarmManager>
             if(ListPlants[i].HasPot == false)
                 continue;
 
-            target = ListPlants[i].StepUpTime.AddHours(GameData.GetInstance().constant_Farm_Step3_Hour - (float)ListPlants[i].BG_Buff * 0.001f * GameData.GetInstance().constant_Farm_Step3_Hour);
+            float fHour = 0f;
+            switch (ListPlants[i].Step)
+            {
+                case EPlantStep.Step_2 : fHour = GameData.GetInstance().constant_Farm_Step2_Hour;  break;
+                case EPlantStep.Step_3 : fHour = GameData.GetInstance().constant_Farm_Step3_Hour;  break;
+                case EPlantStep.Step_4 : fHour = GameData.GetInstance().constant_Farm_Step4_Hour;  break;
+                default : continue;
+            }
+
+            target = ListPlants[i].StepUpTime.AddHours(fHour - (float)ListPlants[i].BG_Buff * 0.001f * fHour);
 
             if (MonoSingleton<TimeManager>.instance.GetRealTime < target && realTime < target)
             {

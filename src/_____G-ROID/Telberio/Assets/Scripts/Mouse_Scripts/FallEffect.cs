@@ -35,7 +35,7 @@ public class FallEffect : MonoBehaviour
         else
         {
             gameObject.SetActive(false);
-            isfall = true;
+            isfall = false;
         }
     }
 

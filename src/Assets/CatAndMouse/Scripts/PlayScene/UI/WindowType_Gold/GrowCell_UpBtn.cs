@@ -214,6 +214,7 @@ public class GrowCell_UpBtn : MonoBehaviour
                         if (GameData.GetInstance().CompareWithCurrentMoney(PriceData.GetData()) == ECompareType.Low)
                         {
                             iLvUp = 1000;
+                            txt_LvUp.text = string.Format("Lv {0}UP", iLvUp);
 
                             PowerData.Clear();
                             PowerData.Add(MonoSingleton<MouseManager>.instance.Calculation_Power(mouseinfo, iLvUp).GetData());
@@ -231,6 +232,7 @@ public class GrowCell_UpBtn : MonoBehaviour
                         if (GameData.GetInstance().CompareWithCurrentMoney(PriceData.GetData()) == ECompareType.Low)
                         {
                             iLvUp = 100;
+                            txt_LvUp.text = string.Format("Lv {0}UP", iLvUp);
 
                             PowerData.Clear();
                             PowerData.Add(MonoSingleton<MouseManager>.instance.Calculation_Power(mouseinfo, iLvUp).GetData());

@@ -125,6 +125,7 @@ public class Window_Interior : UIWindow {
             }
 
             int mouseCostumeId = MonoSingleton<MouseManager>.instance.GetMouseInfo(_eType).iCostum;
+            selectNum = 0;
             for (int i = 0; i < dBDataMap.Count; i++) {
                 if (mouseCostumeId == dBDataMap[i].Costume) {
                     selectNum = isWheel ? i : i + 1;
@@ -163,6 +164,7 @@ public class Window_Interior : UIWindow {
             int interiorCostumeId = ((int)MonoSingleton<UIManager>.instance.GetGameScene() == (int)EGameScene.Playground) ?
                                     MonoSingleton<MouseManager>.instance.GetInteriorInfo(_eType).iCostum :
                                     MonoSingleton<FarmManager>.instance.GetCurrntPotCostumeID(_eType);
+            selectNum = 0;
             for (int i = 0; i < dBDataMap.Count; i++) {
                 if (interiorCostumeId == dBDataMap[i].Costume) {
                     selectNum = i;
