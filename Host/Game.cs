@@ -244,8 +244,10 @@ public static class Game
 		int iNeeds;
 		if (s_dicNeeds.TryGetValue(strArgs[0], out iNeeds) && strArgs.Length < iNeeds)
 			return "missing arguments: " + _strLine.Trim();
+		// the words after the path of click, hold and drag, and after wait, are numbers
+		bool bNumbers = "click" == strArgs[0] || "hold" == strArgs[0] || "drag" == strArgs[0] || "wait" == strArgs[0];
 		float[] fNumbers = new float[strArgs.Length];
-		for (int i = "wait" == strArgs[0] ? 1 : 2; "type" != strArgs[0] && i < strArgs.Length; ++i)
+		for (int i = "wait" == strArgs[0] ? 1 : 2; bNumbers && i < strArgs.Length; ++i)
 		{
 			if (!float.TryParse(strArgs[i], NumberStyles.Float, CultureInfo.InvariantCulture, out fNumbers[i]))
 				return "not a number: " + strArgs[i];
