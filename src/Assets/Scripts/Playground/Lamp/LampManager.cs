@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public class UI_Lamp : MonoBehaviour 
-{
-	public TweenAlpha tween;
-	public UIWidget widget;
-}
 public class LampManager : MonoBehaviour 
 {
 	[SerializeField]

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UI_Lamp : MonoBehaviour 
+{
+	public TweenAlpha tween;
+	public UIWidget widget;
+}
