@@ -17,7 +17,7 @@ public class BackgroundManager : MonoBehaviour {
 		}
 
 		// 모자랄경우. 
-		BG_Effect newEffect = (BG_Effect)Instantiate (effectPerfab);
+		BG_Effect newEffect = Instantiate (effectPerfab);
 		newEffect.transform.parent = transform;
 		newEffect.transform.localScale = Vector3.one;
 		listEffect.Add (newEffect);

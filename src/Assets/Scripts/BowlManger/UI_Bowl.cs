@@ -41,7 +41,7 @@ public class UI_Bowl : MonoBehaviour {
 		} else {
 			if (false == img_food.gameObject.activeSelf)
 				img_food.gameObject.SetActive (true);
-			int iValue = ((int)Type == (int)EBuffType.Food) ? 50 : 24;
+			int iValue = (Type == EBuffType.Food) ? 50 : 24;
 			img_food.SetDimensions (152, 10 + Mathf.Clamp ((int)(iValue * _fPercent), 0, iValue));
 		}
 	}

@@ -1317,7 +1317,7 @@ public class MouseManager : MonoSingleton<MouseManager>
 
         if (_mouseinfo.type == GDE_Mouse_Type.GDE_Wheel)
         {
-            CalTempData.Add((long)(int)((float)_mouseinfo.dbData.Price * _mouseinfo.dbData.PriceUp_Ratio * 0.001f));
+            CalTempData.Add((int)((float)_mouseinfo.dbData.Price * _mouseinfo.dbData.PriceUp_Ratio * 0.001f));
         }
         else
         {

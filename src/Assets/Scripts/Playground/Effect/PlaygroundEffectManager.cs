@@ -24,7 +24,7 @@ public class PlaygroundEffectManager : MonoBehaviour
 				return listEffect[i];
 		}
 		
-		StringEffect effect = (StringEffect)Instantiate(effectPerfab);
+		StringEffect effect = Instantiate(effectPerfab);
 		effect.transform.parent = transform;
 		effect.transform.localScale = Vector3.one;
 		listEffect.Add(effect);	
@@ -59,7 +59,7 @@ public class PlaygroundEffectManager : MonoBehaviour
 				return listLove[i];
 		}
 		
-		LoveEffect effect = (LoveEffect)Instantiate(LovePerfab);
+		LoveEffect effect = Instantiate(LovePerfab);
 		effect.transform.parent = transform;
 		effect.transform.localScale = Vector3.one;
 		listLove.Add(effect);	

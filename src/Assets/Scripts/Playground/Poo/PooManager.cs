@@ -225,7 +225,7 @@ public class PooManager : MonoBehaviour {
 		int iRandomCount = 0;
 
 		if (GameData.GetInstance().CanPooOnWheel()) {
-			iRandomCount = Random.Range(1, (int)_iCount);
+			iRandomCount = Random.Range(1, _iCount);
 		} else {
 			iRandomCount = 0;
 		}

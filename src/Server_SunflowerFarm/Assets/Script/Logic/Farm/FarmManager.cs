@@ -129,7 +129,7 @@ public class FarmManager : MonoSingleton<FarmManager>
                 default : continue;
             }
 
-            target = ListPlants[i].StepUpTime.AddHours(fHour - (float)ListPlants[i].BG_Buff * 0.001f * fHour);
+            target = ListPlants[i].StepUpTime.AddHours(fHour - ListPlants[i].BG_Buff * 0.001f * fHour);
 
             if (MonoSingleton<TimeManager>.instance.GetRealTime < target && realTime < target)
             {
