@@ -114,11 +114,9 @@ public class FallingObjManager : MonoBehaviour
 
 		fCurTime = 0f;
 
-		IEnumerator _play = Play();
-		StartCoroutine(_play);
+		StartCoroutine(Play());
 
-		IEnumerator _step = StepCheck();
-		StartCoroutine(_step);
+		StartCoroutine(StepCheck());
 	}
 
 	public void EndGame()
