@@ -43,8 +43,8 @@ public class UI_PopUp_SetItem : PopUp
 
                 img_Btn.spriteName = "Icon_LevelUP02";
                 
-                var _temp = MonoSingleton<GameManager>.instance.GetProductPriceString(GameDefine.GetPurchaserID(1));
-                txt_Money.text = string.IsNullOrEmpty(_temp) ? string.Format("￦{0:n0}", db_data.Cost) : _temp;
+                string strPrice = MonoSingleton<GameManager>.instance.GetProductPriceString(GameDefine.GetPurchaserID(1));
+                txt_Money.text = string.IsNullOrEmpty(strPrice) ? string.Format("￦{0:n0}", db_data.Cost) : strPrice;
 
                 txt_Btn.text = Localization.Get("Buy");
                 txt_Btn.transform.localPosition = new Vector3(0, -10, 0);

@@ -134,9 +134,9 @@ public class MouseManager : MonoSingleton<MouseManager>
 
         if (1 != GetMouseObjCount())
         {
-            int temp = GetMouseObjCount() - (int)(GetMouseObjCount() * 0.5f);
+            int iPlayCount = GetMouseObjCount() - (int)(GetMouseObjCount() * 0.5f);
 
-            for (int i = 0; i < temp; i++)
+            for (int i = 0; i < iPlayCount; i++)
             {
                 GetRandomMouseObj().SetRandomPlayMode();
             }
@@ -160,10 +160,10 @@ public class MouseManager : MonoSingleton<MouseManager>
 
     public void MakePoo(int _iSec)
     {
-        int temp = _iSec / GameData.GetInstance().constant_PooTime;
+        int iPooTurns = _iSec / GameData.GetInstance().constant_PooTime;
         int remainPoo = MonoSingleton<LocalDataManager>.instance.RemainPooCount_Get() - MonoSingleton<UIManager>.instance.GetRemainPooCount();
 
-        for (int i = 0; i < temp; i++)
+        for (int i = 0; i < iPooTurns; i++)
         {
             for (int j = 0; j < GetMouseObjCount(); j++)
             {
