@@ -474,14 +474,14 @@ public class FarmManager : MonoSingleton<FarmManager>
                 {
                     MonoSingleton<SoundManager>.instance.PlayFx(Sound_Fx.farm_harvest);
                     FarmEffect.CreateEffect(EFarmEffect.Seed);
-                    PlantSteps[5].Shake();
+                    PlantSteps[(int)EPlantStep.Step_5].Shake();
                     GameData.gInstance.AddData(CurrencyDataType.SunSeed, 1);
                     ListPlants[m_iCurPotNum].HarvestCount--;
                 }
                 else
                 {
                     FarmEffect.StepUpEffect(StepClear);
-                    PlantSteps[5].FadeOut();
+                    PlantSteps[(int)EPlantStep.Step_5].FadeOut();
                     Event = true;
                 }
                 break;                    
