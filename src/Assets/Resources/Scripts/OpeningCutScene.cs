@@ -23,9 +23,9 @@ public class OpeningCutScene : MonoBehaviour
 
     private void Start()
     {
-        int p = 152;
-        int w = MonoSingleton<UIManager>.instance.Layout.width;
-        TextBG.SetDimensions(w, p);
+        int iHeight = 152;
+        int iWidth = MonoSingleton<UIManager>.instance.Layout.width;
+        TextBG.SetDimensions(iWidth, iHeight);
 
         StartCoroutine(StartOpening());
     }
