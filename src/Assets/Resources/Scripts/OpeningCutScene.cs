@@ -321,9 +321,7 @@ public class OpeningCutScene : MonoBehaviour
 
         while (0f < fAniTime)
         {
-            if (iFlipId < iFlipMax)
-            { }
-            else
+            if (iFlipMax <= iFlipId)
             {
                 iFlipId = 0;
             }

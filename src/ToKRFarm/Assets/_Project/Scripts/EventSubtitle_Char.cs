@@ -47,7 +47,7 @@ public class EventSubtitle_Char : MonoBehaviour
 
 	public void Init(bool _start_L, Tui _face, Other _other)
 	{
-		base.transform.localPosition = ((!_start_L) ? new Vector3(-150f, 0f, 0f) : Vector3.zero);
+		transform.localPosition = _start_L ? Vector3.zero : new Vector3(-150f, 0f, 0f);
 		ChangeCharColor(_start_L);
 		ChangeTuiFace(_face);
 		ChangeOtherTexture(_other);
@@ -77,10 +77,10 @@ public class EventSubtitle_Char : MonoBehaviour
 	{
 		if (null == TalkTween)
 		{
-			TalkTween = base.gameObject.GetComponent<TweenPosition>();
+			TalkTween = gameObject.GetComponent<TweenPosition>();
 		}
-		TalkTween.from.x = ((!_talk_L) ? 0 : (-150));
-		TalkTween.to.x = ((!_talk_L) ? (-150) : 0);
+		TalkTween.from.x = _talk_L ? -150 : 0;
+		TalkTween.to.x = _talk_L ? 0 : -150;
 		TalkTween.ResetToBeginning();
 		TalkTween.PlayForward();
 		ChangeCharColor(_talk_L);
@@ -88,9 +88,9 @@ public class EventSubtitle_Char : MonoBehaviour
 
 	private void ChangeCharColor(bool _talk_L)
 	{
-		Char_L.color = ((!_talk_L) ? Color.gray : Color.white);
-		Char_L_Face.color = ((!_talk_L) ? Color.gray : Color.white);
-		Char_R.color = ((!_talk_L) ? Color.white : Color.gray);
+		Char_L.color = _talk_L ? Color.white : Color.gray;
+		Char_L_Face.color = _talk_L ? Color.white : Color.gray;
+		Char_R.color = _talk_L ? Color.gray : Color.white;
 	}
 
 	private Texture GetOtherTexture(Other _other)
@@ -147,6 +147,6 @@ public class EventSubtitle_Char : MonoBehaviour
 			text = "Talk_Capybara_Body";
 			break;
 		}
-		return (!string.IsNullOrEmpty(text)) ? GameData.GetInstance().GetSubtitleTexture(text) : null;
+		return string.IsNullOrEmpty(text) ? null : GameData.GetInstance().GetSubtitleTexture(text);
 	}
 }
