@@ -54,14 +54,14 @@ public class OpeningCutScene : MonoBehaviour
 
     public IEnumerator StartSkip()
     {
-        img[10].gameObject.SetActive(true);
+        img[(int)Img.BG_3].gameObject.SetActive(true);
         yield return WaitOneSec;
 
         OnFinish();
 
         for (int i = 0; i < img.Length; ++i)
         {
-            if (10 == i)
+            if ((int)Img.BG_3 == i)
                 continue;
 
             img[i].gameObject.SetActive(false);
@@ -138,10 +138,10 @@ public class OpeningCutScene : MonoBehaviour
 
     public IEnumerator Scene_1()
     {
-        img[0].gameObject.SetActive(true);
-        img[1].gameObject.SetActive(true);
-        img[1].transform.localScale = Vector3.one;
-        img[1].transform.localPosition = new Vector3(0f, -925f, 0f);
+        img[(int)Img.BG_1].gameObject.SetActive(true);
+        img[(int)Img.CH_1].gameObject.SetActive(true);
+        img[(int)Img.CH_1].transform.localScale = Vector3.one;
+        img[(int)Img.CH_1].transform.localPosition = new Vector3(0f, -925f, 0f);
         yield return WaitOneSec;
 
         yield return PlaySceneAni("opening_1"
@@ -150,20 +150,20 @@ public class OpeningCutScene : MonoBehaviour
 
     public IEnumerator Scene_2()
     {
-        img[2].gameObject.SetActive(true);
+        img[(int)Img.CH_2].gameObject.SetActive(true);
 
-        img[0].transform.localScale = new Vector3(3f, 3f, 1f);
-        img[0].transform.localPosition = new Vector3(178f, 424f, 0f);
-        img[1].transform.localScale = new Vector3(4f, 4f, 1f);
-        img[1].transform.localPosition = new Vector3(40f, -381f, 0f);
+        img[(int)Img.BG_1].transform.localScale = new Vector3(3f, 3f, 1f);
+        img[(int)Img.BG_1].transform.localPosition = new Vector3(178f, 424f, 0f);
+        img[(int)Img.CH_1].transform.localScale = new Vector3(4f, 4f, 1f);
+        img[(int)Img.CH_1].transform.localPosition = new Vector3(40f, -381f, 0f);
         yield return null;
 
         yield return WaitShort;
-        img[3].gameObject.SetActive(true);
+        img[(int)Img.Eff_1].gameObject.SetActive(true);
 
         yield return ShowSubtitle(Localization.Get("Intro_0"));
 
-        img[4].gameObject.SetActive(true);
+        img[(int)Img.BG_2].gameObject.SetActive(true);
         yield return WaitShort;
         BG_2_Event();
 
@@ -171,24 +171,24 @@ public class OpeningCutScene : MonoBehaviour
         BG_2_Event(true);
         yield return WaitShort;
 
-        img[1].gameObject.SetActive(false);
-        img[2].gameObject.SetActive(false);
-        img[3].gameObject.SetActive(false);
-        img[4].gameObject.SetActive(false);
+        img[(int)Img.CH_1].gameObject.SetActive(false);
+        img[(int)Img.CH_2].gameObject.SetActive(false);
+        img[(int)Img.Eff_1].gameObject.SetActive(false);
+        img[(int)Img.BG_2].gameObject.SetActive(false);
     }
 
     public IEnumerator Scene_3()
     {
-        img[0].transform.localScale = new Vector3(5f, 5f, 1f);
-        img[0].transform.localPosition = new Vector3(174f, -221f, 0f);
+        img[(int)Img.BG_1].transform.localScale = new Vector3(5f, 5f, 1f);
+        img[(int)Img.BG_1].transform.localPosition = new Vector3(174f, -221f, 0f);
         yield return null;
 
-        img[5].gameObject.SetActive(true);
+        img[(int)Img.Obj_1].gameObject.SetActive(true);
         yield return null;
         Obj_1_Event(1);
 
         yield return WaitTwoSec;
-        img[6].gameObject.SetActive(true);
+        img[(int)Img.CH_3].gameObject.SetActive(true);
         yield return null;
         Obj_1_Event(2);
 
@@ -196,61 +196,61 @@ public class OpeningCutScene : MonoBehaviour
         yield return ShowSubtitle(Localization.Get("Intro_2"));
 
         yield return null;
-        img[5].gameObject.SetActive(false);
+        img[(int)Img.Obj_1].gameObject.SetActive(false);
     }
     public IEnumerator Scene_4()
     {
-        img[0].transform.localScale = new Vector3(3f, 3f, 1f);
-        img[0].transform.localPosition = new Vector3(-294f, -72f, 0f);
+        img[(int)Img.BG_1].transform.localScale = new Vector3(3f, 3f, 1f);
+        img[(int)Img.BG_1].transform.localPosition = new Vector3(-294f, -72f, 0f);
 
-        img[7].gameObject.SetActive(true);
-        img[8].gameObject.SetActive(true);
-        img[9].gameObject.SetActive(true);
+        img[(int)Img.CH_4].gameObject.SetActive(true);
+        img[(int)Img.Obj_2].gameObject.SetActive(true);
+        img[(int)Img.Hand_1].gameObject.SetActive(true);
         yield return null;
 
         yield return ShowSubtitle(Localization.Get("Intro_3"));
 
         yield return null;
-        img[9].gameObject.SetActive(false);
+        img[(int)Img.Hand_1].gameObject.SetActive(false);
     }
 
     public IEnumerator Scene_5()
     {
-        img[0].transform.localScale = Vector3.one;
-        img[0].transform.localPosition = Vector3.zero;
+        img[(int)Img.BG_1].transform.localScale = Vector3.one;
+        img[(int)Img.BG_1].transform.localPosition = Vector3.zero;
 
-        img[7].transform.localScale = new Vector3(0.2f, 0.2f, 1f);
-        img[7].transform.localPosition = new Vector3(50f, 59f, 1f);
+        img[(int)Img.CH_4].transform.localScale = new Vector3(0.2f, 0.2f, 1f);
+        img[(int)Img.CH_4].transform.localPosition = new Vector3(50f, 59f, 1f);
         yield return null;
 
         yield return ShowSubtitle(Localization.Get("Intro_4"));
 
-        img[11].gameObject.SetActive(true);
+        img[(int)Img.CH_5].gameObject.SetActive(true);
         yield return PlaySceneAni("opening_2"
             , Img.CH_5, CHTexture.CH_8_1, CHTexture.CH_8_2 );
 
         yield return ChangeImg(Img.CH_5, CHTexture.CH_8_3);
 
-        img[12].gameObject.SetActive(true);
+        img[(int)Img.Eff_2].gameObject.SetActive(true);
         yield return null;
         yield return ShowSubtitle(Localization.Get("Intro_5"));
 
-        img[11].gameObject.SetActive(false);
-        img[12].gameObject.SetActive(false);
+        img[(int)Img.CH_5].gameObject.SetActive(false);
+        img[(int)Img.Eff_2].gameObject.SetActive(false);
     }
 
     public IEnumerator Scene_6()
     {
-        img[13].gameObject.SetActive(true);
-        img[14].gameObject.SetActive(true);
-        img[15].gameObject.SetActive(true);
+        img[(int)Img.CH_6].gameObject.SetActive(true);
+        img[(int)Img.CH_7].gameObject.SetActive(true);
+        img[(int)Img.CH_8].gameObject.SetActive(true);
 
-        img[0].transform.localScale = new Vector3(3f, 3f, 1f);
-        img[0].transform.localPosition = new Vector3(-480f, -42f, 1f);
+        img[(int)Img.BG_1].transform.localScale = new Vector3(3f, 3f, 1f);
+        img[(int)Img.BG_1].transform.localPosition = new Vector3(-480f, -42f, 1f);
 
 
-        img[7].transform.localScale = new Vector3(0.3f, 0.3f, 1f);
-        img[7].transform.localPosition = new Vector3(-48.5f, -95f, 1f);
+        img[(int)Img.CH_4].transform.localScale = new Vector3(0.3f, 0.3f, 1f);
+        img[(int)Img.CH_4].transform.localPosition = new Vector3(-48.5f, -95f, 1f);
 
 
         yield return WaitOneSec;
@@ -279,29 +279,29 @@ public class OpeningCutScene : MonoBehaviour
         yield return ShowSubtitle(Localization.Get("Intro_9"));
 
         yield return null;
-        img[13].gameObject.SetActive(false);
-        img[14].gameObject.SetActive(false);
-        img[15].gameObject.SetActive(false);
-        img[7].gameObject.SetActive(false);
-        img[0].gameObject.SetActive(false);
+        img[(int)Img.CH_6].gameObject.SetActive(false);
+        img[(int)Img.CH_7].gameObject.SetActive(false);
+        img[(int)Img.CH_8].gameObject.SetActive(false);
+        img[(int)Img.CH_4].gameObject.SetActive(false);
+        img[(int)Img.BG_1].gameObject.SetActive(false);
     }
 
     public IEnumerator Scene_7()
     {
-        img[17].gameObject.SetActive(true);
-        img[16].gameObject.SetActive(true);
+        img[(int)Img.Hand_2].gameObject.SetActive(true);
+        img[(int)Img.BG_4].gameObject.SetActive(true);
 
         yield return WaitTwoSec;
 
         yield return ShowSubtitle(Localization.Get("Intro_10"));
 
         Skip.gameObject.SetActive(false);
-        img[10].gameObject.SetActive(true);
+        img[(int)Img.BG_3].gameObject.SetActive(true);
         yield return WaitOneSec;
         OnFinish();
 
-        img[17].gameObject.SetActive(false);
-        img[16].gameObject.SetActive(false);
+        img[(int)Img.Hand_2].gameObject.SetActive(false);
+        img[(int)Img.BG_4].gameObject.SetActive(false);
         yield return WaitOneSec;
         BG_3_Event();
 
@@ -362,7 +362,7 @@ public class OpeningCutScene : MonoBehaviour
     void BG_2_Event(bool bReverse = false)
     {
 
-        TweenPosition tweenPos = img[4].gameObject.GetComponent<TweenPosition>();
+        TweenPosition tweenPos = img[(int)Img.BG_2].gameObject.GetComponent<TweenPosition>();
         if (null != tweenPos)
         {
             tweenPos.from.x = 0f;
@@ -379,8 +379,8 @@ public class OpeningCutScene : MonoBehaviour
 
     void Obj_1_Event(int _event)
     {
-        TweenPosition tweenPos = img[5].gameObject.GetComponent<TweenPosition>();
-        TweenRotation tweenRot = img[5].gameObject.GetComponent<TweenRotation>();
+        TweenPosition tweenPos = img[(int)Img.Obj_1].gameObject.GetComponent<TweenPosition>();
+        TweenRotation tweenRot = img[(int)Img.Obj_1].gameObject.GetComponent<TweenRotation>();
 
         switch (_event)
         {
@@ -426,7 +426,7 @@ public class OpeningCutScene : MonoBehaviour
     void BG_3_Event()
     {
         OutLine.SetActive(false);
-        TweenAlpha tweenAlpha  = img[10].gameObject.GetComponent<TweenAlpha>();
+        TweenAlpha tweenAlpha  = img[(int)Img.BG_3].gameObject.GetComponent<TweenAlpha>();
         if (null != tweenAlpha)
         {
             tweenAlpha.from = 1f;
