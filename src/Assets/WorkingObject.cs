@@ -153,8 +153,8 @@ public class WorkingObject : MonoBehaviour
 			}
 			else if(5 < Workers)
 			{
-				int ir = Random.Range(0, 1000);
-				if(ir < 200)
+				int iRandom = Random.Range(0, 1000);
+				if(iRandom < 200)
 				{
 					MouseObj.SetMouseState(EMouseBaseState.Mouse_State_Play);
 				}

@@ -121,9 +121,9 @@ public class OpeningCutScene : MonoBehaviour
     {
         if(false == MonoSingleton<GameManager>.instance.NoBanner)
         {
-            Vector3 pos1 = Skip.transform.localPosition;
-            pos1.y -= 100f;
-            Skip.transform.localPosition = pos1;
+            Vector3 vSkipPos = Skip.transform.localPosition;
+            vSkipPos.y -= 100f;
+            Skip.transform.localPosition = vSkipPos;
         }
 
         yield return Scene_1();

@@ -35,9 +35,9 @@ public class Object_CostumeBook : MonoBehaviour
 		if (MovingObj == null)
 			MovingObj = ObjSprite.gameObject;
 
-		float f = 0.41665f * ((1280.0f / Screen.height) * Screen.width);
-		MinX = -f;
-		MaxX = f;
+		float fHalfScreenWidth = 0.41665f * ((1280.0f / Screen.height) * Screen.width);
+		MinX = -fHalfScreenWidth;
+		MaxX = fHalfScreenWidth;
 	}
 
 	

@@ -774,8 +774,8 @@ public class FarmManager : MonoSingleton<FarmManager>
 
     void StepUp_5()
     {
-        int iTmp = UnityEngine.Random.Range(15, 31);
-        ListPlants[m_iCurPotNum].HarvestCount = iTmp + (int)((ListPlants[m_iCurPotNum].Pot_Buff + MonoSingleton<MouseManager>.instance.Poo_Buff) * 0.001f * iTmp);
+        int iHarvest = UnityEngine.Random.Range(15, 31);
+        ListPlants[m_iCurPotNum].HarvestCount = iHarvest + (int)((ListPlants[m_iCurPotNum].Pot_Buff + MonoSingleton<MouseManager>.instance.Poo_Buff) * 0.001f * iHarvest);
         ListPlants[m_iCurPotNum].HarvestHistory = ListPlants[m_iCurPotNum].HarvestCount;
         StepUp(EPlantStep.Step_5);
         Event = false;
@@ -803,15 +803,15 @@ public class FarmManager : MonoSingleton<FarmManager>
         OpenPlantStep(_eStep);
         SavePlantData();
 
-        int iTmp = (int)(GetGrowTime(_eStep) * 60 * 60);
-        if (0 < iTmp)
+        int iGrowSec = (int)(GetGrowTime(_eStep) * 60 * 60);
+        if (0 < iGrowSec)
         {
             LocalNotification.CancelNotification(1);
 
             bool        isVibration     = 0 < GameData.GetInstance().OptionInfo[2];
             string      pushString      = UnityEngine.Random.Range(0,2) == 0 ? "Push_2_1" : "Push_2_2";
 
-            LocalNotification.SendNotification(1, iTmp, Localization.Get("Push_Title"), Localization.Get(pushString), new Color32(76, 189, 217, 255), false, isVibration, isVibration, "app_icon", LocalNotification.NotificationExecuteMode.Inexact);
+            LocalNotification.SendNotification(1, iGrowSec, Localization.Get("Push_Title"), Localization.Get(pushString), new Color32(76, 189, 217, 255), false, isVibration, isVibration, "app_icon", LocalNotification.NotificationExecuteMode.Inexact);
         }
     }
 
