@@ -119,22 +119,22 @@ public class UI_BezierCurve : MonoBehaviour
             {
                 if (Type == EFarmEffect.Water)
                 {
-                    transform.localPosition = (Vector3)PointOnPercent(BezierPos, fPercent);
+                    transform.localPosition = PointOnPercent(BezierPos, fPercent);
                 }
                 else
                 {
-                    transform.localPosition = (Vector3)PointOnCubicBezier(BezierPos, fPercent);
+                    transform.localPosition = PointOnCubicBezier(BezierPos, fPercent);
                 }
             }
             else
             {
                 if (Type == EFarmEffect.Water)
                 {
-                    transform.localPosition = (Vector3)PointOnPercent(BezierPos, 1f);
+                    transform.localPosition = PointOnPercent(BezierPos, 1f);
                 }
                 else
                 {
-                    transform.localPosition = (Vector3)PointOnCubicBezier(BezierPos, 1f);
+                    transform.localPosition = PointOnCubicBezier(BezierPos, 1f);
                 }
 
                 Clear();

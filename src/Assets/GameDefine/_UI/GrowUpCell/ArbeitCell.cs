@@ -106,7 +106,7 @@ public class ArbeitCell : MonoBehaviour
 		}
 
 
-		txt_Name.text = (string)Localization.Get(dbData.Name);
+		txt_Name.text = Localization.Get(dbData.Name);
 		txt_Lock.text = string.Format(Localization.Get("Condition_Cell"), Localization.Get(GameDefine.GetMouseName(dbData.MouseType, 0)), GameData.GetInstance().constant_StartArbeitLv);
 		img_Main.mainTexture = textureArbeit[0];
 
@@ -118,20 +118,20 @@ public class ArbeitCell : MonoBehaviour
 
 
 		currnetData = MonoSingleton<MouseManager>.instance.FindArbeitData(dbData.ID);
-        uint currentCount = (uint)((currnetData == null) ? 0 : currnetData.Count);
+        uint currentCount = (currnetData == null) ? 0 : currnetData.Count;
         uint promotionCount = (uint)(currentCount * 0.1);
         promotionCount = (promotionCount < 9 ? promotionCount : 9);
 
         money.Clear();
         money.Add(dbData.Power, dbData.Power_Unit);
 
-        float mulValue = (float)(currentCount * 0.01f) + (float)(promotionCount * Promotion_MulVal);
+        float mulValue = currentCount * 0.01f + promotionCount * Promotion_MulVal;
         money.Mul(mulValue);
         money.Add(dbData.Power, dbData.Power_Unit);
 
         txt_TotalMoney.text = string.Format("{0}({1:f0}%)", money.GetValString(), (mulValue + 1) * 100);
 
-        txt_PositionName.text = (string)Localization.Get(string.Format("Promotion_{0}", promotionCount));
+        txt_PositionName.text = Localization.Get(string.Format("Promotion_{0}", promotionCount));
 
 		Refresh();
 	}
@@ -201,7 +201,7 @@ public class ArbeitCell : MonoBehaviour
         temp1.x = 0;
         txt_BtnMoney.transform.localPosition = temp1;
 
-        uint currentCount = (uint)((currnetData == null) ? 0 : currnetData.Count);
+        uint currentCount = (currnetData == null) ? 0 : currnetData.Count;
         uint promotionCount = (uint)(currentCount * 0.1);
         promotionCount = (promotionCount < 9 ? promotionCount : 9);
 
@@ -212,7 +212,7 @@ public class ArbeitCell : MonoBehaviour
         money.Clear();
         money.Add(dbData.Power, dbData.Power_Unit);
 
-        float mulValue = (float)(currentCount * 0.01f) + (float)(promotionCount * Promotion_MulVal);
+        float mulValue = currentCount * 0.01f + promotionCount * Promotion_MulVal;
         money.Mul(mulValue);
         money.Add(dbData.Power, dbData.Power_Unit);
 
@@ -253,7 +253,7 @@ public class ArbeitCell : MonoBehaviour
 
         uint promotionCount = (uint)(currnetData.Count * 0.1);
         promotionCount = (promotionCount < 9 ? promotionCount : 9);
-        float mulValue = (1) + (float)(currnetData.Count * 0.01f) + (float)(promotionCount * Promotion_MulVal);
+        float mulValue = 1 + currnetData.Count * 0.01f + promotionCount * Promotion_MulVal;
 
         money.Mul(mulValue);
 
@@ -268,7 +268,7 @@ public class ArbeitCell : MonoBehaviour
         System.TimeSpan real = MonoSingleton<TimeManager>.instance.GetRealTime.Subtract(currnetData.StartTime);
         remainTime = fullTime.Subtract(real);
 
-        img_Guage.fillAmount = (float)1f - (float)(remainTime.TotalSeconds / fullTime.TotalSeconds);
+        img_Guage.fillAmount = 1f - (float)(remainTime.TotalSeconds / fullTime.TotalSeconds);
 		txt_RmainTime.text = string.Format("{0:d2}:{1:d2}:{2:d2}", remainTime.Hours, remainTime.Minutes, remainTime.Seconds);
 
         img_Main.color = Color.white;
@@ -277,7 +277,7 @@ public class ArbeitCell : MonoBehaviour
         money.Add(dbData.Power, dbData.Power_Unit);
         uint promotionCount = (uint)(currnetData.Count * 0.1);
         promotionCount = (promotionCount < 9 ? promotionCount : 9);
-        float mulValue = (1) + (float)(currnetData.Count * 0.01f) + (float)(promotionCount * Promotion_MulVal);
+        float mulValue = 1 + currnetData.Count * 0.01f + promotionCount * Promotion_MulVal;
         money.Mul(mulValue);
 
         money.Mul(img_Guage.fillAmount);
@@ -317,7 +317,7 @@ public class ArbeitCell : MonoBehaviour
                     money.Add(dbData.Power, dbData.Power_Unit);
                     uint uPrevPromotionCount = (uint)(currnetData.Count * 0.1);
                     uPrevPromotionCount = (uPrevPromotionCount < 9 ? uPrevPromotionCount : 9);
-                    float mulValue = (1) + (float)(currnetData.Count * 0.01f) + (float)(uPrevPromotionCount * Promotion_MulVal);
+                    float mulValue = 1 + currnetData.Count * 0.01f + uPrevPromotionCount * Promotion_MulVal;
 
                     money.Mul(mulValue);
 
@@ -332,7 +332,7 @@ public class ArbeitCell : MonoBehaviour
                     //승급을 했다면 
                     if(uPrevPromotionCount < promotionCount)
                     {
-                        txt_PositionName.text = (string)Localization.Get(string.Format("Promotion_{0}", promotionCount));
+                        txt_PositionName.text = Localization.Get(string.Format("Promotion_{0}", promotionCount));
 
                         MonoSingleton<UIManager>.instance.TryCreateLoveEffect(txt_PositionName.gameObject);
                         MonoSingleton<SoundManager>.instance.PlayFx(Sound_Fx.gacha_new);

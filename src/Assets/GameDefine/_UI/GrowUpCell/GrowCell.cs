@@ -59,11 +59,11 @@ public class GrowCell : MonoBehaviour
 
 		if (_eType == GDE_Mouse_Type.GDE_Mouse_Tui)
 		{
-			LockLabel.text = string.Format(Localization.Get("Condition_Cell"), (string)Localization.Get(GameDefine.GetBeforeMouseName(_eType)), GameData.GetInstance().constant_StartTutorial_TuiLevelUp);
+			LockLabel.text = string.Format(Localization.Get("Condition_Cell"), Localization.Get(GameDefine.GetBeforeMouseName(_eType)), GameData.GetInstance().constant_StartTutorial_TuiLevelUp);
 		}
 		else
 		{
-			LockLabel.text = string.Format(Localization.Get("Condition_Cell"), (string)Localization.Get(GameDefine.GetBeforeMouseName(_eType)), GameData.GetInstance().constant_EnableLvForMeetNewChar);
+			LockLabel.text = string.Format(Localization.Get("Condition_Cell"), Localization.Get(GameDefine.GetBeforeMouseName(_eType)), GameData.GetInstance().constant_EnableLvForMeetNewChar);
 		}
      
 

@@ -19,7 +19,7 @@ public class GrowCell_Info : MonoBehaviour
 
 	public void Init(MouseInfo _MouseInfo)
 	{
-		txt_Name.text = (string)Localization.Get(GameDefine.GetMouseName(_MouseInfo.type, _MouseInfo.iCostum));
+		txt_Name.text = Localization.Get(GameDefine.GetMouseName(_MouseInfo.type, _MouseInfo.iCostum));
 
         txt_Power.text = string.Format("{0}({1}%)", _MouseInfo.cPower.GetValString(), 100 + _MouseInfo.iBuffVal * 0.1);
 		txt_Lv.text = string.Format("Lv.{0}", _MouseInfo.iLv);
@@ -34,8 +34,8 @@ public class GrowCell_Info : MonoBehaviour
 	public void Init_Shop()
 	{
 		Img.spriteName = "Shop_Friend";
-		txt_Name.text = (string)Localization.Get("Shop_Friend");
-		txt_Lv.text = (string)Localization.Get("Shop_Friend_Explain");
+		txt_Name.text = Localization.Get("Shop_Friend");
+		txt_Lv.text = Localization.Get("Shop_Friend_Explain");
 		txt_Lv.transform.localPosition = new Vector3(-215, 15, 0);
 		txt_Power.gameObject.SetActive(false);
         Img_Power.gameObject.SetActive(false);

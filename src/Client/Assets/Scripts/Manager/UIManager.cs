@@ -159,7 +159,7 @@ public class UIManager : MonoSingleton<UIManager>
 
 		// 현재 Scene 없데이트후 페이트 UI 생성
 		CurGameScene			= _eScene;
-		UI_ChangeScene Fade	= (UI_ChangeScene)NGUITools.AddChild(Game_Playground.transform.parent.gameObject, Game_ChangeScenePrefab.gameObject).GetComponent<UI_ChangeScene>();
+		UI_ChangeScene Fade	= NGUITools.AddChild(Game_Playground.transform.parent.gameObject, Game_ChangeScenePrefab.gameObject).GetComponent<UI_ChangeScene>();
 		if (null !=	Fade)
 		{
 			switch (_eScene)
@@ -366,7 +366,7 @@ public class UIManager : MonoSingleton<UIManager>
 
 	public void OnClickBotButton(BotButton _btnType)
 	{
-		((SoundManager)MonoSingleton<SoundManager>.instance).PlayFx ( Sound_Fx.button );
+		MonoSingleton<SoundManager>.instance.PlayFx ( Sound_Fx.button );
 		switch (_btnType)
 		{
 		case (BotButton.camera): Btn_Camera();
@@ -488,7 +488,7 @@ public class UIManager : MonoSingleton<UIManager>
 
 	void Btn_Camera()
 	{
-		((SoundManager)MonoSingleton<SoundManager>.instance).PlayFx ( Sound_Fx.camera );
+		MonoSingleton<SoundManager>.instance.PlayFx ( Sound_Fx.camera );
 		StartCoroutine (TakeScreenShot());
 	}
 

@@ -161,7 +161,7 @@ public class Window_Interior : UIWindow {
         if (GameData.GetInstance().DB_ShopInteriorDataMgr.TryGetValue(_eType, out dBDataMap)) {
             dataCount = dBDataMap.Count;
 
-            int interiorCostumeId = ((int)MonoSingleton<UIManager>.instance.GetGameScene() == (int)EGameScene.Playground) ?
+            int interiorCostumeId = (MonoSingleton<UIManager>.instance.GetGameScene() == EGameScene.Playground) ?
                                     MonoSingleton<MouseManager>.instance.GetInteriorInfo(_eType).iCostum :
                                     MonoSingleton<FarmManager>.instance.GetCurrntPotCostumeID(_eType);
             selectNum = 0;
