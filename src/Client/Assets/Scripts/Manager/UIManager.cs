@@ -317,7 +317,7 @@ public class UIManager : MonoSingleton<UIManager>
 		{
 			if (Button[i].IsButtonType(BotButton.option))
 			{
-				Button[i].SetActive(128);
+				Button[i].SetActive((int)BotButton.option);
 				continue; // 옵션은 항상 활성화
 			}
 
@@ -359,7 +359,7 @@ public class UIManager : MonoSingleton<UIManager>
 
 	public Vector3 GetGachaWorldPos()
 	{
-		Window_Grow Window = WindowList[2] as Window_Grow;
+		Window_Grow Window = WindowList[(int)WindowType.grow] as Window_Grow;
 		return Window.GetGachaWorldPos();
 	}
 	#endregion

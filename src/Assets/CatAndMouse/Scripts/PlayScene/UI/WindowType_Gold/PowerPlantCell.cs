@@ -87,7 +87,7 @@ public class PowerPlantCell : MonoBehaviour
     
     private void Refresh()
     {
-        if(wheelInfo.iLv < 100 * dbData.ID)
+        if(wheelInfo.iLv < GameData.GetInstance().constant_StartPowerPlantLv * dbData.ID)
         {
             EnableBuy();
             img_Btn.color = Color.gray;
