@@ -18,7 +18,8 @@ public class Mouse_CostumeBook : MonoBehaviour {
     private float fDoingTime;
     private float MinX = -300;
     private float MaxX = 300;
-    private EAIState EState;    private Vector3 vStart = Vector3.zero;
+    private EAIState EState;
+    private Vector3 vStart = Vector3.zero;
     private Vector3 vGoal = Vector3.zero;
     [SerializeField]
     private float fWalkSpeed = 100;
