@@ -197,9 +197,9 @@ public class ArbeitCell : MonoBehaviour
 		txt_BtnMoney.gameObject.SetActive(true);
 		img_BtnMoney.gameObject.SetActive(false);
 
-        Vector3 temp1 = txt_BtnMoney.transform.localPosition;
-        temp1.x = 0;
-        txt_BtnMoney.transform.localPosition = temp1;
+        Vector3 pos = txt_BtnMoney.transform.localPosition;
+        pos.x = 0;
+        txt_BtnMoney.transform.localPosition = pos;
 
         uint currentCount = (currnetData == null) ? 0 : currnetData.Count;
         uint promotionCount = (uint)(currentCount * 0.1);
@@ -234,9 +234,9 @@ public class ArbeitCell : MonoBehaviour
 		txt_BtnMoney.gameObject.SetActive(true);
 		img_BtnMoney.gameObject.SetActive(true);
 
-        Vector3 temp1 = txt_BtnMoney.transform.localPosition;
-        temp1.x = 11;
-        txt_BtnMoney.transform.localPosition = temp1;
+        Vector3 pos = txt_BtnMoney.transform.localPosition;
+        pos.x = 11;
+        txt_BtnMoney.transform.localPosition = pos;
 
 		txt_Btn.text = Localization.Get("Arbeit_End");
 		img_Btn.spriteName = "Icon_LevelUP02";
