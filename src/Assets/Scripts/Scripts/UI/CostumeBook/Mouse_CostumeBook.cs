@@ -206,8 +206,7 @@ public class Mouse_CostumeBook : MonoBehaviour {
 
     bool Fall()
     {
-        float fSpeed = FallSpeed;
-        float fDistance = Time.deltaTime * fSpeed;
+        float fDistance = Time.deltaTime * FallSpeed;
         MovingObj.transform.localPosition += Vector3.down * fDistance;
         if(MovingObj.transform.localPosition.y < vGoal.y)
         {
@@ -218,8 +217,7 @@ public class Mouse_CostumeBook : MonoBehaviour {
 
     bool Move()
     {
-        float fSpeed = fWalkSpeed;
-        float fDistance = Time.deltaTime * fSpeed;
+        float fDistance = Time.deltaTime * fWalkSpeed;
         
         float fLength = Vector3.Distance(vGoal, MovingObj.transform.localPosition);
         if (fLength < fDistance)

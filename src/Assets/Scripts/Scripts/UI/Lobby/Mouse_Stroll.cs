@@ -207,8 +207,7 @@ public class Mouse_Stroll : MonoBehaviour {
 
     bool Move()
     {
-        float fSpeed = fWalkSpeed;
-        float fDistance = Time.deltaTime * fSpeed;
+        float fDistance = Time.deltaTime * fWalkSpeed;
 
         float fLength = Vector3.Distance(vGoal, MovingObj.transform.localPosition);
         if (fLength < fDistance)
