@@ -63,7 +63,7 @@ namespace GDS_ClientReader
                 }
 
                 Int16 nVersion = Reader.ReadInt16();
-                if (nVersion < 1)
+                if (nVersion < GDS_CONST.MinDataVersion)
                 {
                     throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
                 }
@@ -91,7 +91,7 @@ namespace GDS_ClientReader
             }
 
             Int16 nVersion = Reader.ReadInt16();
-            if (nVersion < 1)
+            if (nVersion < GDS_CONST.MinDataVersion)
             {
                 throw new NotMatchedVersionException("데이터 버젼이 낮습니다");
             }
