@@ -108,18 +108,18 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_Arbeit a = new GDS_Arbeit();
+            GDS_Arbeit Temp = new GDS_Arbeit();
 
-            a.ID = Reader.ReadInt32();
-            a.MouseType = (GDE_Mouse_Type)Reader.ReadInt16();
-            a.Name = Reader.ReadString();
-            a.Power = Reader.ReadInt32();
-            a.Power_Unit = Reader.ReadInt32();
-            a.Time = Reader.ReadInt32();
-            a.Cost = Reader.ReadInt32();
-            a.Cost_Unit = Reader.ReadInt32();
-            a.AutoCost = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.MouseType = (GDE_Mouse_Type)Reader.ReadInt16();
+            Temp.Name = Reader.ReadString();
+            Temp.Power = Reader.ReadInt32();
+            Temp.Power_Unit = Reader.ReadInt32();
+            Temp.Time = Reader.ReadInt32();
+            Temp.Cost = Reader.ReadInt32();
+            Temp.Cost_Unit = Reader.ReadInt32();
+            Temp.AutoCost = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)

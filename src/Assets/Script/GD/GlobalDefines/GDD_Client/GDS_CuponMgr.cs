@@ -108,13 +108,13 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_Cupon a = new GDS_Cupon();
+            GDS_Cupon Temp = new GDS_Cupon();
 
-            a.ID = Reader.ReadInt32();
-            a.Name = Reader.ReadString();
-            a.RewardType = (GDE_Currency_Type)Reader.ReadInt16();
-            a.Reward = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.Name = Reader.ReadString();
+            Temp.RewardType = (GDE_Currency_Type)Reader.ReadInt16();
+            Temp.Reward = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)

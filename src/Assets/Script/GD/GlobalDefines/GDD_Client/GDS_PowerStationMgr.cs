@@ -108,14 +108,14 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_PowerStation a = new GDS_PowerStation();
+            GDS_PowerStation Temp = new GDS_PowerStation();
 
-            a.ID = Reader.ReadInt32();
-            a.Name = Reader.ReadString();
-            a.Buff = Reader.ReadInt32();
-            a.Cost = Reader.ReadInt32();
-            a.Cost_Unit = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.Name = Reader.ReadString();
+            Temp.Buff = Reader.ReadInt32();
+            Temp.Cost = Reader.ReadInt32();
+            Temp.Cost_Unit = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)

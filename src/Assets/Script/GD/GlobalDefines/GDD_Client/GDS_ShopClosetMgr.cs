@@ -108,17 +108,17 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_ShopCloset a = new GDS_ShopCloset();
+            GDS_ShopCloset Temp = new GDS_ShopCloset();
 
-            a.ID = Reader.ReadInt32();
-            a.MouseType = (GDE_Mouse_Type)Reader.ReadInt16();
-            a.Costume = Reader.ReadInt32();
-            a.CostType = (GDE_Currency_Type)Reader.ReadInt16();
-            a.Cost = Reader.ReadInt32();
-            a.Cost_Unit = Reader.ReadInt32();
-            a.Buff = Reader.ReadInt32();
-            a.IsSet = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.MouseType = (GDE_Mouse_Type)Reader.ReadInt16();
+            Temp.Costume = Reader.ReadInt32();
+            Temp.CostType = (GDE_Currency_Type)Reader.ReadInt16();
+            Temp.Cost = Reader.ReadInt32();
+            Temp.Cost_Unit = Reader.ReadInt32();
+            Temp.Buff = Reader.ReadInt32();
+            Temp.IsSet = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)

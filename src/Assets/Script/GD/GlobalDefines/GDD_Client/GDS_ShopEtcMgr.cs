@@ -108,15 +108,15 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_ShopEtc a = new GDS_ShopEtc();
+            GDS_ShopEtc Temp = new GDS_ShopEtc();
 
-            a.ID = Reader.ReadInt32();
-            a.Name = Reader.ReadString();
-            a.CostType = (GDE_Currency_Type)Reader.ReadInt16();
-            a.Cost = Reader.ReadInt32();
-            a.RewardType = (GDE_Currency_Type)Reader.ReadInt16();
-            a.Reward = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.Name = Reader.ReadString();
+            Temp.CostType = (GDE_Currency_Type)Reader.ReadInt16();
+            Temp.Cost = Reader.ReadInt32();
+            Temp.RewardType = (GDE_Currency_Type)Reader.ReadInt16();
+            Temp.Reward = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)

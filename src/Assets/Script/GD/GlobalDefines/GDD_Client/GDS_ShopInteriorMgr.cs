@@ -108,17 +108,17 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_ShopInterior a = new GDS_ShopInterior();
+            GDS_ShopInterior Temp = new GDS_ShopInterior();
 
-            a.ID = Reader.ReadInt32();
-            a.InteriorType = (GDE_Interior_Type)Reader.ReadInt16();
-            a.Costume = Reader.ReadInt32();
-            a.CostType = (GDE_Currency_Type)Reader.ReadInt16();
-            a.Cost = Reader.ReadInt32();
-            a.Cost_Unit = Reader.ReadInt32();
-            a.Buff = Reader.ReadInt32();
-            a.IsSet = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.InteriorType = (GDE_Interior_Type)Reader.ReadInt16();
+            Temp.Costume = Reader.ReadInt32();
+            Temp.CostType = (GDE_Currency_Type)Reader.ReadInt16();
+            Temp.Cost = Reader.ReadInt32();
+            Temp.Cost_Unit = Reader.ReadInt32();
+            Temp.Buff = Reader.ReadInt32();
+            Temp.IsSet = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)

@@ -108,16 +108,16 @@ namespace GDS_ClientReader
 
         private void ReadRecode(BinaryReader Reader)
         {
-            GDS_Stock a = new GDS_Stock();
+            GDS_Stock Temp = new GDS_Stock();
 
-            a.ID = Reader.ReadInt32();
-            a.MouseType = (GDE_Mouse_Type)Reader.ReadInt16();
-            a.StockType = (GDE_Stock_Type)Reader.ReadInt16();
-            a.StockName = Reader.ReadString();
-            a.Cost = Reader.ReadInt32();
-            a.Cost_Unit = Reader.ReadInt32();
-            a.Inflation = Reader.ReadInt32();
-            DataList.Add(a.ID, a);
+            Temp.ID = Reader.ReadInt32();
+            Temp.MouseType = (GDE_Mouse_Type)Reader.ReadInt16();
+            Temp.StockType = (GDE_Stock_Type)Reader.ReadInt16();
+            Temp.StockName = Reader.ReadString();
+            Temp.Cost = Reader.ReadInt32();
+            Temp.Cost_Unit = Reader.ReadInt32();
+            Temp.Inflation = Reader.ReadInt32();
+            DataList.Add(Temp.ID, Temp);
         }
 
         public void DumpTable(string DumpBaseDir)
