@@ -226,7 +226,7 @@ public class BigData
             {
                 cur = DataList[i] * _fMul;
                 DataList[i] = (long)cur;
-                cur -= (long)DataList[i];
+                cur -= DataList[i];
                 if(i != 0)
                 {
                     cur = cur * 1000f;
@@ -254,7 +254,7 @@ public class BigData
             {
                 cur = DataList[i] * _fMul;
                 DataList[i] = (long)cur;
-                cur -= (long)DataList[i];
+                cur -= DataList[i];
                 if (i != 0)
                 {
                     cur = cur * 1000f;
@@ -307,7 +307,7 @@ public class BigData
     private void Returnner_Add(long _iAdd)
     {
         long additem = _iAdd / 1000;
-        DataList.Add((long)(_iAdd % 1000));
+        DataList.Add(_iAdd % 1000);
 
         if (additem != 0)
             Returnner_Add(additem);
