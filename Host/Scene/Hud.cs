@@ -50,7 +50,7 @@ public static class Hud
 		int iCount = 0;
 		foreach (BotButton type in types)
 		{
-			if (512 == (int)type)
+			if (BotButton.none_512 == type)
 				continue;
 			GameObject go = Build.Go(bar, type.ToString(), -300f + 100f * (iCount % 7), 0f);
 			Build.Add<UISprite>(go).spriteName = "Button1";
