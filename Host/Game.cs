@@ -177,7 +177,7 @@ public static class Game
 		return string.Empty;
 	}
 
-	// the object and its active children: name, label text, sprite name; "(off)" if the object itself is inactive
+	// the object and its active children: name, label text, sprite or texture, alpha below 1, sound; "(off)" if the object itself is inactive
 	public static string Show(string _strPath)
 	{
 		GameObject go = Find(_strPath);

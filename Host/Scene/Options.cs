@@ -8,7 +8,6 @@ public static class Options
 		GameObject option = Build.Find(_prefabs, "Option");
 		UI_PopUp_Option popUp = option.GetComponent<UI_PopUp_Option>();
 
-		// ko, en, jp, cns, cnt
 		string[] strLanguages = { "ko", "en", "jp", "cns", "cnt" };
 		GameObject languages = Build.Go(option, "Language");
 		UISprite[] sprites = new UISprite[strLanguages.Length];
