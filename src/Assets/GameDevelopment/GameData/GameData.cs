@@ -352,8 +352,8 @@ class GameData
 		UIAtlas item = null;
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
-			item = Resources.Load<GameObject>(string.Format("Atlas/MouseAtlas/{0}", name2)).GetComponent<UIAtlas>();
+			string fileName = Path.GetFileNameWithoutExtension(file);
+			item = Resources.Load<GameObject>(string.Format("Atlas/MouseAtlas/{0}", fileName)).GetComponent<UIAtlas>();
 			ItemIconAtlas.Add(name, item);
 			return  item;
 		}
@@ -373,9 +373,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<GameObject>(string.Format("Prefab/MousePrefab/{0}", name2)).GetComponent<Mouse>();
+			return Resources.Load<GameObject>(string.Format("Prefab/MousePrefab/{0}", fileName)).GetComponent<Mouse>();
 		}
 
 		return null;
@@ -394,9 +394,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<Texture>(string.Format("Prefab/WheelPrefab/{0}", name2));
+			return Resources.Load<Texture>(string.Format("Prefab/WheelPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -414,9 +414,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<Texture>(string.Format("Prefab/ArbeitPrefab/{0}", name2));
+			return Resources.Load<Texture>(string.Format("Prefab/ArbeitPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -436,9 +436,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<GameObject>(string.Format("Prefab/BGPrefab/{0}", name2));
+			return Resources.Load<GameObject>(string.Format("Prefab/BGPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -457,9 +457,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<GameObject>(string.Format("Prefab/FarmBGPrefab/{0}", name2));
+			return Resources.Load<GameObject>(string.Format("Prefab/FarmBGPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -478,9 +478,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<Texture>(string.Format("Prefab/BowlPrefab/{0}", name2));
+			return Resources.Load<Texture>(string.Format("Prefab/BowlPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -499,9 +499,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<Texture>(string.Format("Prefab/FarmPotPrefab/{0}", name2));
+			return Resources.Load<Texture>(string.Format("Prefab/FarmPotPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -521,9 +521,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<GameObject>(string.Format("Prefab/OpeningPrefab/{0}", name2));
+			return Resources.Load<GameObject>(string.Format("Prefab/OpeningPrefab/{0}", fileName));
 		}
 
 		return null;
@@ -544,9 +544,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<Texture>(string.Format("Prefab/SubtitlePrefab/{0}", name2));
+			return Resources.Load<Texture>(string.Format("Prefab/SubtitlePrefab/{0}", fileName));
 		}
 
 		return null;
@@ -565,9 +565,9 @@ class GameData
 
 		if (file != string.Empty)
 		{
-			string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+			string fileName = Path.GetFileNameWithoutExtension(file);
 
-			return Resources.Load<GameObject>(string.Format("Prefab/SubtitlePrefab/{0}", name2));
+			return Resources.Load<GameObject>(string.Format("Prefab/SubtitlePrefab/{0}", fileName));
 		}
 
 		return null;
@@ -587,9 +587,9 @@ class GameData
 
         if (file != string.Empty)
         {
-            string name2 = global::System.IO.Path.GetFileNameWithoutExtension(file);
+            string fileName = Path.GetFileNameWithoutExtension(file);
 
-            return Resources.Load<GameObject>(string.Format("Prefab/LampPrefab/{0}", name2));
+            return Resources.Load<GameObject>(string.Format("Prefab/LampPrefab/{0}", fileName));
         }
 
         return null;
